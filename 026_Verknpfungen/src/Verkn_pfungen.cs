@@ -79,8 +79,9 @@ namespace Verknüpfungen
                                 sIV), CryptoStreamMode.Read);
 
                     barr_Rueckgabe = new System.Byte[in_barr_ZuEntschlüsseln.Length];
-                    oEncryptStream.Read(barr_Rueckgabe, 0,
+                    int i32_Gelesen = oEncryptStream.Read(barr_Rueckgabe, 0,
                                 barr_Rueckgabe.Length);
+                    Array.Resize(ref barr_Rueckgabe, i32_Gelesen);
 
                     oEncryptStream.Close();
                     oStream.Close();
