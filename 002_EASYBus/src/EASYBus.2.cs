@@ -15,6 +15,17 @@ namespace EASYBus
         private bool priv_b_EventsRegistriert = false;
         private string priv_str_ComputerIdentifikation;
         private KanalBeschreibung.KanalBeschreibung.Schnittstelle.Status priv_SchnittstellenStatus = KanalBeschreibung.KanalBeschreibung.Schnittstelle.Status.Unknown;
+        private string priv_str_SchnittstellenName;
+
+        // Laufende Suchen (null = keine Suche aktiv) und ihre Ergebnisse
+        private HintergrundProzesse.EASYBus_VerbindungsEinstellungenSelbsständigErmitteln priv_VerbindungsEinstellungenSelbsständigErmitteln = null;
+        private HintergrundProzesse.EASYBus_VorhandeneKanäleUndModuleErmitteln priv_VorhandeneKanäleUndModuleErmitteln = null;
+        private EASYBus_Pegelwandler priv_Pegelwandler = EASYBus_Pegelwandler.NichtInitialisiert;
+        private short priv_i16_ComPortNummer = -1;
+        private bool priv_b_AlleVorhandenenModuleSuchen = false;
+
+        // Buslogo als Base64-PNG (leeres Platzhalterbild)
+        private const string _cstr_BusIcon = "iVBORw0KGgoAAAANSUhEUgAAABAAAAAQCAYAAAAf8/9hAAAAEklEQVR42mNgGAWjYBSMAggAAAQQAAGvRYgsAAAAAElFTkSuQmCC";
 
         /// <summary>
         /// Created once with the adapter and not replaced in this file, so all subscriptions refer

@@ -6,7 +6,6 @@ using System.Drawing.Design;
 using System.Runtime.Serialization.Formatters.Binary;
 using WerteTypen;
 using DynamicTableLayoutPanel;
-using iKomLib;
 
 namespace EASYBus
 {
@@ -18,6 +17,8 @@ namespace EASYBus
         /// <summary>Lese Anzeigewert des Systems</summary>
         AnzeigewertLesen = 0,
         AnzeigewertSetzen = 1,
+        /// <summary>Schaltausgang setzen: Anzeigewert eines Schaltmoduls als Bitmaske der Ausgänge</summary>
+        AnzeigewertSetzenSchaltAusgang = AnzeigewertSetzen,
         SystemstatusLesen = 3,
         SerienNummerLesen = 12,
         AdresseZuweisen = 13,

@@ -9,7 +9,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Threading;
 using KommunikationShared;
-using HintergrundProzesse;
+using static EASYBus.HintergrundProzesse;
 using WerteTypen;
 using MeldungsAusgabe;
 using FehlerBerichtErstattung;
@@ -327,7 +327,7 @@ namespace EASYBus
 
                 // Starte den die Suche im Task
                 priv_VorhandeneKanäleUndModuleErmitteln.VorhandeneKanäleUndModuleErmitteln(SchnittstellenName, priv_Pegelwandler,
-                    priv_str_ComputerIdentifikation);
+                    priv_str_ComputerIdentifikation, _b_SucheAlleVorhandenenModule);
             }
         }
 
@@ -495,8 +495,10 @@ namespace EASYBus
         {
             try
             {
-                // Ports listed here are used below to exclude devices from the report.
-                List<COMPortInfo> i_COMPortInfo = COMPortInfo.GetCOMPortsInfo();
+                // Ports listed here are used below to exclude devices from the report. Without WMI
+                // (Mono) the list stays empty.
+                List<COMPortInfo> i_COMPortInfo = new List<COMPortInfo>();
+                try { i_COMPortInfo = COMPortInfo.GetCOMPortsInfo(); } catch (NotImplementedException) { }
                 // A start event is raised first, so receivers can clear their list before ports
                 // arrive.
                 if (evh_SchnittstelleGefunden != null)
@@ -536,8 +538,8 @@ namespace EASYBus
                                 break;
                         }
                         
-                        // Port number 0 or an unparsed name leaves str_COMPort null, and the port
-                        // is reported with a null name.
+                        // Port number 0 or an unparsed name (e.g. /dev/ttyS0) leaves str_COMPort
+                        // null, and such a port is not reported.
                         if (p2 > 0)
                             str_COMPort = "COM" + p2.ToString();
                     }
@@ -560,7 +562,7 @@ namespace EASYBus
                     }
 
                     // Only ports missing from that list are offered for the search.
-                    if (!b_IstSuchbar)
+                    if (!b_IstSuchbar && str_COMPort != null)
                     {
                         if (evh_SchnittstelleGefunden != null)
                         {
@@ -891,8 +893,8 @@ namespace EASYBus
         private void EASYBus_DatenVerbindung_evh_MessageOverflow(object sender, EASYBusMessageOverflowEventArgs e)
         {
             // Melde ein Overflow, dieses wird Asynchron ausgegeben
-            if (evh_Mitteilung != null)
-                evh_Mitteilung.BeginInvoke(this, new MeldungenEventArgs(100000011, new object[] { string.Format("COM{0}", e.ComPortNummer), e.AnzahlDerVorhandenenBefehle },
+            if (evh_MeldungAusgeben != null)
+                evh_MeldungAusgeben.BeginInvoke(this, new MeldungenEventArgs(100000011, new object[] { string.Format("COM{0}", e.ComPortNummer), e.AnzahlDerVorhandenenBefehle },
                     ArtDerMeldung.Warnung, string.Format("COM{0}", e.ComPortNummer)), null, null);
 
             // Entferne 200 Befehle die sich in diesem Languffenden Prozess befinden

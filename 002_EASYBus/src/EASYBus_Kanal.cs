@@ -5,10 +5,10 @@ using System.Linq;
 using System.Management;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using KanalBeschreibungShared;
+using KanalBeschreibung;
 using KommunikationShared;
-using MeldungsAusgabeShared;
-using WerteTypenShared;
+using MeldungsAusgabe;
+using WerteTypen;
 
 namespace EASYBus
 {

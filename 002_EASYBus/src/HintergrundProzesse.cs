@@ -1438,6 +1438,7 @@ namespace EASYBus
                                             {
                                                 // Erhoehe Anzahl Module um 1
                                                 i16AnzahlDerModule++;
+                                                priv_i16_Adresse = i16Index;
                                                 // The base serial number starts equal to the
                                                 // module's own serial number and is lowered only for
                                                 // multi-channel modules below.
@@ -1455,9 +1456,8 @@ namespace EASYBus
                                                 {
                                                     priv_i32_IntegerValue = 0;
                                                     priv_dbl_FloatValue = 0;
-                                                    // These telegrams go to priv_i16_Adresse, which this
-                                                    // class never sets, while the reads below go to
-                                                    // i16Index.
+                                                    // These telegrams go to priv_i16_Adresse, the address
+                                                    // of the module just found (i16Index).
                                                     priv_i16_ErrorCode = Transmit(priv_i16_Adresse, EASYBus_Funktion.GerätespezifischeFunktion, ref priv_i16_Priority, ref priv_dbl_FloatValue, ref priv_i32_IntegerValue);
                                                     if ((priv_i16_ErrorCode >= 0) && (priv_i32_IntegerValue != 0x1))
                                                     {
@@ -1703,6 +1703,7 @@ namespace EASYBus
                                                 // Schnittstelle konnte nicht initialisiert werden!
                                                 // oder bis dato sind keine Module am Bus vorhanden
                                                 e.Result = priv_i16_ErrorCode;
+                                                priv_b_ProzessAbrechen = true;
                                             }
                                         }
                                     }
@@ -1748,9 +1749,10 @@ namespace EASYBus
             /// <param name="in_str_SchnittstellenBezeichnung">Die Schnittstellenbezeichnung</param>
             /// <param name="in_Pegelwandler">Der verwendete Pegelwandler</param>
             /// <param name="in_str_ComputerBezeichnung">Der Computername</param>
-            public void VorhandeneKanäleUndModuleErmitteln(string in_str_SchnittstellenBezeichnung, EASYBus_Pegelwandler in_Pegelwandler, string in_str_ComputerBezeichnung)
+            public void VorhandeneKanäleUndModuleErmitteln(string in_str_SchnittstellenBezeichnung, EASYBus_Pegelwandler in_Pegelwandler, string in_str_ComputerBezeichnung, bool in_b_SucheAlleModule = false)
             {
                 this.InitializeComponents();
+                this.priv_b_SucheAlleModule = in_b_SucheAlleModule;
                 priv_str_ComputerBezeichnung = in_str_ComputerBezeichnung;
                 priv_str_SchnittstellenBezeichnung = in_str_SchnittstellenBezeichnung;
                 // short.Parse takes the part after "COM". Example: "COM12" gives 12; other text

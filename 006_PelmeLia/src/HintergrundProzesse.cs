@@ -1112,14 +1112,14 @@ namespace PelmeLia
                                                     // otherwise the value stays 0, or the previous
                                                     // channel's value. The driver's status is stored
                                                     // alongside in either case.
-                                                    if ((this.priv_i16_ErrorCode >= 0) && System.Enum.IsDefined(typeof(Lokalisierung.Lokalisierung.Messarten._enum), this.priv_i32_IntegerValue))
+                                                    if ((this.priv_i16_ErrorCode >= 0) && System.Enum.IsDefined(typeof(Lokalisierung.Lokalisierung.Messarten._enum), (long)this.priv_i32_IntegerValue))
                                                     {
                                                         Messart = (Lokalisierung.Lokalisierung.Messarten._enum)(this.priv_i32_IntegerValue);
                                                     }
                                                     this.priv_KanalListe[this.priv_KanalListe.Length - 1].WertSetzen(WerteTypen.WerteTyp.Messart, DateTime.UtcNow, (int)Messart,this.priv_i16_ErrorCode, true);
 
                                                     this.priv_i16_ErrorCode = this.Transmit(this.priv_i16_Adresse, EASYBus_Funktion.AnzeigeEinheitLesen, ref this.priv_i16_Priority, ref this.priv_dbl_FloatValue, ref this.priv_i32_IntegerValue);
-                                                    if ((this.priv_i16_ErrorCode >= 0) && System.Enum.IsDefined(typeof(Lokalisierung.Lokalisierung.Einheiten._enum), this.priv_i32_IntegerValue))
+                                                    if ((this.priv_i16_ErrorCode >= 0) && System.Enum.IsDefined(typeof(Lokalisierung.Lokalisierung.Einheiten._enum), (long)this.priv_i32_IntegerValue))
                                                     {
                                                         AnzeigeEinheit = (Lokalisierung.Lokalisierung.Einheiten._enum)(this.priv_i32_IntegerValue);
                                                     }
@@ -1199,10 +1199,11 @@ namespace PelmeLia
 
                                             else
                                             {
-                                                // Any other error stores the code and keeps scanning
-                                                // the same address, because neither the address nor
-                                                // the stop flag changes.
+                                                // Any other error (e.g. -23, no module) stores the
+                                                // code; the scan goes on at the next block when all
+                                                // modules are searched, otherwise it ends here.
                                                 e.Result = this.priv_i16_ErrorCode;
+                                                if (this.priv_b_SucheAlleModule && adresse < 91) adresse = (short)(adresse + 10); else this.priv_b_ProzessAbrechen = true;
                                             }
                                         }
                                     }
@@ -1218,7 +1219,7 @@ namespace PelmeLia
                                     e.Result = Lokalisierung.Lokalisierung.MelgungsGruppen.FehlerMeldungen.KonnteSchnittstelleNichtInitialisieren;
                                     // Where the driver code matches a known error message, that
                                     // message replaces the generic "could not initialise" result.
-                                    if (System.Enum.IsDefined(typeof(Lokalisierung.Lokalisierung.FehlerMeldungen._enum), this.priv_i16_ErrorCode))
+                                    if (System.Enum.IsDefined(typeof(Lokalisierung.Lokalisierung.FehlerMeldungen._enum), (long)this.priv_i16_ErrorCode))
                                     {
                                         e.Result = ((Lokalisierung.Lokalisierung.FehlerMeldungen._enum)(this.priv_i16_ErrorCode));
                                     }
@@ -1248,9 +1249,10 @@ namespace PelmeLia
             /// form "COMn"; Int16.Parse throws on the caller's thread otherwise. Each call creates
             /// a fresh worker through InitializeComponents.
             /// </summary>
-            public void VorhandeneKanäleUndModuleErmitteln(string in_str_SchnittstellenBezeichnung, EASYBus_Pegelwandler in_Pegelwandler,string in_str_ComputerBezeichnung)
+            public void VorhandeneKanäleUndModuleErmitteln(string in_str_SchnittstellenBezeichnung, EASYBus_Pegelwandler in_Pegelwandler,string in_str_ComputerBezeichnung, bool in_b_SucheAlleModule = false)
             {
                 this.InitializeComponents();
+                this.priv_b_SucheAlleModule = in_b_SucheAlleModule;
                 this.priv_str_ComputerBezeichnung=in_str_ComputerBezeichnung;
 
                 this.priv_str_SchnittstellenBezeichnung=in_str_SchnittstellenBezeichnung;

@@ -32,6 +32,11 @@ namespace PelmeLia
         AnzeigewertSetzen = 1,
 
         /// <summary>
+        /// Alarm- bzw. Schaltausgang setzen: Anzeigewert als Bitmaske der Ausgänge
+        /// </summary>
+        Alarmausgang = AnzeigewertSetzen,
+
+        /// <summary>
         /// Funktion zum Auslesen des Sensormodul Staus 
         /// </summary>
         SystemstatusLesen = 3,
@@ -397,6 +402,11 @@ namespace PelmeLia
         USB_100,
 
         /// <summary>
+        /// Pegelwandler USB-100 im Testbetrieb ohne Ausgangspuffer
+        /// </summary>
+        USB_100TestOhneOutBuffer = USB_100,
+
+        /// <summary>
         /// Pegelwandler ist unbekant und konnte nicht ermittelt werden
         /// </summary>
         UnbekannterPegelwander = 255
@@ -411,6 +421,22 @@ namespace PelmeLia
         private bool priv_b_EventsRegistriert;
 
         private string priv_str_ComputerIdentifikation;
+
+        private string priv_str_SchnittstellenName;
+
+        // Laufende Suchen (null = keine Suche aktiv) und ihre Ergebnisse
+        private HintergrundProzesse.EASYBus_VerbindungsEinstellungenSelbsständigErmitteln priv_VerbindungsEinstellungenSelbsständigErmitteln = null;
+
+        private HintergrundProzesse.EASYBus_VorhandeneKanäleUndModuleErmitteln priv_VorhandeneKanäleUndModuleErmitteln = null;
+
+        private EASYBus_Pegelwandler priv_Pegelwandler = EASYBus_Pegelwandler.NichtInitialisiert;
+
+        private short priv_i16_ComPortNummer = -1;
+
+        private bool priv_b_AlleVorhandenenModuleSuchen = false;
+
+        // Buslogo als Base64-PNG (leeres Platzhalterbild)
+        private const string _cstr_BusIcon = "iVBORw0KGgoAAAANSUhEUgAAABAAAAAQCAYAAAAf8/9hAAAAEklEQVR42mNgGAWjYBSMAggAAAQQAAGvRYgsAAAAAElFTkSuQmCC";
 
         private ÜbertragungEventHandler evh_Dummy1;
 
@@ -833,19 +859,19 @@ namespace PelmeLia
                 {
                     try
                     {
-                        if (this.evh_Dummy1 != null)
+                        if (this.evh_WertAngekommen != null)
                         {
                             // Results whose serial number has all bits of the mask 150994944 set
                             // are never forwarded; a serial number matching only part of the mask
                             // still passes through.
-                            if ((e.SerienNummer & 150994944) != (int)150994944)
+                            if (((long)e.SerienNummer & 150994944) != (int)150994944)
                             {
                                 // BeginInvoke runs the handler on a thread-pool thread and returns
                                 // at once. It only works for a delegate with exactly one target;
                                 // with several subscribers it throws ArgumentException, which the
                                 // catch below reports, and nothing is delivered. The -1d sits in a
                                 // value slot whose meaning is fixed by ÜbertragungEventArgs.
-                                this.evh_Dummy1.BeginInvoke(this, new ÜbertragungEventArgs(this.SchnittstellenName, (long)e.SerienNummer, e.Identifikation, e.KanalNummer, eWerteTyp, obj_Value, int16_MisAnzeUnit, e.StatusMeldung, (long)e.FehlerMeldung, (long)e.Übertragungsdauer, e.Zeitpunkt, -1d, this.GetType(), b_EvhOK), null, null);
+                                this.evh_WertAngekommen.BeginInvoke(this, new ÜbertragungEventArgs(this.SchnittstellenName, (long)e.SerienNummer, e.Identifikation, e.KanalNummer, eWerteTyp, obj_Value, int16_MisAnzeUnit, e.StatusMeldung, (long)e.FehlerMeldung, e.Übertragungsdauer, e.Zeitpunkt, -1d, this.GetType(), b_EvhOK), null, null);
                             }
 
                         }
@@ -883,11 +909,11 @@ namespace PelmeLia
                 // see Geschlossen.
                 this.priv_SchnittstellenStatus = KanalBeschreibung.KanalBeschreibung.Schnittstelle.Status.Geschlossen;
 
-                if (this.evh_Dummy2 != null)
+                if (this.evh_SchnittstellenStatusGeändert != null)
                 {
                     // Unlike the message and status events, this one and the thread-ended event
                     // are raised synchronously on the calling thread.
-                    this.evh_Dummy2(this, new KommunikationShared.SchnittstellenStatusGeändertEventArgs(this.priv_SchnittstellenStatus, this.SchnittstellenName, this.GetType()));
+                    this.evh_SchnittstellenStatusGeändert(this, new KommunikationShared.SchnittstellenStatusGeändertEventArgs(this.priv_SchnittstellenStatus, this.SchnittstellenName, this.GetType()));
                 }
 
                 // Cleared so the events can be registered again when the next recording starts.

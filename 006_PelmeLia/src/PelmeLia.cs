@@ -10,8 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using FehlerBerichtErstattung;
 using PelmeLia;
-using PelmeLia.Properties;
-using HintergrundProzesse;
+using static PelmeLia.HintergrundProzesse;
 using KanalBeschreibung;
 using KommunikationShared;
 using MeldungsAusgabe;
@@ -205,7 +204,7 @@ namespace PelmeLia
                 priv_VorhandeneKanäleUndModuleErmitteln.evh_KanalGefunden += KanalWurdeGefunden;
                 // The level converter passed here is the one found by the settings search, so it
                 // can still be NichtInitialisiert if the module search is started directly.
-                priv_VorhandeneKanäleUndModuleErmitteln.VorhandeneKanäleUndModuleErmitteln(SchnittstellenName, priv_Pegelwandler, priv_str_ComputerIdentifikation);
+                priv_VorhandeneKanäleUndModuleErmitteln.VorhandeneKanäleUndModuleErmitteln(SchnittstellenName, priv_Pegelwandler, priv_str_ComputerIdentifikation, _b_SucheAlleVorhandenenModule);
             }
         }
 
@@ -341,7 +340,9 @@ namespace PelmeLia
             try
             {
                 // prüfen ob Serielle Schnittstellen vorhanden sind auf den Comportnummern getestet werden sollen.
-                var ArySerielleSchnittstellen = COMPortInfo.GetCOMPortsInfo();
+                // Ohne WMI (Mono) bleibt die Liste leer.
+                var ArySerielleSchnittstellen = new List<COMPortInfo>();
+                try { ArySerielleSchnittstellen = COMPortInfo.GetCOMPortsInfo(); } catch (NotImplementedException) { }
 
                 // eigenes Event in dem Gefundene Schnittstellen mitzuteilen sind
                 // keine Besonderheiten hier Rückzumelden
@@ -391,9 +392,9 @@ namespace PelmeLia
                                 }
                             }
 
-                            // A name with no parsable number, or one that parses to zero, leaves
-                            // strComPortBezeichnung null, and that null is still passed on in the
-                            // found event below.
+                            // A name with no parsable number (e.g. /dev/ttyS0), or one that parses
+                            // to zero, leaves strComPortBezeichnung null, and such a port is not
+                            // passed on in the found event below.
                             if (i32Nummer > 0)
                             {
                                 strComPortBezeichnung = "COM" + i32Nummer.ToString();
@@ -418,7 +419,7 @@ namespace PelmeLia
                     }
 
                     // sind eh von der Systemfunktion ermittelte
-                    if (!Nummer_vorhanden & evh_SchnittstelleGefunden is object) // dann wurde der Comport gefunden
+                    if (!Nummer_vorhanden & evh_SchnittstelleGefunden is object & strComPortBezeichnung is object) // dann wurde der Comport gefunden
                     {
                         evh_SchnittstelleGefunden(this, new SchnittstelleGefundenEventArgs(Status.SchnittstelleGefunden, strComPortBezeichnung, GetType()));
 
@@ -524,6 +525,20 @@ namespace PelmeLia
                     case WerteTyp.MessBereichMessart:
                         {
                             Funktion = EASYBus_Funktion.MessBereichMessartLesen;
+                            b_Erlaubt = true;
+                            break;
+                        }
+                    // Alarmgrenzen zurücklesen (die Antwort wertet der Ergebnis-Handler schon aus)
+                    case WerteTyp.AlarmMaxGrenze:
+                        {
+                            Funktion = EASYBus_Funktion.AlarmMaxGrenzeLesen;
+                            b_Erlaubt = true;
+                            break;
+                        }
+
+                    case WerteTyp.AlarmMinGrenze:
+                        {
+                            Funktion = EASYBus_Funktion.AlarmMinGrenzeLesen;
                             b_Erlaubt = true;
                             break;
                         }

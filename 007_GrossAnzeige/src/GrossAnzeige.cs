@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Reflection;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 using DatenbankVerbindungShared;
 using NetzwerkVerbindungShared;
 using Ressourcen = Lokalisierung.Properties.Resources;

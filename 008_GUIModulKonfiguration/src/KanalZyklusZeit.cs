@@ -3,8 +3,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
 
-using UserManagement;
-using Lokalisierung.Lokalisierung;
+using static Lokalisierung.Lokalisierung;
 using WerteTypen;
 
 using FehlerBerichtErstattung;
@@ -125,11 +124,11 @@ namespace GUIModulKonfiguration
                         i32_Minuten = Convert.ToInt32(Math.Floor(d_Minuten));
                         if (i32_Minuten > 0)
                         {
-                            d_Sekunden = Math.Round(60 * (d_ESpanTime % i32_Minuten), 3);
+                            d_Sekunden = Math.Round(60 * (d_Minuten % i32_Minuten), 3);
                         }
                         else
                         {
-                            d_Sekunden = Math.Round(60 * d_ESpanTime, 3);
+                            d_Sekunden = Math.Round(60 * d_Minuten, 3);
                         }
                         if (double.IsNaN(d_Sekunden))
                             d_Sekunden = 0;

@@ -5,10 +5,9 @@ using System.Reflection;
 using KanalBeschreibung;
 using WerteTypen;
 using Lokalisierung;
-using WerteTypen.WerteTypen;
 using FehlerBerichtErstattung;
-using KanalBeschreibung.KanalBeschreibung;
-using iDatenbankVerbindung;
+using static KanalBeschreibung.KanalBeschreibung;
+using DatenbankVerbindungShared;
 
 namespace GUIModulKonfiguration
 {

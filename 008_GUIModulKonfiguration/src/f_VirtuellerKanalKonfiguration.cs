@@ -1,6 +1,6 @@
 using FehlerBerichtErstattung;
-using iDatenbankVerbindung;
-using iSchaltFunktion;
+using DatenbankVerbindungShared;
+using SchaltFunktionShared;
 using KanalBeschreibung;
 using Lokalisierung;
 using System;
@@ -707,10 +707,11 @@ namespace GUIModulKonfiguration
           if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_KanalEinstellungsPanel))
           {
             uc_KanalEinstellungsPanel myKanalEinstellungsPanel = in_TabPageDerTabMethode.Controls[0] as uc_KanalEinstellungsPanel;
-            // Only recording flag and cycle time are taken from the settings panel; alarm and
-            // display values are not copied here.
+            // Recording flag and cycle time, then the alarm and display values that the panel's
+            // getter has just written into the shown channel.
             myVirtuellerKanal.VerwendeKanalInAufzeichnung = myKanalEinstellungsPanel.Kanal.VerwendeKanalInAufzeichnung;
             myVirtuellerKanal.ZyklusZeit = myKanalEinstellungsPanel.Kanal.ZyklusZeit;
+            myVirtuellerKanal.KanalDatenÄndern(priv_VirtuellerKanal);
             myKanalEinstellungsPanel.Sprache = Sprache;
           }
           else if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_ModulPanel))

@@ -3,7 +3,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Reflection;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 using WerteTypen;
 
 
@@ -91,7 +91,7 @@ namespace GUIModulKonfiguration
                                         ParentForm.TopMost = true;
                                         string meldungsText = "";
                                         string titelText = string.Format("{0}", Lokalisierung.Properties.Resources.Labels_MinAlarm);
-                                        meldungsText += "\r\n" + KanalIdentifikationsText;
+                                        meldungsText += strMeldung + "\r\n" + KanalIdentifikationsText;
                                         MessageBox.Show(meldungsText, titelText);
                                     }
                                     i64_FehlerCode = value.SchreibFehlerCode(WerteTyp.i32_AlarmMax);
@@ -102,7 +102,7 @@ namespace GUIModulKonfiguration
                                         ParentForm.TopMost = true;
                                         string meldungsText = "";
                                         string titelText = string.Format("{0}", Lokalisierung.Properties.Resources.Labels_MaxAlarm);
-                                        meldungsText += "\r\n" + KanalIdentifikationsText;
+                                        meldungsText += strMeldung + "\r\n" + KanalIdentifikationsText;
                                         MessageBox.Show(meldungsText, titelText);
                                     }
                                     i64_FehlerCode = value.SchreibFehlerCode(WerteTyp.i32_AlarmVerzögerung);
@@ -113,7 +113,7 @@ namespace GUIModulKonfiguration
                                         ParentForm.TopMost = true;
                                         string meldungsText = "";
                                         string titelText = string.Format("{0}", Lokalisierung.Properties.Resources.Labels_AlarmVerzögerung);
-                                        meldungsText += "\r\n" + KanalIdentifikationsText;
+                                        meldungsText += strMeldung + "\r\n" + KanalIdentifikationsText;
                                         MessageBox.Show(meldungsText, titelText);
                                     }
                                 }

@@ -247,7 +247,7 @@ namespace GUIModulKonfiguration
                         // 2,592,000,000 ms.
                         int iZeitEingabeM = Convert.ToInt32(ts.TotalMilliseconds);
 
-                        if ((iZeitEingabeM <= 0) || (ts < KanalBeschreibung.KanalBeschreibung.Kanal.KleinsteZyklusZeit))
+                        if ((iZeitEingabeM <= 0) || (ts < priv_Kanal.KleinsteZyklusZeit))
                         {
                             // No message while hidden or disposed, but the input is still
                             // rejected.
@@ -264,7 +264,7 @@ namespace GUIModulKonfiguration
                                 }
 
                                 MessageBox.Show(Handle,
-                                    string.Format(Lokalisierung.Properties.Resources.MeldungsTexte_XUnterstütztMinimalDieZykluszeitY, KanalBeschreibung.KanalBeschreibung.Kanal.KleinsteZyklusZeit),
+                                    string.Format(Lokalisierung.Properties.Resources.MeldungsTexte_XUnterstütztMinimalDieZykluszeitY, priv_Kanal.KleinsteZyklusZeit),
                                     Lokalisierung.Properties.Resources.Labels_Einstellungen + " " + Lokalisierung.Properties.Resources.Labels_ZyklusZeit,
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }

@@ -5,7 +5,6 @@ using System;
 using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
-using UserManagement;
 
 namespace GUIModulKonfiguration
 {

@@ -9,7 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using FehlerBerichtErstattung;
 using SchaltFunktionShared;
-using KanalBeschreibung.KanalBeschreibung.SchaltModul;
+using static KanalBeschreibung.KanalBeschreibung.SchaltModul;
 using Lokalisierung.Properties;
 
 namespace GUIModulKonfiguration

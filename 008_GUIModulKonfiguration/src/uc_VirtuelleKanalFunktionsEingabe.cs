@@ -221,9 +221,9 @@ namespace GUIModulKonfiguration
         {
             try
             {
-                // Splits only at "\r\n"; lines counted from 1 are compared with
-                // CompilerError.Line. Bare '\n' line breaks stay inside one line.
-                Regex r1 = new Regex(@"\r\n");
+                // Splits at "\r\n" and at the bare '\n' the code has under Mono; lines counted
+                // from 1 are compared with CompilerError.Line.
+                Regex r1 = new Regex(@"\r?\n");
                 string[] lines = r1.Split(in_str_KompilationsString);
                 int i = 0;
                 foreach (string str_Line in lines)

@@ -1,5 +1,5 @@
 using System;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 
 namespace KommunikationShared
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
 using WerteTypen;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 
 namespace KommunikationShared
 {

@@ -334,6 +334,63 @@ namespace NetzwerkVerbindungShared
         /// </summary>
         Warnmeldungen_Liste = 501,
         #endregion
+        #region Namen des Anzeige-Clients
+        // Die Kommandos unter den Namen, mit denen der Anzeige-Client (DrareRel) sie sendet und auswertet.
+        // Wo ein Name dasselbe meint wie ein Name oben, trägt er dessen Wert.
+        MACAdresseMeldung = MACAdresse_Übermitteln,
+        DatensammlerSoftwareIstBereit = VerbindungErfolgreichAllesÜBertragen,
+        AlleSchnittstellenAuflisten = Schnittstelle_Auflisten, GetSchnittstellen = Schnittstelle_Auflisten,
+        AlleSchnittstellenLöschen = Schnittstelle_AlleSchnittstellenLöschen,
+        SchnittstelleGefunden = Schnittstelle_Gefunden,
+        FreigabeDerAngeschlossenenModule = Schnittstelle_Freigeben,
+        SchnittstelleStatusGeändert = Schnittstelle_StatusGeändert,
+        SchnittstelleModulSucheBeendet = Schnittstelle_ModulSucheBeendet,
+        SchnittstelleZeigeModulSucheAn = Schnittstelle_ModulSucheGestartet,
+        SchnittstelleVersteckeModulSuche = 28,                  // die Anzeige der Modulsuche am Client ausblenden
+        SchnittstelleAnzeigeAnfordern = Schnittstelle_Konfiguration_AnzeigeAnfordern, GeforderteSchnittstelleLiefern = Schnittstelle_Konfiguration_AnzeigeAnfordern,
+        SchnittstelleAnzeigeAnzeigen = Schnittstelle_Konfiguration_Anzeige,
+        SchnittstelleKonfigurationÄndern = Schnittstelle_Konfiguration_Ändern, ÄnderungenAnDerSchnittstelleVornehmen = Schnittstelle_Konfiguration_Ändern,
+        KanalHinzufügen = Schnittstelle_KanalGefunden,
+        ModulGefunden = Schnittstelle_ModulGefunden, ModulSuche_Gefunden = Schnittstelle_ModulGefunden,
+        SchaltmodulHinzufügen = Schnittstelle_SchaltModulGefunden,
+        ModulSucheStarten = ModulSuche_Starten, ModuleSuchen = ModulSuche_Starten,
+        ModulSucheAbbrechen = ModulSuche_Abbrechen, ModuleSucheAbbrechen = ModulSuche_Abbrechen,
+        KanalAnzeigeAnfordern = Kanal_Konfiguration_AnzeigeAnfordern,
+        KanalAnzeigeAnzeigen = Kanal_Konfiguration_Anzeige,
+        KanalKonfigurationÄndern = Kanal_Konfiguration_Ändern, KanalEinstellungenÄndern = Kanal_Konfiguration_Ändern,
+        KanalKonfigurationsÄnderungenBestätigt = Kanal_Konfiguration_ÄnderungenBestätigt,
+        KanalKonfigurationDatenGeändert = Kanal_Konfiguration_DatenGeändert,
+        SchaltmodulAnzeigeAnfordern = SchaltModul_Konfiguration_AnzeigeAnfordern, SchaltModulKonfigDatenAnfordern = SchaltModul_Konfiguration_AnzeigeAnfordern,
+        SchaltmodulAnzeigeAnzeigen = SchaltModul_Konfiguration_Anzeige,
+        SchaltmodulKonfigurationÄndern = SchaltModul_Konfiguration_Ändern,
+        SchaltmodulKonfigurationsÄnderungenBestätigt = SchaltModul_Konfiguration_ÄnderungenBestätigt,
+        SchaltmodulKonfigurationDatenGeändert = SchaltModul_Konfiguration_DatenGeändert,
+        VirtuellenKanalNeuErstellen = VirtuellerKanal_NeuErstellen, ServiceKanalHinzufügen = VirtuellerKanal_NeuErstellen,
+        VirtuellenKanalHinzufügen = VirtuellerKanal_Hinzugefügt,
+        VirtuellenKanalLöschen = VirtuellerKanal_Löschen,
+        VirtuellenKanalEntfernt = VirtuellerKanal_Entfernt,
+        VirtuellenKanalAnzeigeAnfordern = VirtuellerKanal_Konfiguration_AnzeigeAnfordern, Berechnungsvorschrift = VirtuellerKanal_Konfiguration_AnzeigeAnfordern,
+        VirtuellenKanalAnzeigeAnzeigen = VirtuellerKanal_Konfiguration_Anzeige,
+        VirtuellenKanalKonfigurationÄndern = VirtuellerKanal_Konfiguration_Ändern, KommandoÄndernKonfiguration = VirtuellerKanal_Konfiguration_Ändern,
+        VirtuellenKanalKonfigurationÄnderungenBestätigt = VirtuellerKanal_Konfiguration_ÄnderungenBestätigt,
+        VirtuellenKanalKonfigurationDatenGeändert = VirtuellerKanal_Konfiguration_DatenGeändert,
+        VirtuellenKanalFunktionÄndern = VirtuellerKanal_Funktion_Ändern, KommandoÄndernFunktionCodeFragment = VirtuellerKanal_Funktion_Ändern,
+        VirtuellenKanalFunktionÄnderungenBestätigt = VirtuellerKanal_Funktion_ÄnderungenBestätigt,
+        VirtuellenKanalFunktionDatenGeändert = VirtuellerKanal_Funktion_DatenGeändert,
+        AufzeichnungSetzen = Aufzeichnung_Starten_Anfordern,
+        AufzeichnungGestartet = Aufzeichnung_Starten_Antwort,
+        AufzeichnungWirdGestoppt = Aufzeichnung_Stoppen_Anfordern,
+        AufzeichnungGestoppt = Aufzeichung_Stoppen_Antwort,
+        FrageProzesspartnerAufZugriffPortal = Computer_Einstellungen_AnzeigeAnfordern,
+        KanalÖffneComputerEinstellungen = Computer_Einstellungen_Anzeige,
+        DatenbankSoftwareStarted = Status_Datenbank,
+        StatusMeldung = Status_MeldungEingegangen,
+        AuthentifizierungÄndern = Authentifizieren_Anfragen,
+        AuthentifizierungsErgebnis = Authentifizieren_Antwort,
+        SystemEinstellungsRechteVorhanden = Authentifizierung_OK_AberFehlendeRechte,
+        AktionWährendAufzeichnungNichtMöglich = Authentifizierung_OK_AberAufzeichnungLäuft,
+        ClientAuthentifiziert = 304,                            // der Client hat das Ergebnis der Authentifizierung angenommen
+        #endregion
     } // Aufzählung NetzwerkKommandos
 
     /// <summary>

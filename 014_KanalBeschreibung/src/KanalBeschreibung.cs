@@ -454,7 +454,9 @@ namespace KanalBeschreibung
             public enum SchaltAusgangsArt : short
             {
                 Digital,
-                Analog
+                Analog,
+                // Schaltausgang eines Schaltmoduls (ein/aus)
+                SchaltKanal = Digital
             }
 
             [Serializable()]
@@ -1778,8 +1780,8 @@ namespace KanalBeschreibung
             {
                 CodeDomProvider _CodeDomProvider = CodeDomProvider.CreateProvider("CSharp");
                 CompilerParameters _CompilerParameters = new CompilerParameters();
-                _CompilerParameters.ReferencedAssemblies.Add("system.dll");
-                _CompilerParameters.ReferencedAssemblies.Add("KanalBeschreibung.dll");
+                _CompilerParameters.ReferencedAssemblies.Add("System.dll");
+                _CompilerParameters.ReferencedAssemblies.Add(typeof(KanalBeschreibung).Assembly.Location);
                 _CompilerParameters.CompilerOptions = "/t:library";
                 _CompilerParameters.GenerateInMemory = true;
 
@@ -1858,7 +1860,7 @@ namespace KanalBeschreibung
                 this.priv_str_CompilationsCode = _StringBuilder.ToString();
 
                 CompilerResults _CompilerResults = _CodeDomProvider.CompileAssemblyFromSource(_CompilerParameters, _StringBuilder.ToString());
-                if (_CompilerResults.Errors.Count > 0)
+                if (_CompilerResults.Errors.HasErrors)
                 {
                     priv_CompilationsFehler = _CompilerResults.Errors;
                     return null;
@@ -2186,7 +2188,19 @@ namespace KanalBeschreibung
 
                 WerteSindAbzuarbeiten = 20,
                 AufzeichnungLäuft = 30,
-                KeineLaufendeAufzeichnung = 31
+                KeineLaufendeAufzeichnung = 31,
+
+                // Dieselben Zustände unter den Namen der Kommunikations-Plug-ins (EASYBus, PelmeLia)
+                Unknown = StatusUnbekannt, Undefiniert = StatusUnbekannt, NichtInitialisiert = StatusUnbekannt, NichtIdentifiziert = StatusUnbekannt,
+                AutoSchnittstellenSuche = SucheGestartet, AutoKonfigInitialisiert = SucheGestartet,
+                SchnittstelleVorhanden = SchnittstelleGefunden, Vorhanden = SchnittstelleGefunden,
+                AutoSchnittstellenSucheBeendet = SucheBeendet, GeräteSucheAbgeschlossen = SucheBeendet, AutoKonfigGefunden = SucheBeendet, SucheBeendetOhneModulzusuchen = SucheBeendet,
+                Geöffnet = SchnittstelleGeöffnet, OnlineFehlerfrei = SchnittstelleGeöffnet,
+                Initialisiert = SchnittstelleBereit, Ok = SchnittstelleBereit,
+                Geschlossen = SchnittstelleGeschlossen, Aus = SchnittstelleGeschlossen, Gestoppt = SchnittstelleGeschlossen,
+                SchnittstellenFehler = SchnittstelleNichtBereit, Fehler = SchnittstelleNichtBereit, GÖffnenFehlgeschlagen = SchnittstelleNichtBereit,
+                AutoModulSucheAktiv = ModulSucheLäuft, ModulesearchStarted = ModulSucheLäuft, SucheModuleNachmodulgesucht = ModulSucheLäuft,
+                AutoModulSuchebeendet = ModulSucheBeendet, ModulesearchCompleted = ModulSucheBeendet, SucheBeendetModulgesucht = ModulSucheBeendet
 
             }
             #endregion

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using C1.Win.C1Chart;
 using FehlerBerichtErstattung;
 using KanalBeschreibung;
 using Lokalisierung;
@@ -724,20 +723,20 @@ namespace Kurve
 
 
 		/// <summary>
-		/// Returns the sensor-correct flag from the last module description row; on error the name
-		/// is empty and the result is false.
+		/// Returns whether the channel is used in recording, from the last module description row;
+		/// on error the name is empty and the result is false.
 		/// </summary>
 		private bool Datenbank_BeschreibungsNameAusDatenbankAbholen(decimal in_dec_SerienNummer, short in_i16_KanalNummer, out string out_str_ModulBeschreibungName)
 		{
 			try
 			{
 				DateTime DatenbankZeitPunkt;
-				string ModulBeschreibungArt;
-				bool FühlerKorrekt;
-				long RevisionsNummer;
+				string KanalBeschreibungText;
+				bool VerwendeKanalInAufzeichnung;
+				long ZyklusZeit;
 				priv_DatenBankVerbindung.LetzteModulBeschreibungTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", in_dec_SerienNummer, in_i16_KanalNummer, out DatenbankZeitPunkt,
-																				   out out_str_ModulBeschreibungName, out ModulBeschreibungArt, out FühlerKorrekt, out RevisionsNummer);
-				return FühlerKorrekt;
+																				   out out_str_ModulBeschreibungName, out KanalBeschreibungText, out VerwendeKanalInAufzeichnung, out ZyklusZeit);
+				return VerwendeKanalInAufzeichnung;
 			}
 			catch (Exception Ausnahme)
 			{
@@ -1126,7 +1125,9 @@ namespace Kurve
 				// ticked channels and the one named "neuste" holds the earliest MIN, so the
 				// pickers span the union of all ticked channels. ToLocalTime treats the
 				// Unspecified times from FromOADate as UTC; the NeusterAnzeigeWert and
-				// ÄltesterAnzeigeWert getters convert back with ToUniversalTime.
+				// ÄltesterAnzeigeWert getters convert back with ToUniversalTime. Without data in any
+				// ticked channel the pickers keep their range.
+				if (dt_TempasdasdaÄltesterMessZeitpunkt.Ticks == 0) return;
 				dtp_ÄltesterAnzeigeWert.MaxDate = dt_TempasdasdaÄltesterMessZeitpunkt.ToLocalTime();
 				dtp_ÄltesterAnzeigeWert.MinDate = dt_TempasdasdaNeusterMessZeitpunkt.ToLocalTime();
 				dtp_NeusterAnzeigeWert.MaxDate = dt_TempasdasdaÄltesterMessZeitpunkt.ToLocalTime();

@@ -5,7 +5,6 @@ namespace Kurve
     using System.Drawing;
     using System.Windows.Forms;
     using Lokalisierung.Properties;
-    using WertTypLib;
 
     public partial class uc_LinienEinstellungen
     {
@@ -186,6 +185,11 @@ namespace Kurve
                 else
                 {
                     priv_i16_LinienStilIndex = 0;
+                }
+
+                if (cb_LinienStil != null && cb_LinienStil.Items.Count > priv_i16_LinienStilIndex)
+                {
+                    cb_LinienStil.SelectedIndex = priv_i16_LinienStilIndex;
                 }
             }
             get

@@ -7,7 +7,6 @@ using System.Reflection;
 
 using FehlerBerichtErstattung;
 using WerteTypen;
-using WertTypLib;
 
 namespace Kurve
 {

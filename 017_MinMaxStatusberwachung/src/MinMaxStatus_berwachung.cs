@@ -9,11 +9,14 @@ using SchaltFunktionShared;
 using Lokalisierung;
 using FehlerBerichtErstattung;
 using System.Globalization;
+using System.Runtime.InteropServices;
 using Kanal = KanalBeschreibung.KanalBeschreibung.Kanal;
 
 namespace MinMaxStatusÜberwachung
 {   
+    // The host tells switching functions apart by Type.GUID, which Mono leaves empty without the attribute.
     [Serializable]
+    [Guid("7aa809de-8460-4fac-9560-e526bbc40883")]
     public class MinMaxStatusÜberwachung : iSchaltFunktion
     {
         #region Felder

@@ -166,6 +166,9 @@ namespace MinMaxStatusÜberwachung
         public uc_SchaltKanalKonfiguration(List<KanalBeschreibung.KanalBeschreibung.Kanal> in_KanalListe, string in_str_KonfigurationsString)
         {
             InitializeComponent();
+            // Placed into an already visible window (the host's function selection), the combo box
+            // reports no VisibleChanged; Load comes in that case as well.
+            this.Load += new System.EventHandler(this.cb_Überwachung_VisibleChanged);
             
             // Schauen wir uns mal den String an.
             string str_SchaltKonfiguration = in_str_KonfigurationsString.Replace(Konfiguration.EinzelStrings[0], "");

@@ -88,7 +88,7 @@ namespace PostgreSQL
                 NpgsqlConnectionStringBuilder l_csb = new NpgsqlConnectionStringBuilder();
                 l_csb.CommandTimeout = 25;
                 l_csb.Host = in_IPAdresseDesSQLServers.ToString();
-                l_csb.UserName = in_str_BenutzerName;
+                l_csb.Username = in_str_BenutzerName;
                 l_csb.Password = in_str_MD5Sum_Passwort;
                 l_csb.Port = in_i32_PortNummer;
                 l_csb.Database = in_str_DatenbankName;
@@ -108,15 +108,15 @@ namespace PostgreSQL
                 }
                 catch (NpgsqlException l_e)
                 {
-                    if (l_e.Code == "28000" || l_e.ErrorCode == -2147467259)
+                    if ((l_e as PostgresException)?.SqlState == "28000")
                     {
                         l_status = DatenBankStatus.Unbekannter_DatenBankBenutzer;
                     }
-                    else if (l_e.Code == "28P01" )
+                    else if ((l_e as PostgresException)?.SqlState == "28P01")
                     {
                         l_status = DatenBankStatus.Unbekannter_DatenBankBenutzer;
                     }
-                    else if (l_e.Code == "3D000")
+                    else if ((l_e as PostgresException)?.SqlState == "3D000")
                     {
                         l_status = DatenBankStatus.KeineNutzerdatenbank;
                     }
@@ -162,7 +162,7 @@ namespace PostgreSQL
                         }
                         catch (NpgsqlException l_e)
                         {
-                            if (l_e.ErrorCode == -2147467259)
+                            if (l_e is PostgresException)
                             {
                                 return (DatenBankStatus.Unbekannter_DatenBankBenutzer);
                             }
@@ -215,7 +215,7 @@ namespace PostgreSQL
                 NpgsqlConnectionStringBuilder csb = new NpgsqlConnectionStringBuilder();
                 csb.CommandTimeout = 25;
                 csb.Host = in_IPAdresseDesDatenbankservers.ToString();
-                csb.UserName = in_str_DatenbankAdmin;
+                csb.Username = in_str_DatenbankAdmin;
                 csb.Password = in_str_AdminPasswort;
                 csb.Port = in_i32_DatenbankPortNummer;
                 try
@@ -321,8 +321,7 @@ namespace PostgreSQL
                         priv_IPAdresseDesSQLServers = in_IPAdresseDesDatenbankservers;
                         priv_i32_PortNummer = in_i32_DatenbankPortNummer;
                         priv_str_DatenbankName = "BelreDorDB";
-                        BenuterTabelleAnlegen();
-                        l_eErgebnis = DatenBankStatus.Befehl_Erfolgreich_Ausgeführt;
+                        l_eErgebnis = BenuterTabelleAnlegen();
                     }
                     catch (Exception l_e)
                     {
@@ -338,7 +337,7 @@ namespace PostgreSQL
                 catch (NpgsqlException l_e)
                 {
                     l_eErgebnis = DatenBankStatus.UnbekanntesProgrammError;
-                    if (l_e.Code == "28000")
+                    if (IstAnmeldeFehler(l_e))
                     {
                         // Ungültiger Datenbank Benutzer oder Passwort
                         l_eErgebnis = DatenBankStatus.Unbekannter_DatenBankBenutzer;
@@ -380,7 +379,7 @@ namespace PostgreSQL
                                                      typeof(Boolean),
                                                      typeof(String), 
                                                      typeof(String)};
-                NeueTabelleAnlegen(l_strTabellenName, l_arr_strSpaltenNamen, l_arr_SpaltenTypen, 0, true);
+                Int32 l_i32_Tabelle = NeueTabelleAnlegen(l_strTabellenName, l_arr_strSpaltenNamen, l_arr_SpaltenTypen, 0, true);
                 l_strHash = MD5.HashErzeugen("TheAdminPassword");
                 NeuenBenutzerAnlegen("ECtrl_Admin", l_strHash, MD5.HashErzeugen("TheAdminPassword"), -2);
                 l_strHash = MD5.HashErzeugen("TheServicePassword");
@@ -388,13 +387,13 @@ namespace PostgreSQL
                 l_strHash = MD5.HashErzeugen("ECtrl_GUI");
                 NeuenBenutzerAnlegen("ECtrl_GUI", l_strHash, MD5.HashErzeugen("TheAdminPassword"), 0);
 
-                l_eErgebnis = DatenBankStatus.Befehl_Erfolgreich_Ausgeführt;
+                l_eErgebnis = (l_i32_Tabelle == 0) ? DatenBankStatus.Befehl_Erfolgreich_Ausgeführt : DatenBankStatus.DatenbankVerbunden_Fehler_BeiDerKommunikation;
             }
             catch (NpgsqlException l_e)
             {
                 l_eErgebnis = DatenBankStatus.UnbekanntesProgrammError;
 
-                if (l_e.Code == "28000")
+                if (IstAnmeldeFehler(l_e))
                 {
                     // Ungültiger Datenbank Benutzer oder Passwort
                     l_eErgebnis = DatenBankStatus.Unbekannter_DatenBankBenutzer;
@@ -445,7 +444,7 @@ namespace PostgreSQL
             {
                 l_eErgebnis = DatenBankStatus.UnbekanntesProgrammError;
 
-                if (l_e.Code == "28000")
+                if (IstAnmeldeFehler(l_e))
                 {
                     // Ungültiger Datenbank Benutzer oder Passwort
                     l_eErgebnis = DatenBankStatus.Unbekannter_DatenBankBenutzer;
@@ -516,7 +515,7 @@ namespace PostgreSQL
                 {
                     l_eErgebnis = DatenBankStatus.UnbekanntesProgrammError;
 
-                    if (l_e.Code == "28000")
+                    if (IstAnmeldeFehler(l_e))
                     {
                         // Ungültiger Datenbank Benutzer oder Passwort
                         l_eErgebnis = DatenBankStatus.Unbekannter_DatenBankBenutzer;
@@ -578,7 +577,7 @@ namespace PostgreSQL
                 {
                     l_eErgebnis = DatenBankStatus.UnbekanntesProgrammError;
 
-                    if (l_e.Code == "28000")
+                    if (IstAnmeldeFehler(l_e))
                     {
                         // Ungültiger Datenbank Benutzer oder Passwort
                         l_eErgebnis = DatenBankStatus.Unbekannter_DatenBankBenutzer;
@@ -634,7 +633,7 @@ namespace PostgreSQL
                 {
                     l_eErgebnis = DatenBankStatus.UnbekanntesProgrammError;
 
-                    if (l_e.Code == "28000")
+                    if (IstAnmeldeFehler(l_e))
                     {
                         // Ungültiger Datenbank Benutzer oder Passwort
                         l_eErgebnis = DatenBankStatus.Unbekannter_DatenBankBenutzer;
@@ -665,12 +664,12 @@ namespace PostgreSQL
                         l_Zufallsgenerator.GetBytes(l_arr_Zufall);
                     }
                     String l_str_Passwort = MD5.HashErzeugen(Convert.ToBase64String(l_arr_Zufall));
-                    out_str_NeuesPasswort = MD5.HashErzeugen(l_str_Passwort);
+                    out_str_NeuesPasswort = l_str_Passwort;
 
                     Int32 l_i32_Ergebnis = DatenbankBefehlMitParameternAusführen(in_str_AdminUserName, in_str_MD5Sum_AdminPasswort,
                         String.Format(@"UPDATE ""{0}"" SET ""PasswortHash"" = @p0, ""ÄnderungsGrund"" = @p1 WHERE ""BenutzerName"" = @p2",
                                 "BenutzerListe"),
-                        out_str_NeuesPasswort, in_str_GrundFürNeuzuweisung, in_str_BenutzerName);
+                        MD5.HashErzeugen(out_str_NeuesPasswort), in_str_GrundFürNeuzuweisung, in_str_BenutzerName);
 
                     if (-2147467259 == l_i32_Ergebnis)
                     {
@@ -689,7 +688,7 @@ namespace PostgreSQL
                 {
                     l_eErgebnis = DatenBankStatus.UnbekanntesProgrammError;
 
-                    if (l_e.Code == "28000")
+                    if (IstAnmeldeFehler(l_e))
                     {
                         // Ungültiger Datenbank Benutzer oder Passwort
                         l_eErgebnis = DatenBankStatus.Unbekannter_DatenBankBenutzer;
@@ -714,6 +713,12 @@ namespace PostgreSQL
             {
                 try
                 {
+                    Object[] l_obj_Werte;
+                    if (DatenbankDataReaderMitParameternAusführen(in_str_AdminUserName, in_str_MD5Sum_AdminPasswort, new Type[] { typeof(Int64) }, out l_obj_Werte,
+                            @"SELECT ""UserID"" FROM ""BenutzerListe"" WHERE ""BenutzerName"" = @p0 AND ""PasswortHash"" = @p1", in_str_BenutzerName, in_str_AltesPasswort) == 0 && l_obj_Werte == null)
+                    {
+                        return (DatenBankStatus.Unbekannter_DatenBankBenutzer);
+                    }
                     Int32 l_i32_Ergebnis = DatenbankBefehlMitParameternAusführen(in_str_AdminUserName, in_str_MD5Sum_AdminPasswort,
                         String.Format(@"UPDATE ""{0}"" SET ""PasswortHash"" = @p0, ""ÄnderungsGrund"" = @p1 WHERE ""BenutzerName"" = @p2 AND ""PasswortHash"" = @p3",
                                 "BenutzerListe"),
@@ -736,7 +741,7 @@ namespace PostgreSQL
                 {
                     l_eErgebnis = DatenBankStatus.UnbekanntesProgrammError;
 
-                    if (l_e.Code == "28000")
+                    if (IstAnmeldeFehler(l_e))
                     {
                         // Ungültiger Datenbank Benutzer oder Passwort
                         l_eErgebnis = DatenBankStatus.Unbekannter_DatenBankBenutzer;
@@ -788,7 +793,7 @@ namespace PostgreSQL
                                     }
                                     catch (NpgsqlException npge)
                                     {
-                                        if ("42703" == npge.Code)
+                                        if ("42703" == (npge as PostgresException)?.SqlState)
                                         {
                                             l_Cmd.CommandText = String.Format(@"ALTER TABLE ""{0}"" ADD COLUMN ""Index"" bigserial NOT NULL;
 ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerMaskieren(in_str_TabellenName));
@@ -807,7 +812,7 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
                         {
                             FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodBase.GetCurrentMethod(), l_NpgsqlE);
                             
-                            l_i32_Ergebnis = l_NpgsqlE.ErrorCode;
+                            l_i32_Ergebnis = IstAnmeldeFehler(l_NpgsqlE) ? l_NpgsqlE.ErrorCode : -1;
                             out_b_TabelleIstVorhanden = false;
                         }
                         catch (Exception l_e)
@@ -945,7 +950,7 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
             NpgsqlConnectionStringBuilder l_csb = new NpgsqlConnectionStringBuilder();
             l_csb.CommandTimeout = in_i32_TimeOutZeit;
             l_csb.Host = priv_IPAdresseDesSQLServers.ToString();
-            l_csb.UserName = in_str_BenutzerName;
+            l_csb.Username = in_str_BenutzerName;
             l_csb.Password = in_str_Passwort;
             l_csb.Port = priv_i32_PortNummer;
             l_csb.Database = priv_str_DatenbankName;
@@ -972,6 +977,13 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
                     in_Cmd.Parameters.AddWithValue("@p" + l_i32_Iterator.ToString(CultureInfo.InvariantCulture), l_Wert);
                 }
             }
+        }
+
+        // Abgewiesene Anmeldung (SQLSTATE Klasse 28: unbekannter Benutzer oder falsches Passwort)
+        private static Boolean IstAnmeldeFehler(NpgsqlException in_e)
+        {
+            String l_str_SqlState = (in_e as PostgresException)?.SqlState;
+            return (l_str_SqlState != null && l_str_SqlState.StartsWith("28"));
         }
 
         private static String BezeichnerMaskieren(String in_str_Bezeichner)
@@ -1022,10 +1034,10 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
                         }
                         catch (NpgsqlException l_NpgsqlE)
                         {
-                            if (l_NpgsqlE.Code != "42P07")
+                            if ((l_NpgsqlE as PostgresException)?.SqlState != "42P07")
                             {
                                 FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(in_str_CommandText, this.GetType(), MethodBase.GetCurrentMethod(), l_NpgsqlE, false);
-                                l_i32_Ergebnis = l_NpgsqlE.ErrorCode;
+                                l_i32_Ergebnis = IstAnmeldeFehler(l_NpgsqlE) ? l_NpgsqlE.ErrorCode : -1;
                             }
                         }
                         catch (Exception l_e)
@@ -1058,16 +1070,27 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
 
         public Int32 DatenbankDataWriterParameterBefehlAusführen(String in_str_BenutzerName, String in_str_Passwort, Object[][] out_o_Werte, String in_str_Kommando)
         {
+            Int32 l_i32_Ergebnis = -1;
             try
             {
                 String str_VerbindungsString;
                 VerbindungsStringErstellen(in_str_BenutzerName, in_str_Passwort, out str_VerbindungsString);
+                // Der Befehl wird für jede Zeile der Werte einmal ausgeführt, die Werte sind @p0, @p1, ...
+                foreach (Object[] l_obj_Zeile in out_o_Werte)
+                {
+                    l_i32_Ergebnis = DatenbankBefehlMitParameternAusführen(in_str_BenutzerName, in_str_Passwort, in_str_Kommando, l_obj_Zeile);
+                    if (l_i32_Ergebnis != 0)
+                    {
+                        break;
+                    }
+                }
             }
             catch (Exception l_e)
             {
                 FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(in_str_Kommando, this.GetType(), MethodBase.GetCurrentMethod(), l_e);
+                l_i32_Ergebnis = -1;
             }
-            return (-1);
+            return (l_i32_Ergebnis);
         }
         public Int32 DatenbankDataReaderBefehlAusführen(String in_str_BenutzerName, String in_str_Passwort, Type[] in_Types, out Object[] out_o_Werte, String in_str_Kommando)
         {
@@ -1119,11 +1142,11 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
                     }
                     catch (NpgsqlException l_NpgsqlE)
                     {
-                        if (l_NpgsqlE.ErrorCode != -2147467259)
+                        if (!IstAnmeldeFehler(l_NpgsqlE))
                         {
                             FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodBase.GetCurrentMethod(), l_NpgsqlE);
                         }
-                        l_i32_Ergebnis = l_NpgsqlE.ErrorCode;
+                        l_i32_Ergebnis = IstAnmeldeFehler(l_NpgsqlE) ? l_NpgsqlE.ErrorCode : -1;
                     }
                     catch (Exception l_e)
                     {
@@ -1151,6 +1174,8 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
             {
                 String str_VerbindungsString;
                 VerbindungsStringErstellen(in_str_BenutzerName, in_str_Passwort, out str_VerbindungsString);
+                // Die Werte sind im Befehl die Parameter @p0, @p1, ...
+                return (DatenbankBefehlMitParameternAusführen(in_str_BenutzerName, in_str_Passwort, in_str_Kommando, in_o_Werte));
             }
             catch (Exception l_e)
             {
@@ -1345,7 +1370,7 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
                             }
                             catch (NpgsqlException l_NpgsqlE)
                             {
-                                if (l_NpgsqlE.Code != "42P01")
+                                if ((l_NpgsqlE as PostgresException)?.SqlState != "42P01")
                                 {
                                     FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodBase.GetCurrentMethod(), l_NpgsqlE);
                                 }
@@ -1455,7 +1480,7 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
                             }
                             catch (NpgsqlException l_NpgsqlE)
                             {
-                                if (l_NpgsqlE.Code != "42P01")
+                                if ((l_NpgsqlE as PostgresException)?.SqlState != "42P01")
                                 {
                                     FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodBase.GetCurrentMethod(), l_NpgsqlE);
                                 }
@@ -1564,7 +1589,7 @@ ALTER TABLE ""{0}"" ADD CONSTRAINT ""idx_{0}"" UNIQUE (""Index"");", BezeichnerM
                             }
                             catch (NpgsqlException l_NpgsqlE)
                             {
-                                if (l_NpgsqlE.Code != "42P01")
+                                if ((l_NpgsqlE as PostgresException)?.SqlState != "42P01")
                                 {
                                     FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodBase.GetCurrentMethod(), l_NpgsqlE);
                                 }

@@ -99,8 +99,8 @@ namespace SocketVerbindungViaTCP
         private BestehendeVerbindungGetrenntEventHandler priv_VerbindungGetrenntHandler;
 
         /// <summary>
-        /// Raised when a peer is reported gone: on a connection reset in OnDataReceived, or on
-        /// error 10053 or ConnectionAborted while receiving or sending.
+        /// Raised when a peer is reported gone: on a connection reset or a close by the peer in
+        /// OnDataReceived, or on error 10053 or ConnectionAborted while receiving or sending.
         /// </summary>
         public event BestehendeVerbindungGetrenntEventHandler evh_VerbindungGetrennt
         {
@@ -379,8 +379,8 @@ namespace SocketVerbindungViaTCP
                     Array.Copy(in_SocketPacket.DatenPuffer, priv_bArr_StartFlag.Length, arr_LängeZuSendendeDaten, 0, arr_LängeZuSendendeDaten.Length);
                     i64_LängeZuSendendeDaten = BitConverter.ToInt64(arr_LängeZuSendendeDaten, 0) + arr_ZeitpunktDesSendens.Length + arr_LängeZuSendendeDaten.Length + priv_bArr_StartFlag.Length + arr_MACAdresse.Length + priv_bArr_EndFlag.Length;
                     // From here on the total frame length is the size of the buffer.
-                    // OnDataReceived trims that buffer to the bytes actually received, so the end
-                    // flag must be the last four bytes of that single read.
+                    // OnDataReceived hands over one complete frame at a time, so the end flag is
+                    // its last four bytes.
                     i64_LängeZuSendendeDaten = in_SocketPacket.DatenPuffer.Length;
                     // With a 46-byte buffer, this reads bytes 42 to 45 as the end flag.
                     Array.Copy(in_SocketPacket.DatenPuffer, i64_LängeZuSendendeDaten - arr_TemporäresEndFlag.Length, arr_TemporäresEndFlag, 0, (int)arr_TemporäresEndFlag.Length);
@@ -733,8 +733,8 @@ namespace SocketVerbindungViaTCP
         }
 
         /// <summary>
-        /// Stops accepting new connections and empties the client list. The already accepted client
-        /// sockets are dropped from the list but not closed here.
+        /// Stops accepting new connections, closes the already accepted client sockets and empties
+        /// the client list.
         /// </summary>
         public long ListenVerbindungSchliessen()
         {
@@ -744,6 +744,10 @@ namespace SocketVerbindungViaTCP
                 this.priv_evh_TCPPaketEmpfangen -= this.Verbindung_priv_evh_TCPPaketEmpfangen;
                 this.evh_VerbindungGetrennt -= this.Verbindung_evh_VerbindungGetrennt;
                 this.priv_EingehendeVerbindung.Close();
+                foreach (System.Net.Sockets.Socket SocketMitVerbindungDiesesPCsMitClient_Alt in this.priv_ClientSocketConnections.ToArray())
+                {
+                    SocketMitVerbindungDiesesPCsMitClient_Alt.Close();
+                }
 
                 this.priv_ClientSocketConnections = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList());
                 error = 0;
@@ -770,9 +774,16 @@ namespace SocketVerbindungViaTCP
         private void BeiClientVerbindung(System.IAsyncResult in_IAsyncResult)
         {
             Socket JeweiligesEingehendeVerbindung = in_IAsyncResult.AsyncState as Socket;
-            Socket Jeweiligesc = JeweiligesEingehendeVerbindung.EndAccept(in_IAsyncResult);
-            //Wird der Listner geschlossen, bekommt der thread eine exception
-            //the thread will terminate due to exception '{"An operation was attempted on something that is not a socket"}'
+            Socket Jeweiligesc;
+            try
+            {
+                Jeweiligesc = JeweiligesEingehendeVerbindung.EndAccept(in_IAsyncResult);
+            }
+            catch (ObjectDisposedException)
+            {
+                //Wird der Listener geschlossen, endet EndAccept mit einer Exception: dann wird keine Verbindung mehr angenommen
+                return;
+            }
             EndPoint EpJeweilsReomote = Jeweiligesc.RemoteEndPoint;
             int EPLängeIpPort = EpJeweilsReomote.ToString().Length;
             int EPLängeHinterIpAdrese = EpJeweilsReomote.ToString().IndexOf(":");
@@ -814,13 +825,19 @@ namespace SocketVerbindungViaTCP
             }
 
             this.AufDatenWarten(Jeweiligesc, EpJeweilsReomote);
-            this.priv_EingehendeVerbindung.BeginAccept(new AsyncCallback(this.BeiClientVerbindung), priv_EingehendeVerbindung);
+            try
+            {
+                this.priv_EingehendeVerbindung.BeginAccept(new AsyncCallback(this.BeiClientVerbindung), priv_EingehendeVerbindung);
+            }
+            catch (ObjectDisposedException)
+            {
+            }
         }
 
         /// <summary>
-        /// Receive callback. It unpacks and reports one read, then always starts the next receive
-        /// in the finally block. On a connection reset it drops the socket and raises
-        /// evh_VerbindungGetrennt.
+        /// Receive callback. It unpacks and reports every frame completed by this read, then always
+        /// starts the next receive in the finally block. On a connection reset or a close by the
+        /// peer it drops the socket and raises evh_VerbindungGetrennt.
         /// </summary>
         void OnDataReceived(IAsyncResult in_IAsyncResult)
         {
@@ -829,9 +846,13 @@ namespace SocketVerbindungViaTCP
             {
                 if (theSockId.AktuelleTCPSocketVerbindung != null)
                 {
-                    // A result of 0 means the peer closed the connection. Nothing is reported, but
-                    // the finally block still re-arms the receive.
+                    // A result of 0 means the peer closed the connection. It is reported like a
+                    // connection reset, and the receive is not re-armed.
                     int iRx = theSockId.AktuelleTCPSocketVerbindung.EndReceive(in_IAsyncResult);
+                    if (iRx == 0)
+                    {
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    }
                     try
                     {
                         if (iRx > 0)
@@ -840,16 +861,22 @@ namespace SocketVerbindungViaTCP
                             Array.Resize(ref theSockId.DatenPuffer, iRx);
                             try
                             {
-                                // Unpacking is skipped when no one has subscribed to
-                                // evh_DatenEingegangen, but the receive chain still continues.
-                                if (priv_DatenEingegangenHandler != null)
+                                // A frame may span several reads and one read may hold several
+                                // frames: each complete frame is unpacked on its own.
+                                foreach (byte[] arr_Rahmen in VollständigeRahmenEntnehmen(theSockId.AktuelleTCPSocketVerbindung, theSockId.DatenPuffer))
                                 {
-                                    DateTime out_ZeitpunktDesSendens;
-                                    string out_str_MACAdresse;
-                                    byte[] arr_OutputDaten = DatenAusByteExtrahieren(theSockId, out out_ZeitpunktDesSendens, out out_str_MACAdresse);
-                                    if (arr_OutputDaten != null)
+                                    theSockId.DatenPuffer = arr_Rahmen;
+                                    // Unpacking is skipped when no one has subscribed to
+                                    // evh_DatenEingegangen, but the receive chain still continues.
+                                    if (priv_DatenEingegangenHandler != null)
                                     {
-                                        priv_DatenEingegangenHandler.BeginInvoke(this, new DatenEingegangeEventArgs(arr_OutputDaten, theSockId.RemoteEndPoint, out_str_MACAdresse, out_ZeitpunktDesSendens, theSockId.EmpfangsZeitpunkt), null, null);
+                                        DateTime out_ZeitpunktDesSendens;
+                                        string out_str_MACAdresse;
+                                        byte[] arr_OutputDaten = DatenAusByteExtrahieren(theSockId, out out_ZeitpunktDesSendens, out out_str_MACAdresse);
+                                        if (arr_OutputDaten != null)
+                                        {
+                                            priv_DatenEingegangenHandler.BeginInvoke(this, new DatenEingegangeEventArgs(arr_OutputDaten, theSockId.RemoteEndPoint, out_str_MACAdresse, out_ZeitpunktDesSendens, theSockId.EmpfangsZeitpunkt), null, null);
+                                        }
                                     }
                                 }
                             }
@@ -886,6 +913,10 @@ namespace SocketVerbindungViaTCP
                 // EndReceive ends this socket's receive chain without being logged.
                 if (se.ErrorCode == Convert.ToInt32(System.Net.Sockets.SocketError.ConnectionReset))
                 {
+                    lock (this.priv_EmpfangsReste)
+                    {
+                        this.priv_EmpfangsReste.Remove(theSockId.AktuelleTCPSocketVerbindung);
+                    }
                     // The client list is searched first. The outgoing list is searched only when
                     // the client list does not exist at all.
                     if (this.priv_ClientSocketConnections != null)
@@ -898,7 +929,7 @@ namespace SocketVerbindungViaTCP
                                 {
                                     if (JeweilsInArraySokVer != null)
                                     {
-                                        if (JeweilsInArraySokVer.RemoteEndPoint.ToString() == theSockId.AktuelleTCPSocketVerbindung.RemoteEndPoint.ToString())
+                                        if (JeweilsInArraySokVer == theSockId.AktuelleTCPSocketVerbindung)
                                         {
                                             JeweilsInArraySokVer.Close();
                                             priv_ClientSocketConnections.Remove(JeweilsInArraySokVer);
@@ -925,7 +956,7 @@ namespace SocketVerbindungViaTCP
                                 {
                                     if (JeweilsInArraySokVer != null)
                                     {
-                                        if (JeweilsInArraySokVer.RemoteEndPoint.ToString() == theSockId.AktuelleTCPSocketVerbindung.RemoteEndPoint.ToString())
+                                        if (JeweilsInArraySokVer == theSockId.AktuelleTCPSocketVerbindung)
                                         {
                                             JeweilsInArraySokVer.Close();
                                             priv_ServerSocketConnections.Remove(JeweilsInArraySokVer);
@@ -960,6 +991,64 @@ namespace SocketVerbindungViaTCP
             }
         }
 
+
+        /// <summary>
+        /// Received bytes per connection that do not yet make up a complete frame.
+        /// </summary>
+        private Dictionary<Socket, byte[]> priv_EmpfangsReste = new Dictionary<Socket, byte[]>();
+
+        /// <summary>
+        /// Appends one read to the bytes left over from this connection and returns each complete
+        /// frame in it. The frame length comes from the length field after the 12-character MAC;
+        /// bytes before a start flag are dropped, an incomplete frame waits for the next read.
+        /// </summary>
+        private List<byte[]> VollständigeRahmenEntnehmen(Socket in_SocketVerbindung, byte[] in_arr_Gelesen)
+        {
+            List<byte[]> l_Rahmen = new List<byte[]>();
+            lock (this.priv_EmpfangsReste)
+            {
+                byte[] arr_Puffer;
+                if (this.priv_EmpfangsReste.TryGetValue(in_SocketVerbindung, out arr_Puffer))
+                {
+                    Array.Resize(ref arr_Puffer, arr_Puffer.Length + in_arr_Gelesen.Length);
+                    Array.Copy(in_arr_Gelesen, 0, arr_Puffer, arr_Puffer.Length - in_arr_Gelesen.Length, in_arr_Gelesen.Length);
+                }
+                else
+                {
+                    arr_Puffer = in_arr_Gelesen;
+                }
+                int i32_Kopf = priv_bArr_StartFlag.Length + 12 + 8;
+                int i32_Anfang = 0;
+                while (arr_Puffer.Length - i32_Anfang >= i32_Kopf)
+                {
+                    long i64_Länge = BitConverter.ToInt64(arr_Puffer, i32_Anfang + i32_Kopf - 8) + i32_Kopf + 8 + priv_bArr_EndFlag.Length;
+                    if (BitConverter.ToInt32(arr_Puffer, i32_Anfang) != BitConverter.ToInt32(priv_bArr_StartFlag, 0) || i64_Länge <= i32_Kopf)
+                    {
+                        i32_Anfang++;
+                        continue;
+                    }
+                    if (i64_Länge > arr_Puffer.Length - i32_Anfang)
+                    {
+                        break;
+                    }
+                    byte[] arr_Rahmen = new byte[i64_Länge];
+                    Array.Copy(arr_Puffer, i32_Anfang, arr_Rahmen, 0, arr_Rahmen.Length);
+                    l_Rahmen.Add(arr_Rahmen);
+                    i32_Anfang += arr_Rahmen.Length;
+                }
+                if (i32_Anfang < arr_Puffer.Length)
+                {
+                    byte[] arr_Rest = new byte[arr_Puffer.Length - i32_Anfang];
+                    Array.Copy(arr_Puffer, i32_Anfang, arr_Rest, 0, arr_Rest.Length);
+                    this.priv_EmpfangsReste[in_SocketVerbindung] = arr_Rest;
+                }
+                else
+                {
+                    this.priv_EmpfangsReste.Remove(in_SocketVerbindung);
+                }
+            }
+            return l_Rahmen;
+        }
 
         /// <summary>
         /// Created once and reused for every BeginReceive.

@@ -52,12 +52,16 @@ namespace StandardTCPSocketVerbindung
 
         public long VerbindungZumServerHerstellen(IPAddress in_IPAdresse, int in_i32_PortNummer)
         {
+            // Vor dem Verbinden registrieren: der Empfang beginnt schon beim Verbinden
+            RegistriereServerEvents();
             long l_i64_Return =
                 TCPVerbindung.SendVerbindungÖffnen(in_i32_PortNummer, in_IPAdresse);
 
             if (l_i64_Return == 0)
             {
-                RegistriereServerEvents();
+                // Der Verbindungsaufbau als Client wird von der TCP-Verbindung nicht gemeldet
+                TCPVerbindung_evh_VerbindungHergestellt(this, new SocketVerbindungViaTCP.VerbindungEventArgs(
+                    new IPEndPoint(in_IPAdresse, in_i32_PortNummer), DateTime.Now.ToUniversalTime() + TCPVerbindung.ZeitOffsetZumZeitNormal));
             }
 
             return l_i64_Return;
@@ -80,11 +84,8 @@ namespace StandardTCPSocketVerbindung
 
         public long VerbindungÖffnen(int in_i32_PortNummer)
         {
+            RegistriereServerEvents();
             long l_i64_Return = TCPVerbindung.ListenVerbindungÖffnen(in_i32_PortNummer);
-            if (l_i64_Return == 0)
-            {
-                RegistriereServerEvents();
-            }
             return l_i64_Return;
         }
 

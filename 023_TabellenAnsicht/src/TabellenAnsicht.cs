@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 using GUIKurvenDarstellungShared;
 using System.Globalization;
 using FehlerBerichtErstattung;

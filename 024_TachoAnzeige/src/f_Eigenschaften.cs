@@ -4,10 +4,9 @@ using System.Text;
 using System.Windows.Forms;
 using System.Threading;
 using System.Reflection;
-using iDatenbankVerbindung;
 using Lokalisierung;
 using FehlerBerichtErstattung;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 
 namespace TachoAnzeige
 {

@@ -6,7 +6,7 @@ using System.Globalization;
 using System.Reflection;
 
 using KanalBeschreibung;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 using DatenbankVerbindungShared;
 using AquaControls;
 using WerteTypen;
@@ -187,10 +187,10 @@ namespace TachoAnzeige
                                         // so that UpdateUI does not trigger
                                         // KanalDerAnzeigeHinzufügen, which would call UpdateUI
                                         // again.
-                                        if (cb_GeräteAuswahl.SelectedItem == null || cb_GeräteAuswahl.SelectedItem.ToString() != aktuellerKanal.Identifikation)
+                                        if (cb_GeräteAuswahl.SelectedItem == null || (cb_GeräteAuswahl.SelectedItem as ComboBoxEintrag).Tag != aktuellerKanal)
                                         {
                                             cb_GeräteAuswahl.SelectedIndexChanged -= new EventHandler(cb_GeräteAuswahl_SelectedIndexChanged);
-                                            cb_GeräteAuswahl.SelectedItem = aktuellerKanal.Identifikation;
+                                            foreach (ComboBoxEintrag Eintrag in cb_GeräteAuswahl.Items) if (Eintrag.Tag == aktuellerKanal) cb_GeräteAuswahl.SelectedItem = Eintrag;
                                             cb_GeräteAuswahl.SelectedIndexChanged += new EventHandler(cb_GeräteAuswahl_SelectedIndexChanged);
                                         }
                                     }
@@ -296,18 +296,18 @@ namespace TachoAnzeige
 
         #region Datenbank_BeschreibungsNameAusDatenbankAbholen
         /// <summary>
-        /// Returns the success flag from the database. The out values are those the database call
-        /// set, or the fallbacks below when it threw.
+        /// Returns whether the channel is used in recording. The out values are those the database
+        /// call set, or the fallbacks below when it threw.
         /// </summary>
         private bool Datenbank_BeschreibungsNameAusDatenbankAbholen(decimal in_dec_SerienNummer, Int16 in_i16_KanalNummer,
-            out string out_str_ModulBeschreibungName, out long out_i64_ZyklusZeitTicks)
+            out string out_str_ModulBeschreibungName, out long out_i64_ZyklusZeit)
         {
             bool bo_RückgabeWert = false;
             try
             {
                 priv_DatenbankVerbindung.LetzteModulBeschreibungTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", in_dec_SerienNummer, in_i16_KanalNummer,
                     out DateTime dt_Uhrzeit, out out_str_ModulBeschreibungName, 
-                    out string out_str_SensorBeschreibung, out bo_RückgabeWert, out out_i64_ZyklusZeitTicks);
+                    out string out_str_SensorBeschreibung, out bo_RückgabeWert, out out_i64_ZyklusZeit);
 
                 return bo_RückgabeWert;
             }
@@ -318,8 +318,8 @@ namespace TachoAnzeige
             // Reached only when the database call threw, for example when no DatenbankVerbindung
             // was assigned. The caller then gets an empty name and false.
             out_str_ModulBeschreibungName = "";
-            // The fallback cycle time is 15 s, which is 150,000,000 ticks of 100 ns.
-            out_i64_ZyklusZeitTicks = new TimeSpan(0, 0, 15).Ticks;
+            // The fallback cycle time is 15 s, which is 15,000 ms.
+            out_i64_ZyklusZeit = 15000;
             return false;
         } 
         #endregion
@@ -463,7 +463,8 @@ namespace TachoAnzeige
                                     // Automation date, a double where one day is 1.0 and 6 hours
                                     // is 0.25. The invariant culture keeps the decimal point a '.'
                                     // even after Sprache has set the thread culture to one that
-                                    // writes a comma.
+                                    // writes a comma; "R" keeps every digit, so the row at the
+                                    // start time itself counts.
                                     DatenbankVerbindung.DatenbankDataReaderBefehlAusführen(
                                     "ECtrl_GUI", "ECtrl_GUI", new Type[] { typeof(double), typeof(double) }, out ao_Ergebnis,
                                     string.Format
@@ -475,7 +476,7 @@ namespace TachoAnzeige
                     "WHERE \"FehlerCode\" = 0 AND \"Zeit\" >= {2})",
                                     aktuellesModul.SerienNummer,
                                     aktuellesModul.KanalNummer,
-                                    priv_dt_StartZeit.Value.ToOADate().ToString(CultureInfo.InvariantCulture)
+                                    priv_dt_StartZeit.Value.ToOADate().ToString("R", CultureInfo.InvariantCulture)
                                     ));
                                     // If several rows share the minimum, the query returns each of
                                     // them. Time and value are read from positions 0 and 1 of
@@ -505,7 +506,7 @@ namespace TachoAnzeige
                     "WHERE \"FehlerCode\" = 0 AND \"Zeit\" >= {2})",
                                     aktuellesModul.SerienNummer,
                                     aktuellesModul.KanalNummer,
-                                    priv_dt_StartZeit.Value.ToOADate().ToString(CultureInfo.InvariantCulture)
+                                    priv_dt_StartZeit.Value.ToOADate().ToString("R", CultureInfo.InvariantCulture)
                                     ));
                                     double dbl_MaxWert = Convert.ToDouble(ao_Ergebnis[1]);
                                     double dt_ZeitForUI = Convert.ToDouble(ao_Ergebnis[0]);
@@ -527,7 +528,7 @@ namespace TachoAnzeige
                     "WHERE \"ID: {0:00000000} CH: {1:0000} Messdaten\".\"FehlerCode\" = 0 AND \"ID: {0:00000000} CH: {1:0000} Messdaten\".\"Zeit\" >= {2}",
                                     aktuellesModul.SerienNummer,
                                     aktuellesModul.KanalNummer,
-                                    priv_dt_StartZeit.Value.ToOADate().ToString(CultureInfo.InvariantCulture)
+                                    priv_dt_StartZeit.Value.ToOADate().ToString("R", CultureInfo.InvariantCulture)
                                     ));
                                     double dbl_AvgWert = Convert.ToDouble(ao_Ergebnis[0]);
                                     // The average is labelled with the start of the window, not
@@ -559,12 +560,12 @@ namespace TachoAnzeige
                             }
 
                             String ModulName;
-                            long _ZyklusZeitTicks;
+                            long _ZyklusZeitMs;
                             // The cycle time read with the description overwrites the public
                             // ZyklusZeit on every refresh. When the lookup fails, it becomes the
                             // 15 s fallback.
-                            Datenbank_BeschreibungsNameAusDatenbankAbholen(aktuellesModul.SerienNummer.Value, aktuellesModul.KanalNummer, out ModulName, out _ZyklusZeitTicks);
-                            TimeSpan ts_ZyklusZeitDatenbank = new TimeSpan(_ZyklusZeitTicks);
+                            Datenbank_BeschreibungsNameAusDatenbankAbholen(aktuellesModul.SerienNummer.Value, aktuellesModul.KanalNummer, out ModulName, out _ZyklusZeitMs);
+                            TimeSpan ts_ZyklusZeitDatenbank = TimeSpan.FromMilliseconds(_ZyklusZeitMs);
 
                             if (ZyklusZeit != ts_ZyklusZeitDatenbank)
                                 ZyklusZeit = ts_ZyklusZeitDatenbank;
@@ -578,10 +579,9 @@ namespace TachoAnzeige
                         #endregion
 
                         #region Anzeige auf die neuen Werte aktualisieren
-                        // The gauge changes only when the last row was read (result 0) and alarm
-                        // messages are switched on. With alarm messages off, the value and
-                        // LetztesZeitUpdate stay as they were.
-                        if (LetzteZeilenNummer == 0 && priv_b_AlarmMeldungAktiv)
+                        // The gauge changes only when the last row was read (result 0). With alarm
+                        // messages off, the alarm marks stay off.
+                        if (LetzteZeilenNummer == 0)
                         {
                             try
                             {
@@ -602,8 +602,8 @@ namespace TachoAnzeige
                                 // Bit 0x0001 marks a max alarm and bit 0x0002 a min alarm, so a
                                 // status code of 3 sets both. Any non-zero status code lights the
                                 // warning triangle.
-                                if ((i64_StatusCode & 0x0001) > 0) b_AlarmMax = true;
-                                if ((i64_StatusCode & 0x0002) > 0) b_AlarmMin = true;
+                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & 0x0001) > 0) b_AlarmMax = true;
+                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & 0x0002) > 0) b_AlarmMin = true;
                                 if (priv_dt_StartZeit == null)
                                     priv_dt_StartZeit = dt_Zeit;
                                 if (in_Anzeige != null)
@@ -677,11 +677,13 @@ namespace TachoAnzeige
             aquaGauge1.ZahlenFormat = in_Kanal.ZahlenFormat;
             // Setting the start time to null restarts the statistics for this channel. While it is
             // null, the .Value reads in the statistics queries throw and the empty catch skips
-            // them. The first row read then sets it to that row's timestamp.
+            // them, so the previous channel's values are cleared. The first row read then sets it
+            // to that row's timestamp.
             priv_dt_StartZeit = null;
+            l_MinWert.Text = l_MaxWert.Text = l_AvgWert.Text = "";
 
             // If the channel's limit cannot be read or converted, the display range falls back to
-            // -1999 to 9999, and MaxAlarm falls back to the display maximum.
+            // -1999 to 9999, MaxAlarm to the display maximum and MinAlarm to the gauge minimum.
             try { priv_dbl_MaxAnzeigeBereich = (double)in_Kanal.AnzeigeBereichMaxWert; }
             catch { priv_dbl_MaxAnzeigeBereich = 9999; }
 
@@ -691,7 +693,7 @@ namespace TachoAnzeige
             try { priv_dbl_MaxAlarm = (double)in_Kanal.AlarmMaxWert; }
             catch { priv_dbl_MaxAlarm = priv_dbl_MaxAnzeigeBereich; }
 
-            try { priv_dbl_MinAlarm = priv_dbl_MinAnzeigeBereich; }
+            try { priv_dbl_MinAlarm = (double)in_Kanal.AlarmMinWert; }
             catch { priv_dbl_MinAlarm = aquaGauge1.MinValue; }
 
             // Every channel switch resets these settings, so values chosen in the properties

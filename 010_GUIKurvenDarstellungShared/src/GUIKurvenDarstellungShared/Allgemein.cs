@@ -33,7 +33,7 @@ namespace GUIKurvenDarstellungShared
             string EName = in_Type.Name;
             // The description file is found by namespace, not type name, so types in one namespace
             // share one file.
-            string SekName = Application.StartupPath + @"\Plugins\" + in_Type.Namespace + ".XML";
+            string SekName = Path.Combine(Application.StartupPath, "Plugins", in_Type.Namespace + ".XML");
             if (File.Exists(SekName) == true)
             {
                 XmlTextReader r = new XmlTextReader(SekName);

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using FehlerBerichtErstattung;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 
 namespace GUIKurvenDarstellungShared
 {
@@ -72,10 +72,10 @@ namespace GUIKurvenDarstellungShared
             priv_KanalListe = in_KanalListe;
             priv_ArrayFürPluginComboBox = new ArrayList();
 
-            string[] str_Dateien = System.IO.Directory.GetFiles(Application.StartupPath + "\\Plugins");
+            string[] str_Dateien = System.IO.Directory.GetFiles(System.IO.Path.Combine(Application.StartupPath, "Plugins"));
             foreach (string str_Datei in str_Dateien)
             {
-                if (str_Datei.Contains(".dll") && System.IO.Path.GetFileName(str_Datei) != "C1.Win.C1Chart.2.dll")
+                if (str_Datei.EndsWith(".dll") && System.IO.Path.GetFileName(str_Datei) != "C1.Win.C1Chart.2.dll")
                 {
                     Assembly PluginAssembly = Assembly.LoadFile(str_Datei);
                     foreach (Type PluginTyp in PluginAssembly.GetTypes())
@@ -578,6 +578,7 @@ namespace GUIKurvenDarstellungShared
                                 priv_Selected_Plugin = Activator.CreateInstance(PluginTyp) as iGUIDarstellung;
                                 this.Disposed += new EventHandler(f_GUIDarstellungShared_Disposed);
                                 priv_Selected_Plugin.DatenbankVerbindung(priv_DatenbankVerbindug);
+                                priv_b_Initialized |= this.Visible;
 
                                 tableLayoutPanel1.Controls.Add(priv_Selected_Plugin.GUIAnzeigeGenerieren(), 0, 1);
                                 Control Anzeige = tableLayoutPanel1.Controls[tableLayoutPanel1.Controls.Count - 1];

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using KommunikationShared;
+using Xunit;
+using static KanalBeschreibung.KanalBeschreibung;
+
+namespace Kommunikation.Tests
+{
+    /// <summary>
+    /// Lädt ein Kommunikations-Plug-in wie der Datensammler aus Plugins/ und sammelt alle seine Ereignisse.
+    /// </summary>
+    internal sealed class Beobachter
+    {
+        public readonly iKommunikation Plugin;
+        private readonly List<EventArgs> priv_Ereignisse = new List<EventArgs>();
+
+        public Beobachter(string in_str_Plugin)
+        {
+            string str_Ordner = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Beobachter).Assembly.CodeBase).LocalPath), "Plugins");
+            Type i_Typ = Assembly.LoadFile(Path.Combine(str_Ordner, in_str_Plugin + ".dll")).GetTypes()
+                .Single(t => t.GetInterface(typeof(iKommunikation).Name) == typeof(iKommunikation));
+            Plugin = (iKommunikation)Activator.CreateInstance(i_Typ);
+            Plugin.evh_SchnittstelleGefunden += (s, e) => Merken(e);
+            Plugin.evh_SchnittstellenStatusGeändert += (s, e) => Merken(e);
+            Plugin.evh_ModulGefunden += (s, e) => Merken(e);
+            Plugin.evh_SchaltModulGefunden += (s, e) => Merken(e);
+            Plugin.evh_KanalGefunden += (s, e) => Merken(e);
+            Plugin.evh_ModulSucheBeendet += (s, e) => Merken(e);
+            Plugin.evh_WertAngekommen += (s, e) => Merken(e);
+            Plugin.evh_AufzeichnungsThreadBeendet += (s, e) => Merken(e);
+        }
+
+        private void Merken(EventArgs e)
+        {
+            lock (priv_Ereignisse)
+            {
+                priv_Ereignisse.Add(e);
+                Monitor.PulseAll(priv_Ereignisse);
+            }
+        }
+
+        public List<T> Alle<T>() where T : EventArgs
+        {
+            lock (priv_Ereignisse)
+                return priv_Ereignisse.OfType<T>().ToList();
+        }
+
+        public void Vergessen()
+        {
+            lock (priv_Ereignisse)
+                priv_Ereignisse.Clear();
+        }
+
+        /// <summary>
+        /// Wartet auf ein Ereignis, das die Bedingung erfüllt
+        /// </summary>
+        public T Warten<T>(Func<T, bool> in_Bedingung, int in_i32_Sekunden = 30) where T : EventArgs
+        {
+            DateTime dt_Ende = DateTime.UtcNow.AddSeconds(in_i32_Sekunden);
+            lock (priv_Ereignisse)
+            {
+                while (true)
+                {
+                    T e = priv_Ereignisse.OfType<T>().FirstOrDefault(in_Bedingung);
+                    if (e != null)
+                        return e;
+                    TimeSpan ts_Rest = dt_Ende - DateTime.UtcNow;
+                    Assert.True(ts_Rest > TimeSpan.Zero, "kein " + typeof(T).Name);
+                    Monitor.Wait(priv_Ereignisse, ts_Rest);
+                }
+            }
+        }
+
+        public void StatusAbwarten(Schnittstelle.Status in_Status, int in_i32_Sekunden = 30)
+        {
+            Warten<SchnittstellenStatusGeändertEventArgs>(e => e.SchnittstellenStatus == in_Status, in_i32_Sekunden);
+        }
+
+        /// <summary>
+        /// Schnittstelle benennen und den Pegelwandler am Port des Bus-Stellvertreters ermitteln lassen
+        /// </summary>
+        public void Einrichten()
+        {
+            Plugin.SchnittstellenIdentifikation("COM1", "Prüfrechner");
+            Plugin.SchnittstellenEinstellungenSelbstständigErmitteln();
+            StatusAbwarten(Schnittstelle.Status.SucheBeendet);
+            Vergessen();
+        }
+
+        #region Bus
+
+        // Die Funktionen der Bus-Bibliothek, hier nur zum Nachsehen, was ein Plug-in am Bus verändert hat
+        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
+        private delegate short EBOpenCom(short in_i16_Port, short in_i16_Baud, short in_i16_Pegelwandler);
+        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
+        private delegate short EBTransmit(short in_i16_Adresse, short in_i16_Code, ref short Priorität, ref double Fliess, ref int Ganz);
+
+        /// <summary>
+        /// Liest den Anzeigewert unter einer Busadresse direkt am Bus, über denselben Lader wie das Plug-in
+        /// </summary>
+        public double AmBusLesen(short in_i16_Pegelwandler, short in_i16_Adresse)
+        {
+            Type i_Lader = Plugin.GetType().Assembly.GetType(Plugin.GetType().Namespace + ".EASYBus_Kommunikation");
+            Func<string, object[], object> Aufruf = (name, werte) => i_Lader.GetMethod(name).Invoke(null, werte);
+            IntPtr h = (IntPtr)Aufruf("LoadLibrary", new object[] { "EASYB32E.DLL" });
+            var Öffnen = Marshal.GetDelegateForFunctionPointer<EBOpenCom>((IntPtr)Aufruf("GetProcAddress", new object[] { h, "EBOpenCom" }));
+            var Senden = Marshal.GetDelegateForFunctionPointer<EBTransmit>((IntPtr)Aufruf("GetProcAddress", new object[] { h, "EBTransmit" }));
+            short i16_Priorität = 0;
+            double dbl_Wert = 0;
+            int i32_Ganz = 0;
+            Assert.Equal(0, Öffnen(1, 4800, in_i16_Pegelwandler));
+            Assert.Equal(0, Senden(in_i16_Adresse, 0, ref i16_Priorität, ref dbl_Wert, ref i32_Ganz));
+            Aufruf("FreeLibrary", new object[] { h });
+            return dbl_Wert;
+        }
+
+        #endregion
+    }
+}
