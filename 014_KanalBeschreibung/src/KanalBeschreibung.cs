@@ -2200,7 +2200,11 @@ namespace KanalBeschreibung
                 Geschlossen = SchnittstelleGeschlossen, Aus = SchnittstelleGeschlossen, Gestoppt = SchnittstelleGeschlossen,
                 SchnittstellenFehler = SchnittstelleNichtBereit, Fehler = SchnittstelleNichtBereit, GÖffnenFehlgeschlagen = SchnittstelleNichtBereit,
                 AutoModulSucheAktiv = ModulSucheLäuft, ModulesearchStarted = ModulSucheLäuft, SucheModuleNachmodulgesucht = ModulSucheLäuft,
-                AutoModulSuchebeendet = ModulSucheBeendet, ModulesearchCompleted = ModulSucheBeendet, SucheBeendetModulgesucht = ModulSucheBeendet
+                AutoModulSuchebeendet = ModulSucheBeendet, ModulesearchCompleted = ModulSucheBeendet, SucheBeendetModulgesucht = ModulSucheBeendet,
+
+                // Dieselben Zustände unter den Namen des Anzeige-Clients (DrareRel) und seiner Baumansicht
+                Gestartet = ModulSucheLäuft, Modulsuche_Gestartet = ModulSucheLäuft, Konfigurationsuche_Gestartet = KonfigurationWirdGeradeBearbeitet,
+                Modulsuche_Beendet = ModulSucheBeendet, AufzeichnungStartet = AufzeichnungLäuft, AufzeichnungBeendet = KeineLaufendeAufzeichnung
 
             }
             #endregion

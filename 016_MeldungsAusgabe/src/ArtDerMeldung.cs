@@ -11,6 +11,8 @@ namespace MeldungsAusgabe {
         VerbindungsFehler = 3,
         Warnung = 10,
         Information = 20,
+        // eine Information mit der Zeitspanne, die sie begleitet, als zweitem Parameter
+        InformationZurBegleitung = 21,
         ZyklusZeitÜberschritten = 30
     }
 }

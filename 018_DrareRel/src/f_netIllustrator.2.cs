@@ -1,5 +1,3 @@
-namespace DrareRel
-{
     using System;
     using System.IO;
     using Microsoft.Win32;
@@ -20,6 +18,8 @@ namespace DrareRel
     using System.Net.Sockets;
     using Serialisierung;
 
+namespace DrareRel
+{
     public partial class f_netIllustrator : Form
     {
         public CultureInfo Sprache
@@ -398,7 +398,7 @@ namespace DrareRel
 
                         if (File.Exists(d + @"\" + "Lokalisierung.resources.dll") == true)
                         {
-                            string verzeichnis = d.Replace(Application.StartupPath + @"\", "");
+                            string verzeichnis = Path.GetFileName(d);
                             // A folder whose name is not a valid culture throws here. Only that
                             // folder is skipped, after logging.
                             CultureInfo ci = new CultureInfo(verzeichnis);
@@ -539,10 +539,11 @@ namespace DrareRel
 
                         #region ausschließen von Assemblies die nicht geladen werden können
 
-                        // Only files whose path contains ".dll" are loaded. The three named
-                        // libraries are excluded from loading.
+                        // Only files whose path ends in ".dll" are loaded, so an assembly's
+                        // ".dll.config" beside it is skipped. The three named libraries are
+                        // excluded from loading.
                         if (
-                            plugin.Contains(".dll") &&
+                            plugin.EndsWith(".dll") &&
                         !plugin.Contains("C1.Win.C1Chart.2.dll") &&
                         !plugin.Contains("policy.2.0.Npgsql.dll") &&
                         !plugin.Contains("Mono.Security.dll")
@@ -594,7 +595,7 @@ namespace DrareRel
                                                 try
                                                 {
                                                     NetzwerkVerbindungShared.iNetzwerkVerbindung iNetzwerkVerbindung = Activator.CreateInstance(type) as NetzwerkVerbindungShared.iNetzwerkVerbindung;
-                                                    this.NetzwerkPlugins.Add(iNetzwerkVerbindung);
+                                                    NetzwerkPlugins.Add(iNetzwerkVerbindung);
                                                 }
                                                 catch (Exception Fehler)
                                                 {
@@ -647,6 +648,9 @@ namespace DrareRel
                 this.uc_BaumStruktur1.evh_KanalDoppelGeklickt += new KanalDoppelKlickEventHandler(uc_BaumStruktur1_evh_KanalDoppelGeklickt);
                 uc_BaumStruktur1.evh_ModulDoppelGeklickt += new ModulDoppelKlickEventHandler(uc_BaumStruktur1_evh_ModulDoppelGeklickt);
                 this.uc_BaumStruktur1.evh_ObjektPerDragAndDropBewegtEventHandler += new ObjektPerDragAndDropBewegtEventHandler(uc_BaumStruktur1_evh_ObjektPerDragAndDropBewegtEventHandler);
+                this.uc_BaumStruktur1.evh_SchnittstelleAngeklickt += new SchnittstelleAngeklicktEventHandler(uc_BaumStruktur1_evh_SchnittstelleAngeklickt);
+                this.uc_BaumStruktur1.evh_ComputerAngeklickt += new ComputerAngeklicktEventHandler(uc_BaumStruktur1_evh_ComputerAngeklickt);
+                this.uc_BaumStruktur1.evh_VirtuellenKanalAngeklickt += new VirtuellenKanalAngeklicktEventHandler(uc_BaumStruktur1_evh_VirtuellenKanalAngeklickt);
 
                 // Every 35000 ms (35 s) the tree values are refreshed from the database on a pool
                 // thread.
@@ -717,18 +721,18 @@ namespace DrareRel
                                             {
                                                 DateTime ErfassungsZeit;
                                                 Double Messwert;
-                                                Int64 SeriendatenId;
-                                                Int64 GlobaleKanalNummer;
+                                                Int64 StatusCode;
+                                                Int64 FehlerCode;
 
                                                 // Only the first database plugin is asked. With no
                                                 // database plugin loaded, the index throws, and the
                                                 // catch below logs it without a display flag.
-                                                this.DatenbankPlugins[0].LetzteMesswertTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", c.MACAdresse, k.SerienNummer.Value, k.KanalNummer, out ErfassungsZeit, out Messwert, out SeriendatenId, out GlobaleKanalNummer);
-                                                // Both values share one capture time and global
-                                                // channel number. The series id is stored first,
+                                                this.DatenbankPlugins[0].LetzteMesswertTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", c.MACAdresse, k.SerienNummer.Value, k.KanalNummer, out ErfassungsZeit, out Messwert, out StatusCode, out FehlerCode);
+                                                // Both values share one capture time and the error
+                                                // code of the row. The status code is stored first,
                                                 // then the measured value.
-                                                k.WertSetzen(WerteTyp.Messwert_GlobaleKennung, ErfassungsZeit, SeriendatenId, GlobaleKanalNummer, true);
-                                                k.WertSetzen(WerteTyp.Messwert, ErfassungsZeit, Messwert, GlobaleKanalNummer, true);
+                                                k.WertSetzen(WerteTyp.StatusCode, ErfassungsZeit, StatusCode, FehlerCode, true);
+                                                k.WertSetzen(WerteTyp.Messwert, ErfassungsZeit, Messwert, FehlerCode, true);
 
                                                 uc_BaumStruktur1.KanalDatenÄndern(k, ErfassungsZeit);
                                             }
@@ -837,7 +841,7 @@ namespace DrareRel
 
                     if (File.Exists(d + @"\" + "Lokalisierung.resources.dll") == true)
                     {
-                        string verzeichnis = d.Replace(Application.StartupPath + @"\", "");
+                        string verzeichnis = Path.GetFileName(d);
                         CultureInfo ci = new CultureInfo(verzeichnis);
 
                         if (tscb_Sprache.Items.Contains(ci.Parent.NativeName) == true)

@@ -6,31 +6,20 @@ using System.Windows.Forms;
 
 
 using Serialisierung;
-using KennwortGenerator;
 using KanalBeschreibung;
 using GUIKurvenDarstellungShared;
 using GUIModulKonfiguration;
-using GUIModulKonfigurationShared;
-using KommunikationBase;
 using KommunikationShared;
 using uiModulBaumStruktur;
 using System.Management;
-using FileIOHelper;
 using Lokalisierung;
 using System.IO.Ports;
-using UrlNachricht;
-using UrlNachricht.NachrichtenTypen.KanalBeschreibung;
 using NetzwerkVerbindungShared;
-using NetzwerkEventWaitHandles;
-using KommunikationWindows;
 using MeldungsAusgabe;
-using NetzwerkVerbindungBase;
 using System.Reflection;
 using FehlerBerichtErstattung;
-using KanalBeschreibung.KanalBeschreibung;
-using PasswortEingabe;
-using KanalBeschreibung.KanalBeschreibung.KanalBeschreibungsGeneration;
-using KanalBeschreibung.KanalBeschreibung.KanalBeschreibungsGeneration.BeschreibungsDateien;
+using static KanalBeschreibung.KanalBeschreibung;
+using f_PasswortEingabeFeld;
 using DatenbankVerbindungShared;
 namespace DrareRel
 {

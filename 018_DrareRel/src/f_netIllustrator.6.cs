@@ -6,7 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using GUIKurvenDarstellungShared;
 using GUIModulKonfiguration;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 using Lokalisierung;
 using Lokalisierung.Properties;
 using MeldungsAusgabe;

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Serialisierung; 
 using KanalBeschreibung;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 using WerteTypen;
 using Lokalisierung;
 using FehlerBerichtErstattung;
@@ -143,7 +143,7 @@ namespace DrareRel
                 // Runs only when system initialisation is allowed, and only after the search
                 // command has been sent, so the tree is emptied of the old modules before search
                 // results can arrive.
-                int _AnzahlInDerSchnittstelle = this.uc_BaumStruktur1.ComputerListe[0].Schnittstellen[0].AnzahlDerVorhandenenKanäle;
+                long _AnzahlInDerSchnittstelle = this.uc_BaumStruktur1.ComputerListe[0].Schnittstellen[0].AnzahlDerVorhandenenKanäle;
             }
 
         }

@@ -11,13 +11,13 @@ using System.Net;
 using System.Net.Sockets;
 using Serialisierung;
 using Lokalisierung;
-using iDatenbankVerbindung;
+using DatenbankVerbindungShared;
 using KanalBeschreibung;
 using MeldungsAusgabe;
 using WerteTypen;
 using System.Net.Mail;
 using FehlerBerichtErstattung;
-using iKommunikation;
+using KommunikationShared;
 using NetzwerkVerbindungShared;
 using GUIModulKonfiguration;
 using uiModulBaumStruktur;
@@ -89,7 +89,7 @@ namespace DrareRel
 			{
 				// A change is sent only when both the user name and the password differ from the
 				// cached ones; changing just one of them sends nothing. A cached authentication
-				// must already exist here.
+				// must already exist here. The new value is kept in every case.
 				if (value.BenutzerName != priv_Authentifizierung.BenutzerName && value.Passwort != priv_Authentifizierung.Passwort)
 				{
 					NetzwerkObjekt netzwerkObjekt = new NetzwerkObjekt(value, NetzwerkKommandos.AuthentifizierungÄndern, value);
@@ -104,6 +104,7 @@ namespace DrareRel
 					// Only the first network plugin carries the change.
 					NetzwerkPlugins[0].ByteArrayZumServerSenden(daten);
 				}
+				priv_Authentifizierung = value;
 			}
 		}
 		#endregion

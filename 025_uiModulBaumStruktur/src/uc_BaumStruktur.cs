@@ -9,36 +9,23 @@ using WerteTypen;
 using System.Net;
 using System.Threading;
 using FehlerBerichtErstattung;
-using KanalBeschreibung.KanalBeschreibung;
+using static KanalBeschreibung.KanalBeschreibung;
 using Lokalisierung;
 
 namespace uiModulBaumStruktur {
     public partial class uc_BaumStruktur : TreeView {
-        public delegate void ComputerAngeklicktEventHandler(object Sender, ComputerAngeklicktEventArgs e);
         public event ComputerAngeklicktEventHandler evh_ComputerAngeklickt;
-        public delegate void SchnittstelleAngeklicktEventHandler(object Sender, SchnittstelleAngeklicktEventArgs e);
         public event SchnittstelleAngeklicktEventHandler evh_SchnittstelleAngeklickt;
-        public delegate void SchnittstelleFreigebenEventHandler(object Sender, SchnittstelleFreigebenEventArgs e);
         public event SchnittstelleFreigebenEventHandler evh_SchnittstelleFreigeben;
-        public delegate void SchnittstelleLöschenEventHandler(object Sender, SchnittstelleLöschenEventArgs e);
         public event SchnittstelleLöschenEventHandler evh_SchnittstelleLöschen;
-        public delegate void KnotenAngeklicktEventHandler(object Sender, KnotenAngeklicktEventArgs e);
         public event KnotenAngeklicktEventHandler evh_KnotenAngeklickt;
-        public delegate void ModulAngeklicktEventHandler(object Sender, ModulAngeklicktEventArgs e);
         public event ModulAngeklicktEventHandler evh_ModulAngeklickt;
-        public delegate void ModulDoppelKlickEventHandler(object Sender, ModulAngeklicktEventArgs e);
         public event ModulDoppelKlickEventHandler evh_ModulDoppelGeklickt;
-        public delegate void SchaltModulAngeklicktEventHandler(object Sender, SchaltModulAngeklicktEventArgs e);
         public event SchaltModulAngeklicktEventHandler evh_SchaltModulAngeklickt;
-        public delegate void KanalAngeklicktEventHandler(object Sender, KanalAngeklicktEventArgs e);
         public event KanalAngeklicktEventHandler evh_KanalAngeklickt;
-        public delegate void KanalDoppelKlickEventHandler(object Sender, KanalAngeklicktEventArgs e);
         public event KanalDoppelKlickEventHandler evh_KanalDoppelGeklickt;
-        public delegate void SchaltAusgangAngeklicktEventHandler(object Sender, SchaltAusgangAngeklicktEventArgs e);
         public event SchaltAusgangAngeklicktEventHandler evh_SchaltAusgangAngeklickt;
-        public delegate void VirtuellenKanalAngeklicktEventHandler(object Sender, VirtuellenKanalAngeklicktEventArgs e);
         public event VirtuellenKanalAngeklicktEventHandler evh_VirtuellenKanalAngeklickt;
-        public delegate void ObjektPerDragAndDropBewegtEventHandler(object Sender, ObjektPerDragAndDropBewegtEventArgs e);
         public event ObjektPerDragAndDropBewegtEventHandler evh_ObjektPerDragAndDropBewegtEventHandler;
 
 
@@ -1915,9 +1902,8 @@ namespace uiModulBaumStruktur {
                         if (evh_ObjektPerDragAndDropBewegtEventHandler != null)
                         {
                             // The event is raised synchronously before DoDragDrop, which blocks
-                            // until the drag ends. The data passed is the channel object, not the
-                            // TreeNode.
-                            evh_ObjektPerDragAndDropBewegtEventHandler.Invoke(this, new ObjektPerDragAndDropBewegtEventArgs(sender, _str_MACAdresse, _ip_IPAdresse));
+                            // until the drag ends. Both get the channel object, not the TreeNode.
+                            evh_ObjektPerDragAndDropBewegtEventHandler.Invoke(this, new ObjektPerDragAndDropBewegtEventArgs(_k_KanalAusZelle, _str_MACAdresse, _ip_IPAdresse));
                         }
 
                         // Drag & Drop Funktion
@@ -1930,7 +1916,7 @@ namespace uiModulBaumStruktur {
 
                         if (evh_ObjektPerDragAndDropBewegtEventHandler != null)
                         {
-                            evh_ObjektPerDragAndDropBewegtEventHandler.Invoke(this, new ObjektPerDragAndDropBewegtEventArgs(sender, _str_MACAdresse, _ip_IPAdresse));
+                            evh_ObjektPerDragAndDropBewegtEventHandler.Invoke(this, new ObjektPerDragAndDropBewegtEventArgs(_vk_VirtuellerKanalAusZelle, _str_MACAdresse, _ip_IPAdresse));
                         }
 
                         // Drag & Drop Funktion
