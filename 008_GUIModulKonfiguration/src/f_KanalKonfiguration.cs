@@ -1,7 +1,5 @@
 using System;
-using System.Globalization;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Kanal = KanalBeschreibung.KanalBeschreibung.Kanal;
 
@@ -9,24 +7,16 @@ namespace GUIModulKonfiguration
 {
   /// <summary>
   /// Konfigurationsfenster eines Kanals: Beschreibung ("Modul") und Kanaleinstellungen ("Kanal"),
-  /// Benutzername und Übernehmen
+  /// Benutzername und Übernehmen (f_BasisKonfiguration)
   /// </summary>
-  public partial class f_KanalKonfiguration : Form
+  public partial class f_KanalKonfiguration : f_BasisKonfiguration
   {
     #region Konstruktion
 
     public f_KanalKonfiguration()
     {
       InitializeComponent();
-
-      // Der Benutzername kommt nur über LoginDatenZuweisen; das Passwort bleibt verborgen.
-      tb_UserName.ReadOnly = true;
-      tb_Passwort.Visible = false;
-      ls_Passwort.Visible = false;
-
-      tableLayoutPanel1.SizeChanged += new EventHandler(DynamicTableLayoutPanel.DynamicTableLayoutPanel.LabelSchriftgrösseSkalieren_NurVerkleinern);
-      UpdateUI();
-      DynamicTableLayoutPanel.DynamicTableLayoutPanel.LabelSchriftgrösseSkalieren_NurVerkleinern(tableLayoutPanel1, EventArgs.Empty);
+      FensterEinrichten();
     }
 
     #endregion
@@ -34,86 +24,9 @@ namespace GUIModulKonfiguration
     #region Public Functions
 
     /// <summary>
-    /// An diesem Formular die Sprache einstellen
-    /// </summary>
-    public CultureInfo Sprache
-    {
-      get
-      {
-        return Thread.CurrentThread.CurrentUICulture;
-      }
-      set
-      {
-        Thread.CurrentThread.CurrentUICulture = value;
-        Thread.CurrentThread.CurrentCulture = value;
-        UpdateUI();
-      }
-    }
-
-    /// <summary>
-    /// Das Form in den Vordergrund holen, falls es sichtbar ist
-    /// </summary>
-    public void FensterInDenVordergrundHolen()
-    {
-      if (this.Visible == true)
-      {
-        MethodInvoker myMethod = delegate
-        {
-          this.Activate();
-          this.Focus();
-        };
-
-        if (this.InvokeRequired == true)
-        {
-          this.BeginInvoke(myMethod);
-        }
-        else
-        {
-          myMethod.Invoke();
-        }
-      }
-    }
-
-    /// <summary>
-    /// Wird ausgelöst, wenn das Fenster geschlossen wird
-    /// </summary>
-    public event FensterWirdGeschlossenEventHandler evh_FensterWirdGeschlossen;
-
-    /// <summary>
     /// Wird ausgelöst, wenn die Änderungen am Kanal übernommen werden
     /// </summary>
     public event ÄnderungenAmKanalVorgenommenEventHandler evh_ÄnderungenAmKanalVorgenommen;
-
-    /// <summary>
-    /// Login Daten zuweisen; sie werden erst angenommen, wenn ein Kanal zugewiesen ist.
-    /// </summary>
-    public void LoginDatenZuweisen(string in_str_BenutzerName, string in_str_Passwort)
-    {
-      try
-      {
-        MethodInvoker myMethod = delegate
-        {
-          if (tc_KanalKonfiguration.TabPages["Modul"] != null)
-          {
-            tb_UserName.Text = in_str_BenutzerName;
-            tb_Passwort.Text = in_str_Passwort;
-          }
-        };
-
-        if (this.InvokeRequired == true)
-        {
-          this.BeginInvoke(myMethod);
-        }
-        else
-        {
-          myMethod.Invoke();
-        }
-      }
-      catch (Exception myException)
-      {
-        FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodInfo.GetCurrentMethod(), myException);
-      }
-    }
 
     /// <summary>
     /// Zugriff auf den Kanal; das Setzen baut die Tabs neu auf
@@ -152,9 +65,9 @@ namespace GUIModulKonfiguration
         if (in_Kanal != null)
         {
           priv_Kanal = in_Kanal;
-          this.Text = (priv_Kanal.BeschreibungName != null) ? priv_Kanal.BeschreibungName : priv_Kanal.SerienNummer.ToString();
+          TitelSetzen(priv_Kanal);
 
-          foreach (TabPage in_TabPageDerTabMethode in tc_KanalKonfiguration.TabPages)
+          foreach (TabPage in_TabPageDerTabMethode in tc_Konfiguration.TabPages)
           {
             if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_KanalEinstellungsPanel))
             {
@@ -201,42 +114,25 @@ namespace GUIModulKonfiguration
     #region private Functions
 
     /// <summary>
-    /// Texte aktualisieren
+    /// Login Daten werden erst angenommen, wenn ein Kanal zugewiesen ist (Tab "Modul").
     /// </summary>
-    private void UpdateUI()
+    protected override bool LoginDatenWerdenAngenommen
     {
-      try
+      get { return tc_Konfiguration.TabPages["Modul"] != null; }
+    }
+
+    /// <summary>
+    /// Die Sprache an den Panels der Tabs "Kanal" und "Modul" einstellen
+    /// </summary>
+    protected override void PanelSpracheEinstellen(Control in_Panel)
+    {
+      if (in_Panel.GetType() == typeof(uc_KanalEinstellungsPanel))
       {
-        MethodInvoker myMethod = delegate
-        {
-          ls_UserName.Text = Lokalisierung.Properties.Resources.Labels_BenutzerName;
-          b_Übernehmen.Text = Lokalisierung.Properties.Resources.Labels_Uebernehmen;
-
-          foreach (TabPage in_TabPageDerTabMethode in tc_KanalKonfiguration.TabPages)
-          {
-            if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_KanalEinstellungsPanel))
-            {
-              (in_TabPageDerTabMethode.Controls[0] as uc_KanalEinstellungsPanel).Sprache = Sprache;
-            }
-            else if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_ModulPanel))
-            {
-              (in_TabPageDerTabMethode.Controls[0] as uc_ModulPanel).Sprache = Sprache;
-            }
-          }
-        };
-
-        if (this.InvokeRequired == true)
-        {
-          this.BeginInvoke(myMethod);
-        }
-        else
-        {
-          myMethod.Invoke();
-        }
+        (in_Panel as uc_KanalEinstellungsPanel).Sprache = Sprache;
       }
-      catch (Exception myException)
+      else
       {
-        FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodInfo.GetCurrentMethod(), myException);
+        base.PanelSpracheEinstellen(in_Panel);
       }
     }
 
@@ -247,23 +143,20 @@ namespace GUIModulKonfiguration
     {
       try
       {
-        this.Text = (in_Kanal.BeschreibungName != null) ? in_Kanal.BeschreibungName : in_Kanal.SerienNummer.ToString();
-        tc_KanalKonfiguration.TabPages.Clear();
+        TitelSetzen(in_Kanal);
+        tc_Konfiguration.TabPages.Clear();
         priv_Kanal = in_Kanal;
 
-        // TabPage ModulPanel; LoginDatenZuweisen sucht den Schlüssel "Modul"
         uc_ModulPanel myModulPanel = new uc_ModulPanel();
         myModulPanel.AllesErneuern(in_Kanal);
-        tc_KanalKonfiguration.TabPages.Add("Modul", "Modul");
-        tc_KanalKonfiguration.TabPages["Modul"].Controls.Add(myModulPanel);
-        myModulPanel.Dock = DockStyle.Fill;
+        ModulTabHinzufügen(myModulPanel);
 
         // TabPage KanalPanel: Aufzeichnung, Anzeige und Alarme sind einstellbar, der Messbereich
         // ist der des Moduls. Den Anzeigebereich gibt es nur, wenn der Kanal beide Grenzen hat.
         uc_KanalEinstellungsPanel myKanalEinstellungen = new uc_KanalEinstellungsPanel();
         myKanalEinstellungen.Kanal = in_Kanal;
-        tc_KanalKonfiguration.TabPages.Add("Kanal", "Kanal");
-        tc_KanalKonfiguration.TabPages["Kanal"].Controls.Add(myKanalEinstellungen);
+        tc_Konfiguration.TabPages.Add("Kanal", "Kanal");
+        tc_Konfiguration.TabPages["Kanal"].Controls.Add(myKanalEinstellungen);
         myKanalEinstellungen.Dock = DockStyle.Fill;
         myKanalEinstellungen.AnzeigeEinstellungenErlauben = in_Kanal.AnzeigeBereichMinWert.HasValue && in_Kanal.AnzeigeBereichMaxWert.HasValue;
         myKanalEinstellungen.MessEinstellungenErlauben = false;
@@ -276,23 +169,10 @@ namespace GUIModulKonfiguration
       }
     }
 
-    private void f_KanalKonfiguration_FormClosing(object sender, FormClosingEventArgs e)
-    {
-      if (evh_FensterWirdGeschlossen != null) evh_FensterWirdGeschlossen(e, new FensterWirdGeschlossenEventArgs(this.Handle, e));
-    }
-
-    private void f_KanalKonfiguration_VisibleChanged(object sender, EventArgs e)
-    {
-      if (this.Visible == true)
-      {
-        UpdateUI();
-      }
-    }
-
     /// <summary>
     /// Übernehmen: die Eingaben der Tabs in den Kanal schreiben und ihn weitergeben
     /// </summary>
-    private void b_Übernehmen_Click(object sender, EventArgs e)
+    protected override void b_Übernehmen_Click(object sender, EventArgs e)
     {
       try
       {
@@ -300,7 +180,7 @@ namespace GUIModulKonfiguration
         {
           string myÄnderungsGrund = "";
 
-          foreach (TabPage in_TabPageDerTabMethode in tc_KanalKonfiguration.TabPages)
+          foreach (TabPage in_TabPageDerTabMethode in tc_Konfiguration.TabPages)
           {
             if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_KanalEinstellungsPanel))
             {
@@ -309,14 +189,7 @@ namespace GUIModulKonfiguration
             }
             else if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_ModulPanel))
             {
-              uc_ModulPanel myModulPanel = in_TabPageDerTabMethode.Controls[0] as uc_ModulPanel;
-              string myKanalBeschreibungsName;
-              string myKanalBeschreibungsText;
-              myModulPanel.KanalBeschreibungsName(out myKanalBeschreibungsName);
-              myModulPanel.KanalBeschreibungsText(out myKanalBeschreibungsText);
-              priv_Kanal.BeschreibungName = myKanalBeschreibungsName;
-              priv_Kanal.BeschreibungText = myKanalBeschreibungsText;
-              myÄnderungsGrund = myModulPanel.Änderungsgrund;
+              myÄnderungsGrund = ModulPanelÜbernehmen(in_TabPageDerTabMethode.Controls[0] as uc_ModulPanel, priv_Kanal);
             }
           }
 
@@ -332,26 +205,6 @@ namespace GUIModulKonfiguration
     #endregion
 
     #region Events
-
-    /// <summary>
-    /// Eventhandler wird beim Schließen vom Formular aufgerufen
-    /// </summary>
-    public delegate void FensterWirdGeschlossenEventHandler(object sender, FensterWirdGeschlossenEventArgs e);
-
-    /// <summary>
-    /// Argumente beim Schließen: die Argumente des Formulars und sein Handle
-    /// </summary>
-    public sealed class FensterWirdGeschlossenEventArgs : FormClosingEventArgs
-    {
-      private IntPtr priv_WindowHandle = new IntPtr();
-      public IntPtr WindowHandle { get { return priv_WindowHandle; } }
-
-      public FensterWirdGeschlossenEventArgs(IntPtr in_Handle, FormClosingEventArgs in_FormClosingEventArgs)
-        : base(in_FormClosingEventArgs.CloseReason, in_FormClosingEventArgs.Cancel)
-      {
-        priv_WindowHandle = in_Handle;
-      }
-    }
 
     /// <summary>
     /// Eventhandler für übernommene Änderungen am Kanal

@@ -1,7 +1,5 @@
 using System;
-using System.Globalization;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using static KanalBeschreibung.KanalBeschreibung;
 
@@ -9,24 +7,16 @@ namespace GUIModulKonfiguration
 {
   /// <summary>
   /// Konfigurationsfenster eines Schaltmoduls: Beschreibung ("Modul") und je Schaltausgang die
-  /// gewählte Schaltfunktion mit ihrer Konfiguration, Benutzername und Übernehmen
+  /// gewählte Schaltfunktion mit ihrer Konfiguration, Benutzername und Übernehmen (f_BasisKonfiguration)
   /// </summary>
-  public partial class f_SchaltModulKonfiguration : Form
+  public partial class f_SchaltModulKonfiguration : f_BasisKonfiguration
   {
     #region Konstruktion
 
     public f_SchaltModulKonfiguration()
     {
       InitializeComponent();
-
-      // Der Benutzername kommt nur über LoginDatenZuweisen; das Passwort bleibt verborgen.
-      tb_UserName.ReadOnly = true;
-      tb_Passwort.Visible = false;
-      ls_Passwort.Visible = false;
-
-      tableLayoutPanel1.SizeChanged += new EventHandler(DynamicTableLayoutPanel.DynamicTableLayoutPanel.LabelSchriftgrösseSkalieren_NurVerkleinern);
-      UpdateUI();
-      DynamicTableLayoutPanel.DynamicTableLayoutPanel.LabelSchriftgrösseSkalieren_NurVerkleinern(tableLayoutPanel1, EventArgs.Empty);
+      FensterEinrichten();
 
       // Allein gestartet (Program.Main) zeigt das Fenster ein Schaltmodul mit vier digitalen
       // Ausgängen, bis ihm ein Schaltmodul zugewiesen wird.
@@ -43,83 +33,9 @@ namespace GUIModulKonfiguration
     #region Public Functions
 
     /// <summary>
-    /// An diesem Formular die Sprache einstellen
-    /// </summary>
-    public CultureInfo Sprache
-    {
-      get
-      {
-        return Thread.CurrentThread.CurrentUICulture;
-      }
-      set
-      {
-        Thread.CurrentThread.CurrentUICulture = value;
-        Thread.CurrentThread.CurrentCulture = value;
-        UpdateUI();
-      }
-    }
-
-    /// <summary>
-    /// Das Form in den Vordergrund holen, falls es sichtbar ist
-    /// </summary>
-    public void FensterInDenVordergrundHolen()
-    {
-      if (this.Visible == true)
-      {
-        MethodInvoker myMethod = delegate
-        {
-          this.Activate();
-          this.Focus();
-        };
-
-        if (this.InvokeRequired == true)
-        {
-          this.BeginInvoke(myMethod);
-        }
-        else
-        {
-          myMethod.Invoke();
-        }
-      }
-    }
-
-    /// <summary>
-    /// Wird ausgelöst, wenn das Fenster geschlossen wird
-    /// </summary>
-    public event FensterWirdGeschlossenEventHandler evh_FensterWirdGeschlossen;
-
-    /// <summary>
     /// Wird ausgelöst, wenn die Änderungen am Schaltmodul übernommen werden
     /// </summary>
     public event ÄnderungenAmSchaltModulVorgenommenEventHandler evh_ÄnderungenAmSchaltModulVorgenommen;
-
-    /// <summary>
-    /// Login Daten zuweisen
-    /// </summary>
-    public void LoginDatenZuweisen(string in_str_BenutzerName, string in_str_Passwort)
-    {
-      try
-      {
-        MethodInvoker myMethod = delegate
-        {
-          tb_UserName.Text = in_str_BenutzerName;
-          tb_Passwort.Text = in_str_Passwort;
-        };
-
-        if (this.InvokeRequired == true)
-        {
-          this.BeginInvoke(myMethod);
-        }
-        else
-        {
-          myMethod.Invoke();
-        }
-      }
-      catch (Exception myException)
-      {
-        FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodInfo.GetCurrentMethod(), myException);
-      }
-    }
 
     /// <summary>
     /// Zugriff auf das Schaltmodul; das Setzen baut die Tabs neu auf
@@ -168,42 +84,17 @@ namespace GUIModulKonfiguration
     #region private Functions
 
     /// <summary>
-    /// Texte aktualisieren
+    /// Die Sprache an den Panels der Ausgänge und des Tabs "Modul" einstellen
     /// </summary>
-    private void UpdateUI()
+    protected override void PanelSpracheEinstellen(Control in_Panel)
     {
-      try
+      if (in_Panel.GetType() == typeof(uc_SchaltAusgangsPanel))
       {
-        MethodInvoker myMethod = delegate
-        {
-          ls_UserName.Text = Lokalisierung.Properties.Resources.Labels_BenutzerName;
-          b_Übernehmen.Text = Lokalisierung.Properties.Resources.Labels_Uebernehmen;
-
-          foreach (TabPage in_TabPageDerTabMethode in tc_SchaltModulKonfiguration.TabPages)
-          {
-            if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_SchaltAusgangsPanel))
-            {
-              (in_TabPageDerTabMethode.Controls[0] as uc_SchaltAusgangsPanel).Sprache = Sprache;
-            }
-            else if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_ModulPanel))
-            {
-              (in_TabPageDerTabMethode.Controls[0] as uc_ModulPanel).Sprache = Sprache;
-            }
-          }
-        };
-
-        if (this.InvokeRequired == true)
-        {
-          this.BeginInvoke(myMethod);
-        }
-        else
-        {
-          myMethod.Invoke();
-        }
+        (in_Panel as uc_SchaltAusgangsPanel).Sprache = Sprache;
       }
-      catch (Exception myException)
+      else
       {
-        FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodInfo.GetCurrentMethod(), myException);
+        base.PanelSpracheEinstellen(in_Panel);
       }
     }
 
@@ -214,15 +105,13 @@ namespace GUIModulKonfiguration
     {
       try
       {
-        this.Text = (in_SchaltModul.BeschreibungName != null) ? in_SchaltModul.BeschreibungName : in_SchaltModul.SerienNummer.ToString();
-        tc_SchaltModulKonfiguration.TabPages.Clear();
+        TitelSetzen(in_SchaltModul);
+        tc_Konfiguration.TabPages.Clear();
         priv_SchaltModul = in_SchaltModul;
 
         uc_ModulPanel myModulPanel = new uc_ModulPanel();
         myModulPanel.AllesErneuern(in_SchaltModul);
-        tc_SchaltModulKonfiguration.TabPages.Add("Modul", "Modul");
-        tc_SchaltModulKonfiguration.TabPages["Modul"].Controls.Add(myModulPanel);
-        myModulPanel.Dock = DockStyle.Fill;
+        ModulTabHinzufügen(myModulPanel);
 
         // Jeder Ausgang zeigt die Schaltfunktionen aus Plugins und die Konfiguration der gewählten.
         foreach (SchaltModul.SchaltAusgang mySchaltAusgang in in_SchaltModul.SchaltAusgänge)
@@ -232,7 +121,7 @@ namespace GUIModulKonfiguration
           TabPage myTabPage = new TabPage(mySchaltAusgangsPanel.FensterBezeichnung);
           myTabPage.Controls.Add(mySchaltAusgangsPanel);
           mySchaltAusgangsPanel.Dock = DockStyle.Fill;
-          tc_SchaltModulKonfiguration.TabPages.Add(myTabPage);
+          tc_Konfiguration.TabPages.Add(myTabPage);
         }
 
         UpdateUI();
@@ -243,30 +132,17 @@ namespace GUIModulKonfiguration
       }
     }
 
-    private void f_SchaltModulKonfiguration_FormClosing(object sender, FormClosingEventArgs e)
-    {
-      if (evh_FensterWirdGeschlossen != null) evh_FensterWirdGeschlossen(e, new FensterWirdGeschlossenEventArgs(this.Handle, e));
-    }
-
-    private void f_SchaltModulKonfiguration_VisibleChanged(object sender, EventArgs e)
-    {
-      if (this.Visible == true)
-      {
-        UpdateUI();
-      }
-    }
-
     /// <summary>
     /// Übernehmen: Beschreibung und die gewählte Schaltfunktion jedes Ausgangs in das Schaltmodul
     /// schreiben und es weitergeben
     /// </summary>
-    private void b_Übernehmen_Click(object sender, EventArgs e)
+    protected override void b_Übernehmen_Click(object sender, EventArgs e)
     {
       try
       {
         string myÄnderungsGrund = "";
 
-        foreach (TabPage in_TabPageDerTabMethode in tc_SchaltModulKonfiguration.TabPages)
+        foreach (TabPage in_TabPageDerTabMethode in tc_Konfiguration.TabPages)
         {
           if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_SchaltAusgangsPanel))
           {
@@ -275,14 +151,7 @@ namespace GUIModulKonfiguration
           }
           else if (in_TabPageDerTabMethode.Controls[0].GetType() == typeof(uc_ModulPanel))
           {
-            uc_ModulPanel myModulPanel = in_TabPageDerTabMethode.Controls[0] as uc_ModulPanel;
-            string myBeschreibungsName;
-            string myBeschreibungsText;
-            myModulPanel.KanalBeschreibungsName(out myBeschreibungsName);
-            myModulPanel.KanalBeschreibungsText(out myBeschreibungsText);
-            priv_SchaltModul.BeschreibungName = myBeschreibungsName;
-            priv_SchaltModul.BeschreibungText = myBeschreibungsText;
-            myÄnderungsGrund = myModulPanel.Änderungsgrund;
+            myÄnderungsGrund = ModulPanelÜbernehmen(in_TabPageDerTabMethode.Controls[0] as uc_ModulPanel, priv_SchaltModul);
           }
         }
 
@@ -297,26 +166,6 @@ namespace GUIModulKonfiguration
     #endregion
 
     #region Events
-
-    /// <summary>
-    /// Eventhandler wird beim Schließen vom Formular aufgerufen
-    /// </summary>
-    public delegate void FensterWirdGeschlossenEventHandler(object sender, FensterWirdGeschlossenEventArgs e);
-
-    /// <summary>
-    /// Argumente beim Schließen: die Argumente des Formulars und sein Handle
-    /// </summary>
-    public sealed class FensterWirdGeschlossenEventArgs : FormClosingEventArgs
-    {
-      private IntPtr priv_WindowHandle = new IntPtr();
-      public IntPtr WindowHandle { get { return priv_WindowHandle; } }
-
-      public FensterWirdGeschlossenEventArgs(IntPtr in_Handle, FormClosingEventArgs in_FormClosingEventArgs)
-        : base(in_FormClosingEventArgs.CloseReason, in_FormClosingEventArgs.Cancel)
-      {
-        priv_WindowHandle = in_Handle;
-      }
-    }
 
     /// <summary>
     /// Eventhandler für übernommene Änderungen am Schaltmodul

@@ -1,22 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text;
 using DatenbankVerbindungShared;
+using Gemeinsam;
 using Xunit;
 
 namespace Bericht.Tests
 {
-    // Der Server wird über DATENBANK_ADRESSE und DATENBANK_PORT erreicht (019_PostgreSQL/schema/datenbank-starten.sh).
+    // Der Server wird über DATENBANK_ADRESSE und DATENBANK_PORT erreicht (TestDatenbank).
     public class BerichtTests
     {
-        private static readonly string Adresse = Environment.GetEnvironmentVariable("DATENBANK_ADRESSE") ?? "127.0.0.1";
-        private static readonly int Port = int.Parse(Environment.GetEnvironmentVariable("DATENBANK_PORT") ?? "5432");
         private static readonly DateTime Beginn = new DateTime(2026, 3, 2, 8, 0, 0);   // UTC, wie in der Datenbank
 
         private class Anzeige
@@ -27,27 +23,16 @@ namespace Bericht.Tests
             public List<string[]> Zeilen = new List<string[]>();
         }
 
-        // Startet Programm.Main als eigenen Prozess im Ausgabeordner, wie die README die Programme startet.
+        // Startet Programm.Main als eigenen Prozess im Ausgabeordner (EigenerProzess) und liest, was es ausgibt.
         private static Anzeige Ausführen(params object[] in_Argumente)
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "Bericht.Tests.exe " + string.Join(" ", in_Argumente.Select(x => "\"" + Convert.ToString(x, CultureInfo.InvariantCulture) + "\"")))
-            {
-                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8
-            };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
             Anzeige a = new Anzeige();
-            using (Process p = Process.Start(start))
+            foreach (string[] t in EigenerProzess.Ausführen(in_Argumente).Ausgabe.Split('\n').Select(z => z.Split('\t')))
             {
-                System.Threading.Tasks.Task<string> ausgabe = p.StandardOutput.ReadToEndAsync();
-                if (!p.WaitForExit(120000))
-                    p.Kill();
-                foreach (string[] t in ausgabe.Result.Split('\n').Select(z => z.Split('\t')))
-                {
-                    if (t[0] == "T") a.Titel = t[1];
-                    if (t[0] == "P") a.Parameter[t[1]] = t[2];
-                    if (t[0] == "S") a.Spalten = t.Skip(1).Where(s => s != "").ToArray();
-                    if (t[0] == "Z") a.Zeilen.Add(t.Skip(1).ToArray());
-                }
+                if (t[0] == "T") a.Titel = t[1];
+                if (t[0] == "P") a.Parameter[t[1]] = t[2];
+                if (t[0] == "S") a.Spalten = t.Skip(1).Where(s => s != "").ToArray();
+                if (t[0] == "Z") a.Zeilen.Add(t.Skip(1).ToArray());
             }
             return a;
         }
@@ -67,13 +52,6 @@ namespace Bericht.Tests
 
         #region Aus PostgreSQL über das Startfenster
 
-        private static iDatenbankVerbindung Verbinden(string in_str_Benutzer, string in_str_Passwort)
-        {
-            iDatenbankVerbindung db = new PostgreSQL.PostgreSQL();
-            Assert.Equal(DatenBankStatus.Verbunden, db.DatenbankVerbindung(IPAddress.Parse(Adresse), Port, "BelreDorDB", in_str_Benutzer, in_str_Passwort));
-            return db;
-        }
-
         private static object[] Zeile(int in_i32_Minuten, double in_dbl_Wert, long in_i64_FehlerCode, long in_i64_StatusCode)
         {
             return new object[] { Beginn.AddMinutes(in_i32_Minuten).ToOADate(), in_dbl_Wert, in_i64_FehlerCode, in_i64_StatusCode, "0A0B0C0D0E0F", null };
@@ -82,15 +60,15 @@ namespace Bericht.Tests
         // Der Administrator legt zwei Kanäle an, der Datensammler schreibt ihre Zeilen.
         private static string[] ZweiKanäleSchreiben()
         {
-            string modul = String.Format("ID: {0:00000000} CH: ", new Random().Next(1, 99999999)), einfügen = "INSERT INTO \"{0}\" VALUES(@p0, @p1, @p2, @p3, @p4, @p5)";
-            string[] t = { modul + "0001 Messdaten", modul + "0002 Messdaten" };
-            iDatenbankVerbindung admin = Verbinden("ECtrl_Admin", "TheAdminPassword"), sammler = Verbinden("ECtrl_DaSaDi", "TheServicePassword");
+            int modul = new Random().Next(1, 99999999);
+            string einfügen = "INSERT INTO \"{0}\" VALUES(@p0, @p1, @p2, @p3, @p4, @p5)";
+            string[] t = { TestDatenbank.Tabelle(modul, 1, "Messdaten"), TestDatenbank.Tabelle(modul, 2, "Messdaten") };
+            iDatenbankVerbindung admin = TestDatenbank.Verbinden(), sammler = TestDatenbank.Verbinden(TestDatenbank.Sammler, TestDatenbank.SammlerPasswort);
             foreach (string tabelle in t)
-                Assert.Equal(0, admin.NeueTabelleAnlegen(tabelle, new[] { "Zeit", "Messwert", "FehlerCode", "StatusCode", "MAC-Adresse", "Kommentar" },
-                    new[] { typeof(double), typeof(double), typeof(long), typeof(long), typeof(string), typeof(string) }, null, false));
-            Assert.Equal(0, sammler.DatenbankDataWriterParameterBefehlAusführen("ECtrl_DaSaDi", "TheServicePassword",
+                TestDatenbank.Anlegen(admin, tabelle, TestDatenbank.MessdatenSpalten, TestDatenbank.MessdatenTypen);
+            Assert.Equal(0, sammler.DatenbankDataWriterParameterBefehlAusführen(TestDatenbank.Sammler, TestDatenbank.SammlerPasswort,
                 new[] { Zeile(-60, 19.0, 0, 0), Zeile(0, 20.5, 0, 0), Zeile(10, 21.0, 0, 1), Zeile(20, 22.5, 0, 0) }, String.Format(einfügen, t[0])));
-            Assert.Equal(0, sammler.DatenbankDataWriterParameterBefehlAusführen("ECtrl_DaSaDi", "TheServicePassword",
+            Assert.Equal(0, sammler.DatenbankDataWriterParameterBefehlAusführen(TestDatenbank.Sammler, TestDatenbank.SammlerPasswort,
                 new[] { Zeile(0, 30.25, 0, 0), Zeile(20, 0.0, 1000, 0) }, String.Format(einfügen, t[1])));
             return t;
         }
@@ -99,7 +77,7 @@ namespace Bericht.Tests
         public void ZweiKanäleAusPostgreSQL_ZeigtDieTexteUndJeZeitEineZeileMitWertUndStatus()
         {
             string[] t = ZweiKanäleSchreiben();
-            Anzeige a = Ausführen("Fenster", Adresse, Port, Beginn.AddMinutes(-1).ToOADate(), Beginn.AddMinutes(30).ToOADate(), true, t[0], t[1]);
+            Anzeige a = Ausführen("Fenster", TestDatenbank.Adresse, TestDatenbank.Port, Beginn.AddMinutes(-1).ToOADate(), Beginn.AddMinutes(30).ToOADate(), true, t[0], t[1]);
             TexteGezeigt(a);
             Assert.Contains("BelreDorDB", a.Parameter["str_DatenbankInfos"]);
             Assert.Equal("Kanal 1", a.Parameter["str_Modul1Beschreibung"]);
@@ -114,7 +92,7 @@ namespace Bericht.Tests
         public void ZweiKanäleOhneTabelle_ZeigtNurDieTexte()
         {
             string[] t = ZweiKanäleSchreiben();
-            Anzeige a = Ausführen("Fenster", Adresse, Port, Beginn.AddMinutes(-1).ToOADate(), Beginn.AddMinutes(30).ToOADate(), false, t[0], t[1]);
+            Anzeige a = Ausführen("Fenster", TestDatenbank.Adresse, TestDatenbank.Port, Beginn.AddMinutes(-1).ToOADate(), Beginn.AddMinutes(30).ToOADate(), false, t[0], t[1]);
             TexteGezeigt(a);
             Assert.Contains("BelreDorDB", a.Parameter["str_DatenbankInfos"]);
             Assert.Empty(a.Spalten);

@@ -1,4 +1,5 @@
 using System;
+using Gemeinsam;
 using Xunit;
 using static KanalBeschreibung.KanalBeschreibung;
 using static Lokalisierung.Lokalisierung;
@@ -13,7 +14,7 @@ namespace Darstellung.Tests
         [Fact]
         public void GrossAnzeige_ZeigtDenNeuestenWertGroß_MitMessartEinheitUndStatus()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal k = Datenbank.KanalAnlegen(db, 91000011, 1, "Kessel", 0, 25);
             Datenbank.MesswertSchreiben(db, k, DateTime.UtcNow.AddSeconds(-10), 19.0);
@@ -34,7 +35,7 @@ namespace Darstellung.Tests
         [Fact]
         public void TabellenAnsicht_ZeigtJeKanalEineZeile_RotBeiFehlerOderWarnung()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal gut = Datenbank.KanalAnlegen(db, 91000012, 1, "Gut", 0, 60);
             Kanal warnung = Datenbank.KanalAnlegen(db, 91000012, 2, "Warnung", 0, 60);
@@ -58,7 +59,7 @@ namespace Darstellung.Tests
         [Fact]
         public void Tacho_ZeigtMinMaxUndMittelSeitStart_UndDieEigenschaftenÄndernBereichUndAlarm()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal k = Datenbank.KanalAnlegen(db, 91000013, 1, "Kessel", 0, 60);
             Datenbank.MesswertSchreiben(db, k, DateTime.UtcNow.AddSeconds(-2), 20.0);

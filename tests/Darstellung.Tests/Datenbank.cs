@@ -1,38 +1,28 @@
 using System;
 using System.Linq;
-using System.Net;
-using DatenbankVerbindungShared;
+using Gemeinsam;
 using WerteTypen;
-using Xunit;
 using static KanalBeschreibung.KanalBeschreibung;
 using static Lokalisierung.Lokalisierung;
 
 namespace Darstellung.Tests
 {
     /// <summary>
-    /// Legt Kanaltabellen an und schreibt Zeilen mit den Methoden des PostgreSQL-Plugins (019) in
-    /// BelreDorDB; der Server ist DATENBANK_ADRESSE (Vorgabe 127.0.0.1), Port DATENBANK_PORT (5432).
+    /// Legt Kanaltabellen in BelreDorDB an und schreibt ihre Zeilen (TestDatenbank).
     /// </summary>
     public static class Datenbank
     {
-        private const string Admin = "ECtrl_Admin", AdminPasswort = "TheAdminPassword";
-        private const string Sammler = "ECtrl_DaSaDi", SammlerPasswort = "TheServicePassword";
-
         /// <summary>Die Zykluszeit der Testkanäle in ms: das Fenster frischt alle 5 s auf.</summary>
         public const long ZyklusZeit = 5000;
 
         public static PostgreSQL.PostgreSQL Verbinden()
         {
-            PostgreSQL.PostgreSQL db = new PostgreSQL.PostgreSQL();
-            DatenBankStatus Status = db.DatenbankVerbindung(IPAddress.Parse(Environment.GetEnvironmentVariable("DATENBANK_ADRESSE") ?? "127.0.0.1"),
-                int.Parse(Environment.GetEnvironmentVariable("DATENBANK_PORT") ?? "5432"), "BelreDorDB", Admin, AdminPasswort);
-            Assert.Equal(DatenBankStatus.Verbunden, Status);
-            return db;
+            return TestDatenbank.Verbinden();
         }
 
         private static string Tabelle(decimal in_dec_Serie, short in_i16_Kanal, string in_str_Art)
         {
-            return string.Format("ID: {0:00000000} CH: {1:0000} {2}", in_dec_Serie, in_i16_Kanal, in_str_Art);
+            return TestDatenbank.Tabelle(in_dec_Serie, in_i16_Kanal, in_str_Art);
         }
 
         /// <summary>
@@ -44,17 +34,17 @@ namespace Darstellung.Tests
         {
             foreach (string Art in new[] { "Messdaten", "ModulBeschreibung", "Eigenschaften" })
             {
-                db.DatenbankAllgemeinenBefehlAusführen(Admin, AdminPasswort, "DROP TABLE IF EXISTS \"" + Tabelle(in_dec_Serie, in_i16_Kanal, Art) + "\"");
+                TestDatenbank.Löschen(db, Tabelle(in_dec_Serie, in_i16_Kanal, Art));
             }
-            Anlegen(db, Tabelle(in_dec_Serie, in_i16_Kanal, "Messdaten"), "Zeit", 0.0, "Messwert", 0.0, "FehlerCode", 0L, "StatusCode", 0L, "MAC-Adresse", "", "Kommentar", "");
+            TestDatenbank.Anlegen(db, Tabelle(in_dec_Serie, in_i16_Kanal, "Messdaten"), TestDatenbank.MessdatenSpalten, TestDatenbank.MessdatenTypen);
             Anlegen(db, Tabelle(in_dec_Serie, in_i16_Kanal, "ModulBeschreibung"), "Zeit", 0.0, "Name", "", "Text", "", "VerwendeKanalInAufzeichnung", true, "ZyklusZeit", 0L);
             Anlegen(db, Tabelle(in_dec_Serie, in_i16_Kanal, "Eigenschaften"), "Zeit", 0.0, "Name", "", "AlarmMin", 0.0, "AlarmMax", 0.0,
                 "AlarmVerzögerung", 0L, "Überwachung", 0L, "AnzeigeMin", 0.0, "AnzeigeMax", 0.0, "ZahlenFormat", "",
                 "Einheit", 0L, "Messart", 0L, "MessbereichMin", 0.0, "MessbereichMax", 0.0, "ZyklusZeit", 0L, "Kommentar", "");
 
             double dbl_Jetzt = DateTime.UtcNow.ToOADate();
-            Schreiben(db, Tabelle(in_dec_Serie, in_i16_Kanal, "ModulBeschreibung"), dbl_Jetzt, in_str_Name, "", true, ZyklusZeit);
-            Schreiben(db, Tabelle(in_dec_Serie, in_i16_Kanal, "Eigenschaften"), dbl_Jetzt, in_str_Name, in_dbl_AlarmMin, in_dbl_AlarmMax, 0L, 0L,
+            TestDatenbank.Schreiben(db, Tabelle(in_dec_Serie, in_i16_Kanal, "ModulBeschreibung"), dbl_Jetzt, in_str_Name, "", true, ZyklusZeit);
+            TestDatenbank.Schreiben(db, Tabelle(in_dec_Serie, in_i16_Kanal, "Eigenschaften"), dbl_Jetzt, in_str_Name, in_dbl_AlarmMin, in_dbl_AlarmMax, 0L, 0L,
                 -20.0, 80.0, "", (long)Einheiten._enum.GradCelsius, (long)Messarten._enum.Temperatur, -40.0, 120.0, ZyklusZeit, "");
 
             Kanal k = new Kanal(in_dec_Serie, in_i16_Kanal, "EBT-IF3");
@@ -71,7 +61,7 @@ namespace Darstellung.Tests
         /// <summary>Schreibt eine Messwertzeile des Kanals, wie der Datensammler es tut.</summary>
         public static void MesswertSchreiben(PostgreSQL.PostgreSQL db, Kanal in_Kanal, DateTime in_dt_Zeit, double in_dbl_Wert, long in_i64_FehlerCode = 0, long in_i64_StatusCode = 0)
         {
-            Schreiben(db, Tabelle(in_Kanal.SerienNummer.Value, in_Kanal.KanalNummer, "Messdaten"), in_dt_Zeit.ToOADate(), in_dbl_Wert, in_i64_FehlerCode, in_i64_StatusCode, "", "");
+            TestDatenbank.Schreiben(db, Tabelle(in_Kanal.SerienNummer.Value, in_Kanal.KanalNummer, "Messdaten"), in_dt_Zeit.ToOADate(), in_dbl_Wert, in_i64_FehlerCode, in_i64_StatusCode, "", "");
         }
 
         /// <summary>Legt die Tabelle an; die Spalten kommen als Paare aus Name und Beispielwert (für den Typ).</summary>
@@ -79,14 +69,7 @@ namespace Darstellung.Tests
         {
             string[] Namen = in_Spalten.Where((o, i) => i % 2 == 0).Cast<string>().ToArray();
             Type[] Typen = in_Spalten.Where((o, i) => i % 2 == 1).Select(o => o.GetType()).ToArray();
-            Assert.Equal(0, db.NeueTabelleAnlegen(in_str_Tabelle, Namen, Typen, null, false));
-        }
-
-        private static void Schreiben(PostgreSQL.PostgreSQL db, string in_str_Tabelle, params object[] in_Werte)
-        {
-            string str_Parameter = string.Join(", ", in_Werte.Select((o, i) => "@p" + i));
-            Assert.Equal(0, db.DatenbankDataWriterBefehlAusführen(Sammler, SammlerPasswort, in_Werte,
-                "INSERT INTO \"" + in_str_Tabelle + "\" VALUES (" + str_Parameter + ")"));
+            TestDatenbank.Anlegen(db, in_str_Tabelle, Namen, Typen);
         }
     }
 }

@@ -3,11 +3,10 @@ using System.Collections;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
+using Gemeinsam;
 using GUIKurvenDarstellungShared;
 using iGUIDarstellungShared;
-using Xunit;
 using static KanalBeschreibung.KanalBeschreibung;
 
 namespace Darstellung.Tests
@@ -111,15 +110,7 @@ namespace Darstellung.Tests
         /// <summary>Lässt das Fenster arbeiten (Zeitgeber, Ereignisse), bis die Bedingung gilt, höchstens in_i32_ms.</summary>
         public static void Warten(Func<bool> in_Bedingung, int in_i32_ms = 15000)
         {
-            DateTime dt_Ende = DateTime.Now.AddMilliseconds(in_i32_ms);
-            do
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-                Application.DoEvents();
-            }
-            while (!in_Bedingung() && DateTime.Now < dt_Ende);
-            Assert.True(in_Bedingung(), "Bedingung nicht erfüllt nach " + in_i32_ms + " ms");
+            Oberfläche.Warten(in_Bedingung, in_i32_ms);
         }
 
         public void Dispose()

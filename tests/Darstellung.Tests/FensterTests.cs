@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Gemeinsam;
 using Xunit;
 using static KanalBeschreibung.KanalBeschreibung;
 using static Lokalisierung.Lokalisierung;
@@ -15,7 +16,7 @@ namespace Darstellung.Tests
         [Fact]
         public void Fenster_BietetDieDreiDarstellungenAn_UndJedeZeigtDieNeuestenWerte()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal a = Datenbank.KanalAnlegen(db, 91000001, 1, "Vorlauf", 0, 60);
             Kanal b = Datenbank.KanalAnlegen(db, 91000001, 2, "Rücklauf", 0, 60);
@@ -44,7 +45,7 @@ namespace Darstellung.Tests
         [Fact]
         public void Fenster_ZeigtNeuereZeilenBeimNächstenAuffrischen_UndNimmtKanäleHinzu()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal a = Datenbank.KanalAnlegen(db, 91000002, 1, "Vorlauf", 0, 60);
             Kanal c = Datenbank.KanalAnlegen(db, 91000002, 3, "Außen", 0, 60);
@@ -73,7 +74,7 @@ namespace Darstellung.Tests
         [Fact]
         public void Fenster_ZeigtFürKanalOhneZeilenOderMitFehlercodeDenFehlertext()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal leer = Datenbank.KanalAnlegen(db, 91000003, 1, "Leer", 0, 60);
             Kanal fehler = Datenbank.KanalAnlegen(db, 91000003, 2, "Fühlerbruch", 0, 60);

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Gemeinsam;
 using Kurve;
 using Xunit;
 using static KanalBeschreibung.KanalBeschreibung;
@@ -17,7 +18,7 @@ namespace Darstellung.Tests
         [Fact]
         public void ZeitAuswahl_BietetDenZeitraumDerGewähltenKanäleAusDerDatenbank()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal a = Datenbank.KanalAnlegen(db, 91000031, 1, "Vorlauf", 0, 60);
             Kanal b = Datenbank.KanalAnlegen(db, 91000031, 2, "Rücklauf", 0, 60);
@@ -47,7 +48,7 @@ namespace Darstellung.Tests
         [Fact]
         public void AchsenSkalierung_UndLinienEinstellungen_GebenZurückWasEingestelltWurde()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             using (f_AchsenSkalierung d = new f_AchsenSkalierung())
             {
                 d.AnzahlDerYAchsen = 2;

@@ -1,4 +1,5 @@
 using System;
+using Gemeinsam;
 using Xunit;
 using static KanalBeschreibung.KanalBeschreibung;
 using static Lokalisierung.Lokalisierung;
@@ -14,7 +15,7 @@ namespace Darstellung.Tests
         [Fact]
         public void FehlerUndWarnzeilen_ZeigenIhrenText_MesswertfehlerSindNichtRot()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal messfehler = Datenbank.KanalAnlegen(db, 91000021, 1, "Messfehler", 0, 60);
             Kanal warnung = Datenbank.KanalAnlegen(db, 91000021, 2, "Warnung", 10, 60);
@@ -38,7 +39,7 @@ namespace Darstellung.Tests
         [Fact]
         public void Alarmgrenzen_KommenAusDerDatenbankUndDemKanal()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal k = Datenbank.KanalAnlegen(db, 91000022, 1, "Kessel", 5, 30);
             Datenbank.MesswertSchreiben(db, k, DateTime.UtcNow, 31.0, 0, SystemStatus.SystemStatusÜberMaxAlarm);
@@ -62,7 +63,7 @@ namespace Darstellung.Tests
         [Fact]
         public void EinheitUndMessart_StehenAlsTextInDenDarstellungen()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             var db = Datenbank.Verbinden();
             Kanal k = Datenbank.KanalAnlegen(db, 91000023, 1, "Kessel", 0, 60);
             Datenbank.MesswertSchreiben(db, k, DateTime.UtcNow, 40.0);

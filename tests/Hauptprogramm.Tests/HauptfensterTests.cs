@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -9,55 +8,33 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 using DrareRel;
+using Gemeinsam;
 using Ressourcen = Lokalisierung.Properties.Resources;
 
 namespace Hauptprogramm.Tests
 {
     /// <summary>
     /// Die Jobs des Hauptfensters, wie Main es erzeugt, ohne laufenden Datensammler. Jeder Job läuft
-    /// in einem eigenen Prozess dieses Programms, gestartet wie DrareRel.exe (MONO_IOMAP=all), damit
+    /// in einem eigenen Prozess dieses Programms, gestartet wie DrareRel.exe (EigenerProzess), damit
     /// Plugins/ und die Sprachordner neben dem Programm liegen.
     /// </summary>
     public class HauptfensterTests
     {
-        [Fact] public void Start() { JobImProzess(nameof(Start_SplashZeigtDiePlugins_DannHauptfensterMitMenüsUndLeeremBaum)); }
-        [Fact] public void Sprache() { JobImProzess(nameof(Sprache_WechseltDieTexteUndWirdBeimSchliessenGespeichert)); }
-        [Fact] public void Ansicht() { JobImProzess(nameof(Ansicht_AnordnungBaumStatusUndÜber)); }
-        [Fact] public void Verbinden() { JobImProzess(nameof(Verbinden_OhneDatensammler_MeldetEsUndLäuftWeiter)); }
+        [Fact] public void Start() { EigenerProzess.MethodeGelingt(GetType(), nameof(Start_SplashZeigtDiePlugins_DannHauptfensterMitMenüsUndLeeremBaum)); }
+        [Fact] public void Sprache() { EigenerProzess.MethodeGelingt(GetType(), nameof(Sprache_WechseltDieTexteUndWirdBeimSchliessenGespeichert)); }
+        [Fact] public void Ansicht() { EigenerProzess.MethodeGelingt(GetType(), nameof(Ansicht_AnordnungBaumStatusUndÜber)); }
+        [Fact] public void Verbinden() { EigenerProzess.MethodeGelingt(GetType(), nameof(Verbinden_OhneDatensammler_MeldetEsUndLäuftWeiter)); }
 
+        /// <summary>
+        /// Führt den Job args[1] der Klasse args[0] aus; 0, wenn er ohne Ausnahme endet.
+        /// </summary>
         [STAThread]
         public static int Main(string[] args)
         {
-            try
-            {
-                typeof(HauptfensterTests).GetMethod(args[0], BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-                return 0;
-            }
-            catch (TargetInvocationException f)
-            {
-                Console.WriteLine(f.InnerException);
-                return 1;
-            }
+            return EigenerProzess.MethodeAusführen(args);
         }
 
         #region Hilfen
-
-        private static void JobImProzess(string in_str_Job)
-        {
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "--debug Hauptprogramm.Tests.exe " + in_str_Job)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
-            };
-            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process p = Process.Start(psi))
-            {
-                string str_Ausgabe = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                Assert.True(p.ExitCode == 0, str_Ausgabe);
-            }
-        }
 
         private static bool Warten(Func<bool> in_Bedingung)
         {

@@ -5,8 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Gemeinsam;
 using WerteTypen;
-using Xunit;
 using static KanalBeschreibung.KanalBeschreibung;
 
 namespace Konfiguration.Tests
@@ -32,15 +32,7 @@ namespace Konfiguration.Tests
         /// <summary>Lässt die Fenster arbeiten, bis die Bedingung gilt, höchstens in_i32_ms.</summary>
         public static void Warten(Func<bool> in_Bedingung, int in_i32_ms = 10000)
         {
-            DateTime dt_Ende = DateTime.Now.AddMilliseconds(in_i32_ms);
-            do
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-                Application.DoEvents();
-            }
-            while (!in_Bedingung() && DateTime.Now < dt_Ende);
-            Assert.True(in_Bedingung(), "Bedingung nicht erfüllt nach " + in_i32_ms + " ms");
+            Oberfläche.Warten(in_Bedingung, in_i32_ms);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
+using Gemeinsam;
 using GUIModulKonfiguration;
 using SchaltFunktionShared;
 using Xunit;
@@ -19,7 +20,7 @@ namespace Konfiguration.Tests
         [Fact]
         public void Programm_AusgangBietetMinMaxAn_ÜbernehmenGibtModulMitFunktionWeiter()
         {
-            if (Programm.ImEigenenProzess(this)) return;
+            if (EigenerProzess.ImEigenenProzess(this)) return;
             Exception Fehler = null;
             f_SchaltModulKonfiguration.ÄnderungenAmSchaltModulVorgenommenEventArgs Übernommen = null;
 
