@@ -141,7 +141,7 @@ namespace GUIModulKonfiguration
 
             foreach (String PluginPfad in PluginsPfadeArray)
             {
-                if ((PluginPfad.Contains(".dll")) && (Path.GetFileName(PluginPfad) != "C1.Win.C1Chart.2.dll"))
+                if ((PluginPfad.EndsWith(".dll")) && (Path.GetFileName(PluginPfad) != "C1.Win.C1Chart.2.dll"))
                 {
                     // GetTypes throws if some types in the assembly cannot be loaded, and the
                     // exception leaves the constructor.

@@ -84,7 +84,7 @@ namespace DrareRel
 					mi.Invoke();
 
 				// Datenbank verbinden
-				DatenBankStatus status = DatenbankPlugins[0].DatenbankVerbindung(in_IP_AdresseDesDatenbankServers, in_i32_PortDerDatenbankVerbindung, "BelreDorDB", "ECtrl_Admin", "<DB_ADMIN_PASSWORD>");
+				DatenBankStatus status = DatenbankPlugins[0].DatenbankVerbindung(in_IP_AdresseDesDatenbankServers, in_i32_PortDerDatenbankVerbindung, "BelreDorDB", "ECtrl_Admin", Microsoft.Win32.Registry.GetValue(priv_str_RegistryKey, "DatenbankAdminPasswort", null) as string ?? "TheAdminPassword");
 
 				switch (status)
 				{
@@ -252,12 +252,15 @@ namespace DrareRel
 				{
 					try
 					{
-						foreach (IntPtr intPtrFenster in priv_IntPtrList_GeöffneteSchaltModulKonfigurationen)
+						// Über eine Kopie: das Schließen nimmt das Fenster aus der Liste. Dispose, weil
+						// Mono ein Close manchmal übergeht.
+						foreach (IntPtr intPtrFenster in priv_IntPtrList_GeöffneteSchaltModulKonfigurationen.ToArray())
 						{
 							try
 							{
 								GUIModulKonfiguration.f_SchaltModulKonfiguration schaltModulKonfigurationsFenster = Control.FromHandle(intPtrFenster) as GUIModulKonfiguration.f_SchaltModulKonfiguration;
 								schaltModulKonfigurationsFenster.Close();
+								schaltModulKonfigurationsFenster.Dispose();
 							}
 							catch (Exception e)
 							{
@@ -272,12 +275,13 @@ namespace DrareRel
 				{
 					try
 					{
-						foreach (IntPtr intPtrFenster in priv_IntPtrList_GeöffneteKanalKonfigurationen)
+						foreach (IntPtr intPtrFenster in priv_IntPtrList_GeöffneteKanalKonfigurationen.ToArray())
 						{
 							try
 							{
 								GUIModulKonfiguration.f_KanalKonfiguration kanalKonfigurationsFenster = Control.FromHandle(intPtrFenster) as GUIModulKonfiguration.f_KanalKonfiguration;
 								kanalKonfigurationsFenster.Close();
+								kanalKonfigurationsFenster.Dispose();
 							}
 							catch (Exception e)
 							{
@@ -311,6 +315,8 @@ namespace DrareRel
 			str_IP = str_IP.Remove(str_IP.IndexOf(":"));
 			IPAddress ip = IPAddress.Parse(str_IP);
 
+			// Die verlorene Verbindung wird gemeldet
+			StatusZeileUndMeldungsTextAnzeigen(String.Format(Lokalisierung.Properties.Resources.MeldungsTexte_EsKonnteKeineVerbindungZuXHergestelltWerden, Lokalisierung.Properties.Resources.Labels_Datensammler + " " + e.EndPoint));
 			priv_VerbindungBeenden(ip);
 		}
 

@@ -217,7 +217,8 @@ namespace DrareRel
 							var modul = array[1] as Modul;
 							if (modul != null)
 							{
-								uc_BaumStruktur1.ModulHinzufügen(e.MACAdresse, kanalAdresse, modul);
+								// Baum, Fortschritt im Schnittstellenfenster und Darstellungen; der dritte Eintrag ist der Fortschritt der Suche
+								Netzwerk_ModulGefunden(e.Zeitpunkt, modul, e.MACAdresse, kanalAdresse, array.Length >= 3 ? Convert.ToDouble(array[2]) : 0.0);
 							}
 						}
 					}

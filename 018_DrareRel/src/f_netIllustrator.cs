@@ -76,6 +76,9 @@ namespace DrareRel
 				{
 					return priv_Authentifizierung;
 				}
+				// Die Netzwerk-Threads fragen auch: der Dialog öffnet auf dem Thread des Fensters
+				if (this.InvokeRequired)
+					return (NetzwerkVerbindungShared.Authentifizierung)this.Invoke(new Func<NetzwerkVerbindungShared.Authentifizierung>(() => Authentifizierung));
 
 				f_PasswortEingabeFeld.Form1 passwortEingabe = new f_PasswortEingabeFeld.Form1();
 				passwortEingabe.BeschreibungsText = string.Format(Lokalisierung.Properties.Resources.MeldungsTexte_PasswortUndBenutzerNamenFürXEingeben, Lokalisierung.Properties.Resources.Labels_Datensammler);
@@ -89,7 +92,9 @@ namespace DrareRel
 			{
 				// A change is sent only when both the user name and the password differ from the
 				// cached ones; changing just one of them sends nothing. A cached authentication
-				// must already exist here. The new value is kept in every case.
+				// must already exist here. The new value itself is not kept: the configuration
+				// windows return the cached MD5 sum as their password, which hashed again would
+				// no longer match the user's entry in the BenutzerListe.
 				if (value.BenutzerName != priv_Authentifizierung.BenutzerName && value.Passwort != priv_Authentifizierung.Passwort)
 				{
 					NetzwerkObjekt netzwerkObjekt = new NetzwerkObjekt(value, NetzwerkKommandos.AuthentifizierungÄndern, value);
@@ -104,7 +109,6 @@ namespace DrareRel
 					// Only the first network plugin carries the change.
 					NetzwerkPlugins[0].ByteArrayZumServerSenden(daten);
 				}
-				priv_Authentifizierung = value;
 			}
 		}
 		#endregion

@@ -2591,7 +2591,8 @@ namespace uiModulBaumStruktur {
                 // Eintragsname markieren wenn der Knoten ausgewählt wird.
                 if ((e.State & TreeNodeStates.Selected) == TreeNodeStates.Selected)
                 {
-                    e.Node.BackColor = Color.Blue;
+                    // Nur bei einer Änderung setzen: jedes Setzen zeichnet den Knoten neu (unter Mono endlos).
+                    if (e.Node.BackColor != Color.Blue) e.Node.BackColor = Color.Blue;
 
                     // The highlight starts 8 pixels left of one ItemHeight into the row and is 16
                     // pixels wider and 2 pixels taller than the measured text.

@@ -60,18 +60,16 @@ namespace Datensammler
         /// </summary>
         private static void Senden(IPAddress in_IPAdresse, Authentifizierung in_Authentifizierung, NetzwerkKommandos in_Kommando, object in_o_NutzObjekt)
         {
-            if (priv_Netzwerk == null)
-                return;
-            byte[] arr_Daten;
-            lock (priv_Busse)
-                arr_Daten = Serialisierung.ByteArray.AusObjektErzeugen(new NetzwerkObjekt(in_Authentifizierung, in_Kommando, in_o_NutzObjekt));
             List<IPAddress> l_An;
             lock (priv_Angemeldet)
                 l_An = in_IPAdresse != null ? new List<IPAddress> { in_IPAdresse } : priv_Angemeldet.ToList();
-            if (arr_Daten == null || l_An.Count == 0)
+            if (priv_Netzwerk == null || l_An.Count == 0)
                 return;
             lock (priv_o_Senden)
             {
+                byte[] arr_Daten;
+                lock (priv_Busse)
+                    arr_Daten = Serialisierung.ByteArray.AusObjektErzeugen(new NetzwerkObjekt(in_Authentifizierung, in_Kommando, in_o_NutzObjekt));
                 foreach (IPAddress i_IPAdresse in l_An)
                     priv_Netzwerk.ByteArrayÜberNetzwerkSenden(arr_Daten, i_IPAdresse);
                 Thread.Sleep(30);
@@ -214,7 +212,8 @@ namespace Datensammler
                 {
                     case NetzwerkKommandos.ClientAuthentifiziert:
                         lock (priv_Angemeldet)
-                            priv_Angemeldet.Add(in_IPAdresse);
+                            if (!priv_Angemeldet.Contains(in_IPAdresse))
+                                priv_Angemeldet.Add(in_IPAdresse);
                         SystemSenden(in_IPAdresse, i_Auth);
                         break;
 

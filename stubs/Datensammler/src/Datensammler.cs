@@ -65,6 +65,7 @@ namespace Datensammler
             public iKommunikation Plugin;
             public Schnittstelle Schnittstelle;
             public int ModuleVorDerSuche;
+            public volatile bool SucheLäuft;
             public readonly Dictionary<string, Kanal> Kanäle = new Dictionary<string, Kanal>();
             public readonly ManualResetEvent SucheBeendet = new ManualResetEvent(false);
             public readonly ManualResetEvent ThreadBeendet = new ManualResetEvent(false);
@@ -101,11 +102,13 @@ namespace Datensammler
         private static void Anmelden(Bus in_Bus)
         {
             iKommunikation i_Plugin = in_Bus.Plugin;
-            string str_Name = in_Bus.Schnittstelle.SchnittstellenName;
             i_Plugin.evh_SchnittstelleGefunden += (s, e) => Ausgabe(in_Bus, "Schnittstelle {0}: {1}", e.SchnittstellenBezeichnung, Zustand(e.SchnittstellenStatus));
             i_Plugin.evh_SchnittstellenStatusGeändert += (s, e) =>
             {
                 Ausgabe(in_Bus, "Status {0}: {1}", e.SchnittstellenBezeichnung, Zustand(e.SchnittstellenStatus));
+                // Während einer Suche aus 018 gilt deren Zustand (BusDurchsuchen).
+                if (in_Bus.SucheLäuft)
+                    return;
                 in_Bus.Schnittstelle.SchnittstellenStatus = e.SchnittstellenStatus;
                 AnAlleSenden(NetzwerkKommandos.SchnittstelleStatusGeändert, in_Bus.Schnittstelle);
             };
@@ -248,6 +251,7 @@ namespace Datensammler
         /// <summary>
         /// Sucht den Bus neu ab: die Datenverbindung wird geschlossen, das Modell der Schnittstelle
         /// geleert, die Plug-ins melden, was sie finden, danach wird die Datenverbindung wieder geöffnet.
+        /// Die Anzeigen sehen die Schnittstelle bis zum Ende der Suche im Zustand "Modulsuche läuft".
         /// </summary>
         private static void BusDurchsuchen(Bus in_Bus, bool in_b_Einrichten)
         {
@@ -260,6 +264,8 @@ namespace Datensammler
                     in_Bus.ModuleVorDerSuche = in_Bus.Schnittstelle.Module.Count;
                     in_Bus.Schnittstelle.AllesLöschen();
                     in_Bus.Kanäle.Clear();
+                    in_Bus.SucheLäuft = true;
+                    in_Bus.Schnittstelle.SchnittstellenStatus = Schnittstelle.Status.ModulSucheLäuft;
                 }
                 AnAlleSenden(NetzwerkKommandos.SchnittstelleGefunden, in_Bus.Schnittstelle);
                 in_Bus.SucheBeendet.Reset();
@@ -271,6 +277,8 @@ namespace Datensammler
                     Ausgabe(in_Bus, "Modulsuche nicht beendet");
                 // Die Plug-ins melden das Ende, bevor alle Funde gemeldet sind.
                 Thread.Sleep(500);
+                in_Bus.Schnittstelle.SchnittstellenStatus = Schnittstelle.Status.ModulSucheBeendet;
+                in_Bus.SucheLäuft = false;
                 AnAlleSenden(NetzwerkKommandos.SchnittstelleModulSucheBeendet, in_Bus.Schnittstelle);
                 in_Bus.ThreadBeendet.Reset();
                 in_Bus.Plugin.VerbindungÖffnen();
