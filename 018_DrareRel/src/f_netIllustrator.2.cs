@@ -227,6 +227,7 @@ namespace DrareRel
                     this.tsmi_AufzeichnungStarten.ToolTipText = this.tsmi_AufzeichnungStarten.Text = Lokalisierung.Properties.Resources.Labels_AufzeichnungStarten;
                     this.tsmi_AufzeichnungStoppen.ToolTipText = this.tsmi_AufzeichnungStoppen.Text = Lokalisierung.Properties.Resources.Labels_AufzeichnungStoppen;
                     this.tsmi_SystemEinlesen.ToolTipText = this.tsmi_SystemEinlesen.Text = Lokalisierung.Properties.Resources.Labels_Einlesen;
+                    this.tsmi_VirtuellenKanalErstellen.ToolTipText = this.tsmi_VirtuellenKanalErstellen.Text = Lokalisierung.Properties.Resources.Labels_NeuerVirtuellerKanal;
                     this.tsmi_Anordnung.ToolTipText = this.tsmi_Anordnung.Text = Lokalisierung.Properties.Resources.Labels_Anordnung;
                     this.tsmi_Anordnung_Vertikal.ToolTipText = this.tsmi_Anordnung_Vertikal.Text = Lokalisierung.Properties.Resources.Labels_Nebeneinander;
                     this.tsmi_Anordnung_Horizontal.ToolTipText = this.tsmi_Anordnung_Horizontal.Text = Lokalisierung.Properties.Resources.Labels_Untereinander;

@@ -138,6 +138,7 @@ namespace DrareRel
 						{
 							tss_System.Visible = b_InitialisierenIstErlaubt;
 							tsmi_SystemEinlesen.Visible = b_InitialisierenIstErlaubt;
+							tsmi_VirtuellenKanalErstellen.Visible = b_EinstellungenÄndernIstErlaubt;
 	
 							tss_Aufzeichnung.Visible = b_AufzeichnungÄndernIstErlaubt;
 							tsmi_AufzeichnungStarten.Visible = b_AufzeichnungÄndernIstErlaubt;

@@ -178,6 +178,11 @@ namespace DrareRel
             SchnittstellenAuflisten();
         }
 
+        private void tsmi_VirtuellenKanalErstellen_Click(object sender, EventArgs e)
+        {
+            NeuenVirtuellenKanalErstellen();
+        }
+
         private void tsmi_AufzeichnungStarten_Click(object sender, EventArgs e)
         {
             _ComputerEinstellungen_evh_AufzeichnungStartenOderStoppen(sender, new f_ComputerEinstellungenKontextMenü.AufzeichnungStartenOderStoppenAngeklicktEventArgs(null, null, true));

@@ -152,6 +152,7 @@ namespace DrareRel
 			this.tsmiLetzteAuthentifizierungSpeichern = new System.Windows.Forms.ToolStripMenuItem();
 			this.tss_System = new System.Windows.Forms.ToolStripSeparator();
 			this.tsmi_SystemEinlesen = new System.Windows.Forms.ToolStripMenuItem();
+			this.tsmi_VirtuellenKanalErstellen = new System.Windows.Forms.ToolStripMenuItem();
 			this.tss_Aufzeichnung = new System.Windows.Forms.ToolStripSeparator();
 			this.tsmi_AufzeichnungStarten = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmi_AufzeichnungStoppen = new System.Windows.Forms.ToolStripMenuItem();
@@ -225,6 +226,7 @@ namespace DrareRel
             this.tsmiLetzteAuthentifizierungSpeichern,
             this.tss_System,
             this.tsmi_SystemEinlesen,
+            this.tsmi_VirtuellenKanalErstellen,
             this.tss_Aufzeichnung,
             this.tsmi_AufzeichnungStarten,
             this.tsmi_AufzeichnungStoppen});
@@ -272,6 +274,13 @@ namespace DrareRel
 			this.tsmi_SystemEinlesen.Text = "tsmi_SystemEinlesen";
 			this.tsmi_SystemEinlesen.Visible = false;
 			this.tsmi_SystemEinlesen.Click += new System.EventHandler(this.tsmi_SystemEinlesen_Click);
+			// 
+			// tsmi_VirtuellenKanalErstellen
+			// 
+			this.tsmi_VirtuellenKanalErstellen.Name = "tsmi_VirtuellenKanalErstellen";
+			this.tsmi_VirtuellenKanalErstellen.Size = new System.Drawing.Size(297, 22);
+			this.tsmi_VirtuellenKanalErstellen.Visible = false;
+			this.tsmi_VirtuellenKanalErstellen.Click += new System.EventHandler(this.tsmi_VirtuellenKanalErstellen_Click);
 			// 
 			// tss_Aufzeichnung
 			// 
@@ -558,6 +567,7 @@ namespace DrareRel
 		private Splitter splitter2;
         private ToolStripSeparator tss_System;
         private ToolStripMenuItem tsmi_SystemEinlesen;
+        private ToolStripMenuItem tsmi_VirtuellenKanalErstellen;
         private ToolStripSeparator tss_Aufzeichnung;
         private ToolStripMenuItem tsmi_AufzeichnungStarten;
         private ToolStripMenuItem tsmi_AufzeichnungStoppen;

@@ -65,6 +65,7 @@ namespace Datensammler.Tests
             Assert.True(Feld<ToolStripMenuItem>("tsmi_SystemEinlesen").Available);
             Assert.True(Feld<ToolStripMenuItem>("tsmi_AufzeichnungStarten").Available);
             Assert.True(Feld<ToolStripMenuItem>("tsmi_Fenster").Available);
+            Assert.True(Feld<ToolStripMenuItem>("tsmi_VirtuellenKanalErstellen").Available);
             Beenden();
         }
 
@@ -272,8 +273,7 @@ namespace Datensammler.Tests
         {
             Starten();
             Angemeldet();
-            // Einen Menüpunkt dafür hat der Anzeige-Client nicht: seine Methode legt ihn an.
-            typeof(DrareRel.f_netIllustrator).GetMethod("NeuenVirtuellenKanalErstellen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Fenster, null);
+            Feld<ToolStripMenuItem>("tsmi_VirtuellenKanalErstellen").PerformClick();
             Assert.True(Warten(() => Knoten(Baum.Nodes).Any(k => k.Tag is KanalBeschreibung.KanalBeschreibung.VirtuellerKanal)));
             TreeNode Virtuell = KnotenVon(t => t is KanalBeschreibung.KanalBeschreibung.VirtuellerKanal);
             short i16_Nummer = ((KanalBeschreibung.KanalBeschreibung.VirtuellerKanal)Virtuell.Tag).KanalNummer;
@@ -338,6 +338,7 @@ namespace Datensammler.Tests
             Assert.False(Feld<ToolStripMenuItem>("tsmi_SystemEinlesen").Available);
             Assert.False(Feld<ToolStripMenuItem>("tsmi_AufzeichnungStarten").Available);
             Assert.False(Feld<ToolStripMenuItem>("tsmi_AufzeichnungStoppen").Available);
+            Assert.False(Feld<ToolStripMenuItem>("tsmi_VirtuellenKanalErstellen").Available);
 
             // Über das Computerfenster verweigert der Datensammler das Stoppen; die Aufzeichnung läuft weiter.
             RechtsKlick(Baum.Nodes[0]);
