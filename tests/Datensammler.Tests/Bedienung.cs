@@ -149,16 +149,14 @@ namespace Datensammler.Tests
         }
 
         /// <summary>
-        /// Merkt sich Titel und Text offener Meldungen und schließt sie (Monos MessageBox zeichnet ihren
-        /// Text selbst, statt ihn in ein Steuerelement zu legen)
+        /// Merkt sich Titel und Text offener Meldungen und schließt sie
         /// </summary>
         private static void MeldungenSchliessen()
         {
             foreach (Form Meldung in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
             {
-                FieldInfo Text = Meldung.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 lock (Meldungen)
-                    Meldungen.Add(Meldung.Text + "|" + (Text != null ? Text.GetValue(Meldung) : null));
+                    Meldungen.Add(Gemeinsam.Oberfläche.MeldungsText(Meldung));
                 AufDemThread(Meldung, Meldung.Close);
             }
         }
@@ -171,13 +169,7 @@ namespace Datensammler.Tests
 
         public static bool Warten(Func<bool> in_Bedingung, int in_i32_Sekunden = 15)
         {
-            DateTime Ende = DateTime.Now.AddSeconds(in_i32_Sekunden);
-            while (!in_Bedingung() && DateTime.Now < Ende)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return in_Bedingung();
+            return Gemeinsam.Oberfläche.Gilt(in_Bedingung, in_i32_Sekunden * 1000);
         }
 
         public static T Feld<T>(string in_str_Name)

@@ -38,13 +38,7 @@ namespace Hauptprogramm.Tests
 
         private static bool Warten(Func<bool> in_Bedingung)
         {
-            DateTime Ende = DateTime.Now.AddSeconds(10);
-            while (!in_Bedingung() && DateTime.Now < Ende)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return in_Bedingung();
+            return Oberfläche.Gilt(in_Bedingung, 10000);
         }
 
         private static T Feld<T>(f_netIllustrator in_Fenster, string in_str_Name)
@@ -72,9 +66,7 @@ namespace Hauptprogramm.Tests
                 Form Meldung = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
                 if (Meldung == null)
                     return;
-                // Monos MessageBox zeichnet ihren Text selbst, statt ihn in ein Steuerelement zu legen
-                FieldInfo Text = Meldung.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                str_Meldung = Meldung.Text + "|" + (Text != null ? Text.GetValue(Meldung) : null);
+                str_Meldung = Oberfläche.MeldungsText(Meldung);
                 Zeitgeber.Stop();
                 Meldung.Close();
             };
