@@ -528,20 +528,6 @@ namespace PelmeLia
                             b_Erlaubt = true;
                             break;
                         }
-                    // Alarmgrenzen zurücklesen (die Antwort wertet der Ergebnis-Handler schon aus)
-                    case WerteTyp.AlarmMaxGrenze:
-                        {
-                            Funktion = EASYBus_Funktion.AlarmMaxGrenzeLesen;
-                            b_Erlaubt = true;
-                            break;
-                        }
-
-                    case WerteTyp.AlarmMinGrenze:
-                        {
-                            Funktion = EASYBus_Funktion.AlarmMinGrenzeLesen;
-                            b_Erlaubt = true;
-                            break;
-                        }
                     // hier noch alle Geräte spezifischen Informationen
                     case WerteTyp.GeräteTyp:
                         {

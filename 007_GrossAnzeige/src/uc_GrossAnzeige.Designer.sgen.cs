@@ -250,10 +250,11 @@ namespace GrossAnzeige
                             Resultat = LetzteZeileAusTabelleAbholen(Kanal.SerienNummer.Value, Kanal.KanalNummer, out Zeit, out Wert, out StatusCode, out FehlerCode);
 
                             string Name = "";
-                            long ZyklusZeitMs;
-                            Datenbank_BeschreibungsNameAusDatenbankAbholen(Kanal.SerienNummer.Value, Kanal.KanalNummer, out Name, out ZyklusZeitMs);
-                            // The stored cycle time is in milliseconds, for example 5000 is 5 s.
-                            TimeSpan ts = TimeSpan.FromMilliseconds(ZyklusZeitMs);
+                            long ZyklusZeitTicks;
+                            Datenbank_BeschreibungsNameAusDatenbankAbholen(Kanal.SerienNummer.Value, Kanal.KanalNummer, out Name, out ZyklusZeitTicks);
+                            // The stored cycle time is in ticks of 100 ns, for example 50 000 000
+                            // ticks is 5 s.
+                            TimeSpan ts = new TimeSpan(ZyklusZeitTicks);
                             if (ZyklusZeit != ts)
                             {
                                 ZyklusZeit = ts;
@@ -409,8 +410,8 @@ namespace GrossAnzeige
             return Ergebnis;
         }
         /// <summary>
-        /// Returns whether the channel is used in recording. On an exception the name is empty, the
-        /// cycle time is 15 s (15 000 ms), and the result is false.
+        /// Returns the description's error flag, not a success flag. On an exception the name is
+        /// empty, the cycle time is 15 s (150 000 000 ticks), and the result is false.
         /// </summary>
         private bool Datenbank_BeschreibungsNameAusDatenbankAbholen(decimal in_dec_SerienNummer, Int16 in_i16_KanalNummer, out string out_str_ModulBeschreibungName, out long out_i64_ZyklusZeit)
         {
@@ -418,17 +419,17 @@ namespace GrossAnzeige
             {
                 DateTime dt_ModulBeschreibungUploadZeit;
                 string str_ModulBeschreibungText;
-                bool b_VerwendeKanalInAufzeichnung;
-                priv_DatenbankVerbindung.LetzteModulBeschreibungTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", in_dec_SerienNummer, in_i16_KanalNummer, out dt_ModulBeschreibungUploadZeit, out out_str_ModulBeschreibungName, out str_ModulBeschreibungText, out b_VerwendeKanalInAufzeichnung, out out_i64_ZyklusZeit);
+                bool b_BeschreibungIstFehlerhaft;
+                priv_DatenbankVerbindung.LetzteModulBeschreibungTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", in_dec_SerienNummer, in_i16_KanalNummer, out dt_ModulBeschreibungUploadZeit, out out_str_ModulBeschreibungName, out str_ModulBeschreibungText, out b_BeschreibungIstFehlerhaft, out out_i64_ZyklusZeit);
 
-                return b_VerwendeKanalInAufzeichnung;
+                return b_BeschreibungIstFehlerhaft;
             }
             catch (Exception ex)
             {
                 FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, GetType(), MethodBase.GetCurrentMethod(), ex);
             }
             out_str_ModulBeschreibungName = "";
-            out_i64_ZyklusZeit = 15000;
+            out_i64_ZyklusZeit = new TimeSpan(0, 0, 15).Ticks;
             return false;
         }
         /// <summary>

@@ -259,6 +259,27 @@ namespace GUIModulKonfiguration
       }
     }
 
+    /// <summary>
+    /// Argumente einer übernommenen Änderung: Benutzername, Passwort und Grund der Änderung
+    /// </summary>
+    public class ÄnderungenVorgenommenEventArgs : EventArgs
+    {
+      private string priv_str_BenutzerName;
+      private string priv_str_Passwort;
+      private string priv_str_GrundDerÄnderung;
+
+      public string BenutzerName { get { return priv_str_BenutzerName; } }
+      public string Passwort { get { return priv_str_Passwort; } }
+      public string GrundDerÄnderung { get { return priv_str_GrundDerÄnderung; } }
+
+      public ÄnderungenVorgenommenEventArgs(string in_str_BenutzerName, string in_str_Passwort, string in_str_GrundDerÄnderung)
+      {
+        priv_str_Passwort = in_str_Passwort;
+        priv_str_BenutzerName = in_str_BenutzerName;
+        priv_str_GrundDerÄnderung = in_str_GrundDerÄnderung;
+      }
+    }
+
     #endregion
   }
 }

@@ -214,24 +214,16 @@ namespace GUIModulKonfiguration
     /// <summary>
     /// Argumente der Änderung: der Kanal, Benutzername, Passwort und Grund der Änderung
     /// </summary>
-    public sealed class ÄnderungenAmKanalVorgenommenEventArgs : EventArgs
+    public sealed class ÄnderungenAmKanalVorgenommenEventArgs : ÄnderungenVorgenommenEventArgs
     {
       private Kanal priv_Kanal;
-      private string priv_str_BenutzerName;
-      private string priv_str_Passwort;
-      private string priv_str_GrundDerÄnderung;
 
       public Kanal Kanal { get { return priv_Kanal; } }
-      public string BenutzerName { get { return priv_str_BenutzerName; } }
-      public string Passwort { get { return priv_str_Passwort; } }
-      public string GrundDerÄnderung { get { return priv_str_GrundDerÄnderung; } }
 
       public ÄnderungenAmKanalVorgenommenEventArgs(Kanal in_Kanal, string in_str_BenutzerName, string in_str_Passwort, string in_str_GrundDerÄnderung)
+        : base(in_str_BenutzerName, in_str_Passwort, in_str_GrundDerÄnderung)
       {
         priv_Kanal = in_Kanal;
-        priv_str_Passwort = in_str_Passwort;
-        priv_str_BenutzerName = in_str_BenutzerName;
-        priv_str_GrundDerÄnderung = in_str_GrundDerÄnderung;
       }
     }
 

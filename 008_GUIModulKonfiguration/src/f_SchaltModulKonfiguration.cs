@@ -175,24 +175,16 @@ namespace GUIModulKonfiguration
     /// <summary>
     /// Argumente der Änderung: das Schaltmodul, Benutzername, Passwort und Grund der Änderung
     /// </summary>
-    public sealed class ÄnderungenAmSchaltModulVorgenommenEventArgs : EventArgs
+    public sealed class ÄnderungenAmSchaltModulVorgenommenEventArgs : ÄnderungenVorgenommenEventArgs
     {
       private SchaltModul priv_SchaltModul;
-      private string priv_str_BenutzerName;
-      private string priv_str_Passwort;
-      private string priv_str_GrundDerÄnderung;
 
       public SchaltModul SchaltModul { get { return priv_SchaltModul; } }
-      public string BenutzerName { get { return priv_str_BenutzerName; } }
-      public string Passwort { get { return priv_str_Passwort; } }
-      public string GrundDerÄnderung { get { return priv_str_GrundDerÄnderung; } }
 
       public ÄnderungenAmSchaltModulVorgenommenEventArgs(SchaltModul in_SchaltModul, string in_str_BenutzerName, string in_str_Passwort, string in_str_GrundDerÄnderung)
+        : base(in_str_BenutzerName, in_str_Passwort, in_str_GrundDerÄnderung)
       {
         priv_SchaltModul = in_SchaltModul;
-        priv_str_Passwort = in_str_Passwort;
-        priv_str_BenutzerName = in_str_BenutzerName;
-        priv_str_GrundDerÄnderung = in_str_GrundDerÄnderung;
       }
     }
 

@@ -132,7 +132,7 @@ namespace GUIModulKonfiguration
                                 // visibility.
                                 if (priv_Kanal.AlarmMinWert != null)
                                 {
-                                    tb_MinAlarm.Text = priv_Kanal.AlarmMinWert.Value.ToString(priv_Kanal.ZahlenFormat);
+                                    tb_MinAlarm.Text = priv_Kanal.AlarmMinWert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache);
                                     tb_MinAlarm.Visible = true;
                                 }
                                 else
@@ -144,7 +144,7 @@ namespace GUIModulKonfiguration
                                 }
                                 if (priv_Kanal.AlarmMaxWert != null)
                                 {
-                                    tb_MaxAlarm.Text = priv_Kanal.AlarmMaxWert.Value.ToString(priv_Kanal.ZahlenFormat);
+                                    tb_MaxAlarm.Text = priv_Kanal.AlarmMaxWert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache);
                                     tb_MaxAlarm.Visible = true;
                                 }
                                 else
@@ -365,7 +365,7 @@ namespace GUIModulKonfiguration
         }
 
         /// <summary>
-        /// Parsed with the current culture. Empty or unparsable text returns 0, which cannot be
+        /// Parsed with Sprache, as the box shows it. Empty or unparsable text returns 0, which cannot be
         /// told apart from a real 0.
         /// </summary>
         public double MinAlarm
@@ -375,7 +375,7 @@ namespace GUIModulKonfiguration
                 double temp = 0;
                 try
                 {
-                    temp = Convert.ToDouble(tb_MinAlarm.Text);
+                    temp = Convert.ToDouble(tb_MinAlarm.Text, Sprache);
                 }
                 catch (Exception)
                 {
@@ -392,7 +392,7 @@ namespace GUIModulKonfiguration
                 double temp = 0;
                 try
                 {
-                    temp = Convert.ToDouble(tb_MaxAlarm.Text);
+                    temp = Convert.ToDouble(tb_MaxAlarm.Text, Sprache);
                 }
                 catch (Exception)
                 {
@@ -465,13 +465,13 @@ namespace GUIModulKonfiguration
                     try
                     {
                         TextBox tb = sender as TextBox;
-                        d_Wert = Convert.ToDouble(tb.Text);
+                        d_Wert = Convert.ToDouble(tb.Text, Sprache);
                         // The number is formatted with ZahlenFormat and parsed again, so the range
                         // check sees the rounded value the box now shows. For example, with a
                         // format of "0.0", 12.34 becomes "12.3" and 12.3 is the value checked.
-                        tb.Text = d_Wert.ToString(priv_Kanal.ZahlenFormat);
+                        tb.Text = d_Wert.ToString(priv_Kanal.ZahlenFormat, Sprache);
 
-                        d_Wert = Convert.ToDouble(tb.Text);
+                        d_Wert = Convert.ToDouble(tb.Text, Sprache);
 
                         b_Zahl = true;
 
@@ -517,13 +517,13 @@ namespace GUIModulKonfiguration
                             // without a message.
                             if (tb.Name == tb_MaxAlarm.Name)
                             {
-                                tb.Text = priv_Kanal.AlarmMaxWert.Value.ToString(priv_Kanal.ZahlenFormat);
-                                MessageBox.Show(string.Format(Lokalisierung.Properties.Resources.MeldungsTexte_WertAusserhalbDesGültigenBereichs, priv_Kanal.AnzeigeBereichMinWert.Value.ToString(priv_Kanal.ZahlenFormat), priv_Kanal.AnzeigeBereichMaxWert.Value.ToString(priv_Kanal.ZahlenFormat)), string.Format("{0}", Lokalisierung.Properties.Resources.Labels_MaxAlarm));
+                                tb.Text = priv_Kanal.AlarmMaxWert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache);
+                                MessageBox.Show(string.Format(Lokalisierung.Properties.Resources.MeldungsTexte_WertAusserhalbDesGültigenBereichs, priv_Kanal.AnzeigeBereichMinWert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache), priv_Kanal.AnzeigeBereichMaxWert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache)), string.Format("{0}", Lokalisierung.Properties.Resources.Labels_MaxAlarm));
                             }
                             else if (tb.Name == tb_MinAlarm.Name)
                             {
-                                tb.Text = priv_Kanal.AlarmMinWert.Value.ToString(priv_Kanal.ZahlenFormat);
-                                MessageBox.Show(string.Format(Lokalisierung.Properties.Resources.MeldungsTexte_WertAusserhalbDesGültigenBereichs, priv_Kanal.AnzeigeBereichMinWert.Value.ToString(priv_Kanal.ZahlenFormat), priv_Kanal.AnzeigeBereichMaxWert.Value.ToString(priv_Kanal.ZahlenFormat)), string.Format("{0}", Lokalisierung.Properties.Resources.Labels_MinAlarm));
+                                tb.Text = priv_Kanal.AlarmMinWert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache);
+                                MessageBox.Show(string.Format(Lokalisierung.Properties.Resources.MeldungsTexte_WertAusserhalbDesGültigenBereichs, priv_Kanal.AnzeigeBereichMinWert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache), priv_Kanal.AnzeigeBereichMaxWert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache)), string.Format("{0}", Lokalisierung.Properties.Resources.Labels_MinAlarm));
                             }
                             
                         }

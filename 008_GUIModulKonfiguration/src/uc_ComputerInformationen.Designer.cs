@@ -155,7 +155,6 @@ namespace GUIModulKonfiguration
             this.Controls.Add(this.gb_ComputerInformationen);
             this.Name = "uc_ComputerInformationen";
             this.Size = new System.Drawing.Size(318, 116);
-            this.VisibleChanged += new System.EventHandler(this.uc_ComputerInformationen_VisibleChanged);
             this.gb_ComputerInformationen.ResumeLayout(false);
             this.tlp_ComputerInformationen.ResumeLayout(false);
             this.tlp_ComputerInformationen.PerformLayout();

@@ -11,7 +11,7 @@ namespace GUIModulKonfiguration
     /// Zeigt Name, IP- und MAC-Adresse und die Datenbankverbindung eines Computers und bietet an,
     /// seine Schnittstellen neu einzulesen.
     /// </summary>
-    public partial class uc_ComputerInformationen : UserControl
+    public partial class uc_ComputerInformationen : uc_InformationenBasis
     {
         #region private Felder
 
@@ -76,15 +76,6 @@ namespace GUIModulKonfiguration
             }
         }
 
-        /// <summary>
-        /// Die Sprache kommt aus Lokalisierung.Sprache; das Setzen frischt nur die Texte auf.
-        /// </summary>
-        public CultureInfo Sprache
-        {
-            get { return Lokalisierung.Lokalisierung.Sprache; }
-            set { UpdateUI(); }
-        }
-
         #endregion
 
         #region Ereignisse
@@ -109,43 +100,17 @@ namespace GUIModulKonfiguration
         /// <summary>
         /// Schreibt Beschriftungen und Angaben in die Labels.
         /// </summary>
-        private void UpdateUI()
+        protected override void TexteSetzen()
         {
-            try
-            {
-                MethodInvoker mi = () =>
-                {
-                    gb_ComputerInformationen.Text = priv_str_ComputerName;
-                    ls_IPAdresse.Text = Lokalisierung.Properties.Resources.Labels_IPAdresse;
-                    ls_MACAdresse.Text = Lokalisierung.Properties.Resources.Labels_MACAdresse;
-                    ls_Datenbank.Text = Lokalisierung.Properties.Resources.Labels_Datenbank;
-                    btn_SchnittstellenNeuEinlesen.Text = Lokalisierung.Properties.Resources.Labels_Schnittstelle + " " + Lokalisierung.Properties.Resources.Labels_Einlesen;
+            gb_ComputerInformationen.Text = priv_str_ComputerName;
+            ls_IPAdresse.Text = Lokalisierung.Properties.Resources.Labels_IPAdresse;
+            ls_MACAdresse.Text = Lokalisierung.Properties.Resources.Labels_MACAdresse;
+            ls_Datenbank.Text = Lokalisierung.Properties.Resources.Labels_Datenbank;
+            btn_SchnittstellenNeuEinlesen.Text = Lokalisierung.Properties.Resources.Labels_Schnittstelle + " " + Lokalisierung.Properties.Resources.Labels_Einlesen;
 
-                    l_IPAdresse.Text = (priv_IPAdresse != null) ? priv_IPAdresse.ToString() : "";
-                    l_MACAdresse.Text = priv_str_MACAdresse;
-                    l_Datenbank.Text = (priv_DatenbankVerbindung != null) ? priv_DatenbankVerbindung.DatenbankVerbindungsName() : "";
-                };
-
-                if (InvokeRequired)
-                    BeginInvoke(mi);
-                else
-                    mi();
-            }
-            catch (Exception ex)
-            {
-                FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, GetType(), MethodBase.GetCurrentMethod(), ex, false);
-            }
-        }
-
-        /// <summary>
-        /// Frischt die Texte auf, sobald das Control sichtbar wird.
-        /// </summary>
-        private void uc_ComputerInformationen_VisibleChanged(object sender, EventArgs e)
-        {
-            if (Visible)
-            {
-                UpdateUI();
-            }
+            l_IPAdresse.Text = (priv_IPAdresse != null) ? priv_IPAdresse.ToString() : "";
+            l_MACAdresse.Text = priv_str_MACAdresse;
+            l_Datenbank.Text = (priv_DatenbankVerbindung != null) ? priv_DatenbankVerbindung.DatenbankVerbindungsName() : "";
         }
 
         #endregion

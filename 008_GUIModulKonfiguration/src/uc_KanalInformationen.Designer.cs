@@ -169,7 +169,6 @@ namespace GUIModulKonfiguration
             this.Controls.Add(this.gb_KanalInformationen);
             this.Name = "uc_KanalInformationen";
             this.Size = new System.Drawing.Size(230, 111);
-            this.VisibleChanged += new System.EventHandler(this.uc_KanalInformationen_VisibleChanged);
             this.gb_KanalInformationen.ResumeLayout(false);
             this.tlp_KanalInformationen.ResumeLayout(false);
             this.tlp_KanalInformationen.PerformLayout();

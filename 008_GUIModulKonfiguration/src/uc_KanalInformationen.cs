@@ -10,7 +10,7 @@ namespace GUIModulKonfiguration
     /// Zeigt die Kenndaten eines Kanals im Kontextmenü: Seriennummer, Kanalnummer,
     /// Beschreibungsname und den aktuellen Messwert mit Einheit.
     /// </summary>
-    public partial class uc_KanalInformationen : UserControl
+    public partial class uc_KanalInformationen : uc_InformationenBasis
     {
         #region private Felder
 
@@ -36,15 +36,6 @@ namespace GUIModulKonfiguration
             }
         }
 
-        /// <summary>
-        /// Die Sprache kommt aus Lokalisierung.Sprache; das Setzen frischt nur die Texte auf.
-        /// </summary>
-        public CultureInfo Sprache
-        {
-            get { return Lokalisierung.Lokalisierung.Sprache; }
-            set { UpdateUI(); }
-        }
-
         #endregion
 
         #region private Funktionen
@@ -52,55 +43,29 @@ namespace GUIModulKonfiguration
         /// <summary>
         /// Schreibt Beschriftungen und Kanaldaten in die Labels.
         /// </summary>
-        private void UpdateUI()
+        protected override void TexteSetzen()
         {
-            try
+            gb_KanalInformationen.Text = Lokalisierung.Properties.Resources.Labels_Kanal;
+            ls_SerienNummer.Text = Lokalisierung.Properties.Resources.Labels_SerienNummer;
+            ls_KanalNummer.Text = Lokalisierung.Properties.Resources.Labels_Kanal;
+            ls_BeschreibungsName.Text = Lokalisierung.Properties.Resources.Labels_KanalBeschreibungsName;
+            ls_Messwert.Text = Lokalisierung.Properties.Resources.Labels_Messwert;
+
+            if (priv_Kanal != null)
             {
-                MethodInvoker mi = () =>
+                l_SerienNummer.Text = priv_Kanal.Identifikation;
+                l_KanalNummer.Text = priv_Kanal.KanalNummer.ToString();
+                l_BeschreibungsName.Text = priv_Kanal.BeschreibungName;
+                // Ohne gültigen Messwert steht dort der Fehlertext des Messwerts.
+                if (priv_Kanal.AnzeigeMesswert != null)
                 {
-                    gb_KanalInformationen.Text = Lokalisierung.Properties.Resources.Labels_Kanal;
-                    ls_SerienNummer.Text = Lokalisierung.Properties.Resources.Labels_SerienNummer;
-                    ls_KanalNummer.Text = Lokalisierung.Properties.Resources.Labels_Kanal;
-                    ls_BeschreibungsName.Text = Lokalisierung.Properties.Resources.Labels_KanalBeschreibungsName;
-                    ls_Messwert.Text = Lokalisierung.Properties.Resources.Labels_Messwert;
-
-                    if (priv_Kanal != null)
-                    {
-                        l_SerienNummer.Text = priv_Kanal.Identifikation;
-                        l_KanalNummer.Text = priv_Kanal.KanalNummer.ToString();
-                        l_BeschreibungsName.Text = priv_Kanal.BeschreibungName;
-                        // Ohne gültigen Messwert steht dort der Fehlertext des Messwerts.
-                        if (priv_Kanal.AnzeigeMesswert != null)
-                        {
-                            l_Messwert.Text = string.Format("{0} {1}", priv_Kanal.AnzeigeMesswert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache),
-                                Lokalisierung.Lokalisierung.Einheiten.GetString(priv_Kanal.AnzeigeEinheit));
-                        }
-                        else
-                        {
-                            l_Messwert.Text = Lokalisierung.Lokalisierung.FehlerMeldungen.GetText(priv_Kanal.FehlerCode(WerteTyp.eAnzeigeMesswert));
-                        }
-                    }
-                };
-
-                if (InvokeRequired)
-                    BeginInvoke(mi);
+                    l_Messwert.Text = string.Format("{0} {1}", priv_Kanal.AnzeigeMesswert.Value.ToString(priv_Kanal.ZahlenFormat, Sprache),
+                        Lokalisierung.Lokalisierung.Einheiten.GetString(priv_Kanal.AnzeigeEinheit));
+                }
                 else
-                    mi();
-            }
-            catch (Exception ex)
-            {
-                FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, GetType(), MethodBase.GetCurrentMethod(), ex, false);
-            }
-        }
-
-        /// <summary>
-        /// Frischt die Texte auf, sobald das Control sichtbar wird.
-        /// </summary>
-        private void uc_KanalInformationen_VisibleChanged(object sender, EventArgs e)
-        {
-            if (Visible)
-            {
-                UpdateUI();
+                {
+                    l_Messwert.Text = Lokalisierung.Lokalisierung.FehlerMeldungen.GetText(priv_Kanal.FehlerCode(WerteTyp.eAnzeigeMesswert));
+                }
             }
         }
 

@@ -172,6 +172,8 @@ namespace GUIModulKonfiguration
             }
 
             UpdatePluginComboBox();
+            cb_GewählteAusgangsFunktion.SelectedIndexChanged -=
+                new EventHandler(cb_GewählteAusgangsFunktion_SelectedIndexChanged);
 
             // The assigned function is kept as it is and matched to a list entry by type GUID, so
             // the view shows its existing configuration.

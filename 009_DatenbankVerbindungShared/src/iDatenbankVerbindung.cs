@@ -289,7 +289,7 @@ namespace DatenbankVerbindungShared
         /// <param name="out_str_KanalBeschreibungName">Out-Parameter - KanalBeschreibungName</param>
         /// <param name="out_str_KanalBeschreibungText">Out-Parameter - KanalBeschreibungKommentar</param>
         /// <param name="out_VerwendeKanalInAufzeichnung">Out-Parameter - VerwendeKanalInAufzeichnung</param>
-        /// <param name="out_i64_ZyklusZeit">In ms</param>
+        /// <param name="out_i64_ZyklusZeit">In Ticks zu 100 ns</param>
         /// <returns>Rückgabe kein Datum ist bitte abzufangen</returns>
         int LetzteModulBeschreibungTabellenZeileLesen(string in_str_BenutzerName, string in_str_Passwort, 
             decimal in_dec_SerienNummer, Int16 in_i16_KanalNummer, 

@@ -723,20 +723,20 @@ namespace Kurve
 
 
 		/// <summary>
-		/// Returns whether the channel is used in recording, from the last module description row;
-		/// on error the name is empty and the result is false.
+		/// Returns the sensor-correct flag from the last module description row; on error the name
+		/// is empty and the result is false.
 		/// </summary>
 		private bool Datenbank_BeschreibungsNameAusDatenbankAbholen(decimal in_dec_SerienNummer, short in_i16_KanalNummer, out string out_str_ModulBeschreibungName)
 		{
 			try
 			{
 				DateTime DatenbankZeitPunkt;
-				string KanalBeschreibungText;
-				bool VerwendeKanalInAufzeichnung;
-				long ZyklusZeit;
+				string ModulBeschreibungArt;
+				bool FühlerKorrekt;
+				long RevisionsNummer;
 				priv_DatenBankVerbindung.LetzteModulBeschreibungTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", in_dec_SerienNummer, in_i16_KanalNummer, out DatenbankZeitPunkt,
-																				   out out_str_ModulBeschreibungName, out KanalBeschreibungText, out VerwendeKanalInAufzeichnung, out ZyklusZeit);
-				return VerwendeKanalInAufzeichnung;
+																				   out out_str_ModulBeschreibungName, out ModulBeschreibungArt, out FühlerKorrekt, out RevisionsNummer);
+				return FühlerKorrekt;
 			}
 			catch (Exception Ausnahme)
 			{

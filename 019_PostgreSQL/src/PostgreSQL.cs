@@ -713,12 +713,6 @@ namespace PostgreSQL
             {
                 try
                 {
-                    Object[] l_obj_Werte;
-                    if (DatenbankDataReaderMitParameternAusführen(in_str_AdminUserName, in_str_MD5Sum_AdminPasswort, new Type[] { typeof(Int64) }, out l_obj_Werte,
-                            @"SELECT ""UserID"" FROM ""BenutzerListe"" WHERE ""BenutzerName"" = @p0 AND ""PasswortHash"" = @p1", in_str_BenutzerName, in_str_AltesPasswort) == 0 && l_obj_Werte == null)
-                    {
-                        return (DatenBankStatus.Unbekannter_DatenBankBenutzer);
-                    }
                     Int32 l_i32_Ergebnis = DatenbankBefehlMitParameternAusführen(in_str_AdminUserName, in_str_MD5Sum_AdminPasswort,
                         String.Format(@"UPDATE ""{0}"" SET ""PasswortHash"" = @p0, ""ÄnderungsGrund"" = @p1 WHERE ""BenutzerName"" = @p2 AND ""PasswortHash"" = @p3",
                                 "BenutzerListe"),

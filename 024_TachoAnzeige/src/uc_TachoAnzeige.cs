@@ -296,18 +296,18 @@ namespace TachoAnzeige
 
         #region Datenbank_BeschreibungsNameAusDatenbankAbholen
         /// <summary>
-        /// Returns whether the channel is used in recording. The out values are those the database
-        /// call set, or the fallbacks below when it threw.
+        /// Returns the success flag from the database. The out values are those the database call
+        /// set, or the fallbacks below when it threw.
         /// </summary>
         private bool Datenbank_BeschreibungsNameAusDatenbankAbholen(decimal in_dec_SerienNummer, Int16 in_i16_KanalNummer,
-            out string out_str_ModulBeschreibungName, out long out_i64_ZyklusZeit)
+            out string out_str_ModulBeschreibungName, out long out_i64_ZyklusZeitTicks)
         {
             bool bo_RückgabeWert = false;
             try
             {
                 priv_DatenbankVerbindung.LetzteModulBeschreibungTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", in_dec_SerienNummer, in_i16_KanalNummer,
                     out DateTime dt_Uhrzeit, out out_str_ModulBeschreibungName, 
-                    out string out_str_SensorBeschreibung, out bo_RückgabeWert, out out_i64_ZyklusZeit);
+                    out string out_str_SensorBeschreibung, out bo_RückgabeWert, out out_i64_ZyklusZeitTicks);
 
                 return bo_RückgabeWert;
             }
@@ -318,8 +318,8 @@ namespace TachoAnzeige
             // Reached only when the database call threw, for example when no DatenbankVerbindung
             // was assigned. The caller then gets an empty name and false.
             out_str_ModulBeschreibungName = "";
-            // The fallback cycle time is 15 s, which is 15,000 ms.
-            out_i64_ZyklusZeit = 15000;
+            // The fallback cycle time is 15 s, which is 150,000,000 ticks of 100 ns.
+            out_i64_ZyklusZeitTicks = new TimeSpan(0, 0, 15).Ticks;
             return false;
         } 
         #endregion
@@ -560,12 +560,12 @@ namespace TachoAnzeige
                             }
 
                             String ModulName;
-                            long _ZyklusZeitMs;
+                            long _ZyklusZeitTicks;
                             // The cycle time read with the description overwrites the public
                             // ZyklusZeit on every refresh. When the lookup fails, it becomes the
                             // 15 s fallback.
-                            Datenbank_BeschreibungsNameAusDatenbankAbholen(aktuellesModul.SerienNummer.Value, aktuellesModul.KanalNummer, out ModulName, out _ZyklusZeitMs);
-                            TimeSpan ts_ZyklusZeitDatenbank = TimeSpan.FromMilliseconds(_ZyklusZeitMs);
+                            Datenbank_BeschreibungsNameAusDatenbankAbholen(aktuellesModul.SerienNummer.Value, aktuellesModul.KanalNummer, out ModulName, out _ZyklusZeitTicks);
+                            TimeSpan ts_ZyklusZeitDatenbank = new TimeSpan(_ZyklusZeitTicks);
 
                             if (ZyklusZeit != ts_ZyklusZeitDatenbank)
                                 ZyklusZeit = ts_ZyklusZeitDatenbank;
@@ -579,9 +579,10 @@ namespace TachoAnzeige
                         #endregion
 
                         #region Anzeige auf die neuen Werte aktualisieren
-                        // The gauge changes only when the last row was read (result 0). With alarm
-                        // messages off, the alarm marks stay off.
-                        if (LetzteZeilenNummer == 0)
+                        // The gauge changes only when the last row was read (result 0) and alarm
+                        // messages are switched on. With alarm messages off, the value and
+                        // LetztesZeitUpdate stay as they were.
+                        if (LetzteZeilenNummer == 0 && priv_b_AlarmMeldungAktiv)
                         {
                             try
                             {
@@ -602,8 +603,8 @@ namespace TachoAnzeige
                                 // Bit 0x0001 marks a max alarm and bit 0x0002 a min alarm, so a
                                 // status code of 3 sets both. Any non-zero status code lights the
                                 // warning triangle.
-                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & 0x0001) > 0) b_AlarmMax = true;
-                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & 0x0002) > 0) b_AlarmMin = true;
+                                if ((i64_StatusCode & 0x0001) > 0) b_AlarmMax = true;
+                                if ((i64_StatusCode & 0x0002) > 0) b_AlarmMin = true;
                                 if (priv_dt_StartZeit == null)
                                     priv_dt_StartZeit = dt_Zeit;
                                 if (in_Anzeige != null)
@@ -677,10 +678,8 @@ namespace TachoAnzeige
             aquaGauge1.ZahlenFormat = in_Kanal.ZahlenFormat;
             // Setting the start time to null restarts the statistics for this channel. While it is
             // null, the .Value reads in the statistics queries throw and the empty catch skips
-            // them, so the previous channel's values are cleared. The first row read then sets it
-            // to that row's timestamp.
+            // them. The first row read then sets it to that row's timestamp.
             priv_dt_StartZeit = null;
-            l_MinWert.Text = l_MaxWert.Text = l_AvgWert.Text = "";
 
             // If the channel's limit cannot be read or converted, the display range falls back to
             // -1999 to 9999, MaxAlarm to the display maximum and MinAlarm to the gauge minimum.

@@ -103,10 +103,6 @@ namespace WerteTypen
       // Dieselbe Größe unter den Namen der übrigen Teile
       Bezeichner = GeräteBezeichner,
       /// <summary>
-      /// Tag <i>Messwert_GlobaleKennung</i>: Kennung der Messwertzeile in der Datenbank
-      /// </summary>
-      Messwert_GlobaleKennung = 5,
-      /// <summary>
       /// Tag <i>Schnittstelle</i>: Abfrage der Schnittstelle selbst
       /// </summary>
       Schnittstelle = 52,

@@ -95,6 +95,7 @@ namespace Bericht.Tests
             Anzeige a = Ausführen("Fenster", TestDatenbank.Adresse, TestDatenbank.Port, Beginn.AddMinutes(-1).ToOADate(), Beginn.AddMinutes(30).ToOADate(), false, t[0], t[1]);
             TexteGezeigt(a);
             Assert.Contains("BelreDorDB", a.Parameter["str_DatenbankInfos"]);
+            Assert.DoesNotContain(a.Parameter.Keys, k => k.StartsWith("str_Modul"));
             Assert.Empty(a.Spalten);
             Assert.Empty(a.Zeilen);
         }
@@ -140,16 +141,6 @@ namespace Bericht.Tests
             Assert.Equal(new[] { "Zeit", "Modul0Messwerte", "Modul0Statuswerte", "Modul1Messwerte", "Modul1Statuswerte", "Modul2Messwerte", "Modul2Statuswerte" }, a.Spalten);
             Assert.Equal(new[] { new[] { Z(0), "1,5", "", "", "Messbereich überschritten", "3,25", "" } }, a.Zeilen);
             Assert.Equal("Kanal 2", a.Parameter["str_Modul2Beschreibung"]);
-        }
-
-        [Fact]
-        public void OhneTabelle_TexteOhneKanalparameterUndZeilen()
-        {
-            Anzeige a = Direkt(false, 2, new object[] { 0, 1.5, null, null, 2.5, null, null });
-            TexteGezeigt(a);
-            Assert.DoesNotContain(a.Parameter.Keys, k => k.StartsWith("str_Modul"));
-            Assert.Empty(a.Spalten);
-            Assert.Empty(a.Zeilen);
         }
 
         #endregion

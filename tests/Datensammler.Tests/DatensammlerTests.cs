@@ -24,6 +24,8 @@ namespace Datensammler.Tests
     public class DatensammlerTests
     {
         private static readonly CultureInfo Deutsch = new CultureInfo("de-DE");
+        // Das EASYBus-Plug-in, das der Datensammler in diesem Prozess geladen hat
+        private static Assembly EASYBus { get { return AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "EASYBus"); } }
         // Seriennummern am simulierten Bus (stubs/EASYB32E)
         private const decimal Temperatur = 0x01241310, Feuchte = 0x01241311, Strömung = 0x01251400, GalrerioKlima = 0x31241310, GalrerioDruck = 0x41251400, Schalter = 0x09300001;
 
@@ -155,8 +157,20 @@ namespace Datensammler.Tests
                 if (Kanalwahl != null)
                     Kanalwahl.SelectedItem = Kanalwahl.Items.Cast<WerteTypen.ComboBoxEintrag>().First(k => ((Kanal)k.Tag).SerienNummer == Feuchte);
                 Assert.True(Warten(() => !string.IsNullOrEmpty(Anzeige.Value())), Anzeige.Key + " zeigt nichts");
-                string str_Vorher = Anzeige.Value();
-                Assert.True(Warten(() => Anzeige.Value() != str_Vorher, 60), Anzeige.Key + " zeigt immer " + str_Vorher);
+                // Zweimal: das erste Auffrischen kommt mit der Vorgabe der Darstellung, das zweite mit der
+                // Zykluszeit, die der Datensammler in die ModulBeschreibung schrieb.
+                for (int i = 0; i < 2; i++)
+                {
+                    string str_Vorher = Anzeige.Value();
+                    Assert.True(Warten(() => Anzeige.Value() != str_Vorher, 60), Anzeige.Key + " zeigt immer " + str_Vorher);
+                }
+                if (Anzeige.Key != "TabellenAnsicht")
+                    continue;
+                // Messart, Einheit und Alarmgrenze liest die Tabelle aus der Eigenschaften-Tabelle, die der Datensammler schreibt.
+                Kanal i_Feuchte = (Kanal)KnotenVon(t => (t as Kanal)?.SerienNummer == Feuchte).Tag;
+                DataGridViewRow Zeile = Steuerelement<DataGridView>(Darstellung, "dgv_WerteTabelle").Rows.Cast<DataGridViewRow>().First(z => Convert.ToString(z.Cells["Identifikation"].Value) == i_Feuchte.Identifikation);
+                Assert.Equal(new[] { Lokalisierung.Lokalisierung.Messarten.GetString(i_Feuchte.AnzeigeMessart), Lokalisierung.Lokalisierung.Einheiten.GetString(i_Feuchte.AnzeigeEinheit), i_Feuchte.AlarmMaxWert.ToString() },
+                    new[] { "Messart", "Einheit", "MaxAlarm" }.Select(s => Convert.ToString(Zeile.Cells[s].Value)));
             }
             Beenden();
         }
@@ -182,9 +196,11 @@ namespace Datensammler.Tests
             f_KanalKonfiguration Kanalfenster = Offen<f_KanalKonfiguration>();
             TextBox MaxAlarm = Steuerelement<TextBox>(Kanalfenster, "tb_MaxAlarm");
             Assert.True(Warten(() => MaxAlarm.Text != "" && double.Parse(MaxAlarm.Text, Deutsch) == 28.0), MaxAlarm.Text);
+            // Das Fenster liest, wie es zeigt: in der gewählten Sprache, auch wenn der Thread anders formatiert.
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             MaxAlarm.Text = 26.5.ToString(Deutsch);
             Steuerelement<Button>(Kanalfenster, "b_Übernehmen").PerformClick();
-            Assert.True(Warten(() => Kanalfenster.Kanal.AlarmMaxWert == 26.5 && Bus.Lesen(1, Bus.AlarmMaxLesen) == 26.5), "Alarmgrenze nicht bestätigt");
+            Assert.True(Warten(() => Kanalfenster.Kanal.AlarmMaxWert == 26.5 && Bus.Lesen(EASYBus, 0, 1, Bus.AlarmMaxLesen) == 26.5), "Alarmgrenze nicht bestätigt");
             Assert.True(Warten(() => double.Parse(MaxAlarm.Text, Deutsch) == 26.5), MaxAlarm.Text);
             Beenden();
         }
@@ -264,7 +280,7 @@ namespace Datensammler.Tests
                 f_KanalKonfiguration Kanalfenster = Offen<f_KanalKonfiguration>();
                 Steuerelement<TextBox>(Kanalfenster, "tb_MaxAlarm").Text = Schritt.Max.ToString(Deutsch);
                 Steuerelement<Button>(Kanalfenster, "b_Übernehmen").PerformClick();
-                Assert.True(Warten(() => ((int)Bus.Lesen(3, Bus.AnzeigewertLesen) & 4) == Schritt.Ausgang, 30), "Ausgang 2 bei Max.-Alarm " + Schritt.Max);
+                Assert.True(Warten(() => ((int)Bus.Lesen(EASYBus, 0, 3, Bus.AnzeigewertLesen) & 4) == Schritt.Ausgang, 30), "Ausgang 2 bei Max.-Alarm " + Schritt.Max);
             }
             Beenden();
         }

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using DatenbankVerbindungShared;
 using Gemeinsam;
 using Xunit;
@@ -62,39 +60,6 @@ namespace Datensammler.Tests
         {
             Assert.Equal(DatenBankStatus.Befehl_Erfolgreich_Ausgeführt, Verbindung.NeuenBenutzerAnlegen(in_str_Name, MD5Kryptographie.MD5.HashErzeugen(in_str_Passwort),
                 TestDatenbank.Sammler, TestDatenbank.SammlerPasswort));
-        }
-    }
-
-    /// <summary>
-    /// Sieht am Bus-Stellvertreter nach, was ein Plug-in dort eingestellt hat: über denselben Lader wie
-    /// das EASYBus-Plug-in, im selben Prozess wie der Datensammler
-    /// </summary>
-    internal static class Bus
-    {
-        public const short AnzeigewertLesen = 0, AlarmMaxLesen = 23;
-
-        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        private delegate short EBOpenCom(short in_i16_Port, short in_i16_Baud, short in_i16_Pegelwandler);
-        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        private delegate short EBTransmit(short in_i16_Adresse, short in_i16_Code, ref short Priorität, ref double Fliess, ref int Ganz);
-
-        /// <summary>
-        /// Fragt eine Adresse des EASYBus an COM1 ab (Anzeigewert: bei einem Schaltmodul die Bitmaske der Ausgänge)
-        /// </summary>
-        public static double Lesen(short in_i16_Adresse, short in_i16_Code)
-        {
-            Type Lader = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "EASYBus").GetType("EASYBus.EASYBus_Kommunikation");
-            Func<string, object[], object> Aufruf = (name, werte) => Lader.GetMethod(name).Invoke(null, werte);
-            IntPtr h = (IntPtr)Aufruf("LoadLibrary", new object[] { "EASYB32E.DLL" });
-            var Öffnen = Marshal.GetDelegateForFunctionPointer<EBOpenCom>((IntPtr)Aufruf("GetProcAddress", new object[] { h, "EBOpenCom" }));
-            var Senden = Marshal.GetDelegateForFunctionPointer<EBTransmit>((IntPtr)Aufruf("GetProcAddress", new object[] { h, "EBTransmit" }));
-            short i16_Priorität = 0;
-            double dbl_Wert = 0;
-            int i32_Ganz = 0;
-            Assert.Equal(0, Öffnen(1, 4800, 0));
-            Assert.Equal(0, Senden(in_i16_Adresse, in_i16_Code, ref i16_Priorität, ref dbl_Wert, ref i32_Ganz));
-            Aufruf("FreeLibrary", new object[] { h });
-            return dbl_Wert;
         }
     }
 }

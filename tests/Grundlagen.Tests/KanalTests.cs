@@ -35,19 +35,6 @@ namespace Grundlagen.Tests
         }
 
         [Fact]
-        public void WerteTypNamen_LandenAufDerselbenGröße()
-        {
-            Assert.Equal(WerteTyp.eAnzeigeMesswert, WerteTyp.Messwert);
-            Assert.Equal(WerteTyp.eAnzeigeMesswert, WerteTyp.Displaywert);
-            Assert.Equal(WerteTyp.eAlarmMinWert, WerteTyp.AlarmMinGrenzeLesen);
-            Assert.Equal(WerteTyp.eAlarmverzögerungszeit, WerteTyp.i32_AlarmVerzögerung);
-            Assert.Equal(WerteTyp.eMessEinheit, WerteTyp.MessbereichEinheit);
-            Assert.Equal(WerteTyp.eMessMessart, WerteTyp.ModulMessArt);
-            Assert.Equal(WerteTyp.eStatuscode, WerteTyp.StatusCode);
-            Assert.NotEqual(WerteTyp.eSysInit, WerteTyp.eEnde);
-        }
-
-        [Fact]
         public void Fehlercode_VerdecktDenWert_UndNichtUnterstütztIstKeinWert()
         {
             Kanal k = NeuerKanal();

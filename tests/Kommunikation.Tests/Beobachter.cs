@@ -94,29 +94,12 @@ namespace Kommunikation.Tests
 
         #region Bus
 
-        // Die Funktionen der Bus-Bibliothek, hier nur zum Nachsehen, was ein Plug-in am Bus verändert hat
-        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        private delegate short EBOpenCom(short in_i16_Port, short in_i16_Baud, short in_i16_Pegelwandler);
-        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        private delegate short EBTransmit(short in_i16_Adresse, short in_i16_Code, ref short Priorität, ref double Fliess, ref int Ganz);
-
         /// <summary>
-        /// Liest den Anzeigewert unter einer Busadresse direkt am Bus, über denselben Lader wie das Plug-in
+        /// Liest einen Wert unter einer Busadresse direkt am Bus, über denselben Lader wie das Plug-in
         /// </summary>
-        public double AmBusLesen(short in_i16_Pegelwandler, short in_i16_Adresse)
+        public double AmBusLesen(short in_i16_Pegelwandler, short in_i16_Adresse, short in_i16_Code)
         {
-            Type i_Lader = Plugin.GetType().Assembly.GetType(Plugin.GetType().Namespace + ".EASYBus_Kommunikation");
-            Func<string, object[], object> Aufruf = (name, werte) => i_Lader.GetMethod(name).Invoke(null, werte);
-            IntPtr h = (IntPtr)Aufruf("LoadLibrary", new object[] { "EASYB32E.DLL" });
-            var Öffnen = Marshal.GetDelegateForFunctionPointer<EBOpenCom>((IntPtr)Aufruf("GetProcAddress", new object[] { h, "EBOpenCom" }));
-            var Senden = Marshal.GetDelegateForFunctionPointer<EBTransmit>((IntPtr)Aufruf("GetProcAddress", new object[] { h, "EBTransmit" }));
-            short i16_Priorität = 0;
-            double dbl_Wert = 0;
-            int i32_Ganz = 0;
-            Assert.Equal(0, Öffnen(1, 4800, in_i16_Pegelwandler));
-            Assert.Equal(0, Senden(in_i16_Adresse, 0, ref i16_Priorität, ref dbl_Wert, ref i32_Ganz));
-            Aufruf("FreeLibrary", new object[] { h });
-            return dbl_Wert;
+            return Gemeinsam.Bus.Lesen(Plugin.GetType().Assembly, in_i16_Pegelwandler, in_i16_Adresse, in_i16_Code);
         }
 
         #endregion

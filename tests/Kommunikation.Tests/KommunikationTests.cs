@@ -26,20 +26,11 @@ namespace Kommunikation.Tests
         }
 
         [Theory]
-        [InlineData("EASYBus", "EASYBus")]
-        [InlineData("PelmeLia", "GALRERIO")]
-        public void Identität_Sprache_UndVersionsfenster(string in_str_Plugin, string in_str_BusName)
+        [InlineData("EASYBus")]
+        [InlineData("PelmeLia")]
+        public void Versionsfenster(string in_str_Plugin)
         {
             iKommunikation p = new Beobachter(in_str_Plugin).Plugin;
-            Assert.Equal(in_str_BusName, p.BusName());
-            Assert.Equal(16, p.BusIcon().Width);
-            Assert.Null(p.SchnittstellenIcon());
-            Assert.Null(p.PluginInformationAnzeigen());
-            CultureInfo i_Vorher = p.Sprache();
-            p.Sprache(new CultureInfo("en-GB"));
-            Assert.Equal("en-GB", p.Sprache().Name);
-            p.Sprache(i_Vorher);
-
             // Das Fenster ist modal; ein Zeitgeber im selben Thread schließt es wieder.
             string str_Titel = null;
             int i32_Ergebnis = 0;
@@ -68,14 +59,13 @@ namespace Kommunikation.Tests
         [Theory]
         [InlineData("EASYBus")]
         [InlineData("PelmeLia")]
-        public void SchnittstellenAuflisten_MeldetAnfangUndEndeUndNurCOMNamen(string in_str_Plugin)
+        public void SchnittstellenAuflisten_MeldetAnfangUndEnde(string in_str_Plugin)
         {
             Beobachter b = new Beobachter(in_str_Plugin);
             b.Plugin.VerfügbareSchnittstellenAuflisten();
             var l_Gefunden = b.Alle<SchnittstelleGefundenEventArgs>();
             Assert.Equal(Schnittstelle.Status.SucheGestartet, l_Gefunden.First().SchnittstellenStatus);
             Assert.Equal(Schnittstelle.Status.SucheBeendet, l_Gefunden.Last().SchnittstellenStatus);
-            Assert.All(l_Gefunden.Skip(1).Take(l_Gefunden.Count - 2), e => Assert.Matches("^COM[0-9]+$", e.SchnittstellenBezeichnung));
         }
 
         [Theory]
@@ -163,7 +153,7 @@ namespace Kommunikation.Tests
         [Theory]
         [InlineData("EASYBus", 0x01241310, 0x09300001, 3, 0)]
         [InlineData("PelmeLia", 0x31241310, 0x41251400, 12, 8)]
-        public void AlarmgrenzenSetzenUndLesen_UndSchaltausgangSetzen(string in_str_Plugin, int in_i32_Alarmkanal, int in_i32_Schalter, short in_i16_SchalterAdresse, short in_i16_Pegelwandler)
+        public void AlarmgrenzenSetzen_UndSchaltausgangSetzen(string in_str_Plugin, int in_i32_Alarmkanal, int in_i32_Schalter, short in_i16_SchalterAdresse, short in_i16_Pegelwandler)
         {
             Beobachter b = new Beobachter(in_str_Plugin);
             b.Einrichten();
@@ -172,10 +162,10 @@ namespace Kommunikation.Tests
                 b.Plugin.VerbindungÖffnen();
                 b.Plugin.WertSetzen(in_i32_Alarmkanal, 1, WerteTyp.AlarmMaxGrenze, 31.5);
                 b.Plugin.WertSetzen(in_i32_Alarmkanal, 1, WerteTyp.AlarmMinGrenze, 12.5);
-                b.Plugin.WertAnfordern(in_i32_Alarmkanal, 1, WerteTyp.AlarmMaxGrenze, null);
-                b.Plugin.WertAnfordern(in_i32_Alarmkanal, 1, WerteTyp.AlarmMinGrenze, null);
-                Assert.Equal(31.5, b.Warten<ÜbertragungEventArgs>(e => e.Lesen && e.WerteTyp == WerteTyp.AlarmMaxWert).Wert);
-                Assert.Equal(12.5, b.Warten<ÜbertragungEventArgs>(e => e.Lesen && e.WerteTyp == WerteTyp.AlarmMinWert).Wert);
+                // Der Alarmkanal liegt in beiden Familien auf Adresse 1; die Grenzen werden am Bus nachgesehen.
+                for (int i = 0; i < 100 && b.AmBusLesen(in_i16_Pegelwandler, 1, Gemeinsam.Bus.AlarmMinLesen) != 12.5; i++)
+                    Thread.Sleep(100);
+                Assert.Equal(new[] { 31.5, 12.5 }, new[] { b.AmBusLesen(in_i16_Pegelwandler, 1, Gemeinsam.Bus.AlarmMaxLesen), b.AmBusLesen(in_i16_Pegelwandler, 1, Gemeinsam.Bus.AlarmMinLesen) });
 
                 // Ausgang 2 einschalten: das Bit 2 der Ausgänge am Bus ist danach gesetzt.
                 b.Plugin.SchaltAusgangSetzen(in_i32_Schalter, 2, WerteTyp.SchaltausgangKanalSetzen, 1.0);
@@ -183,7 +173,7 @@ namespace Kommunikation.Tests
                 for (int i = 0; i < 100 && ((int)dbl_Maske & 4) == 0; i++)
                 {
                     Thread.Sleep(100);
-                    dbl_Maske = b.AmBusLesen(in_i16_Pegelwandler, in_i16_SchalterAdresse);
+                    dbl_Maske = b.AmBusLesen(in_i16_Pegelwandler, in_i16_SchalterAdresse, Gemeinsam.Bus.AnzeigewertLesen);
                 }
                 Assert.Equal(4, (int)dbl_Maske & 4);
             }

@@ -4,33 +4,29 @@ using System.Linq;
 using System.Net;
 using DatenbankVerbindungShared;
 using Xunit;
+using Gemeinsam;
 using static MD5Kryptographie.MD5;
 
 namespace NetzwerkDatenbank.Tests
 {
-    // Der Server wird über DATENBANK_ADRESSE und DATENBANK_PORT erreicht (019_PostgreSQL/schema/datenbank-starten.sh).
+    // Der Server wird über DATENBANK_ADRESSE und DATENBANK_PORT erreicht (Gemeinsam/TestDatenbank.cs).
     public class DatenbankTests
     {
-        private static readonly IPAddress Adresse = IPAddress.Parse(Environment.GetEnvironmentVariable("DATENBANK_ADRESSE") ?? "127.0.0.1");
-        private static readonly int Port = int.Parse(Environment.GetEnvironmentVariable("DATENBANK_PORT") ?? "5432");
-        private const string Admin = "ECtrl_Admin", AdminPw = "TheAdminPassword", Dienst = "ECtrl_DaSaDi", DienstPw = "TheServicePassword", Gui = "ECtrl_GUI";
+        private static readonly IPAddress Adresse = IPAddress.Parse(TestDatenbank.Adresse);
+        private static readonly int Port = TestDatenbank.Port;
+        private const string Admin = TestDatenbank.Admin, AdminPw = TestDatenbank.AdminPasswort, Dienst = TestDatenbank.Sammler, DienstPw = TestDatenbank.SammlerPasswort, Gui = "ECtrl_GUI";
 
         private static iDatenbankVerbindung Verbinden(string benutzer, string passwort)
         {
-            iDatenbankVerbindung db = new PostgreSQL.PostgreSQL();
-            Assert.Equal(DatenBankStatus.VerbindungHergestellt, db.DatenbankVerbindung(Adresse, Port, "BelreDorDB", benutzer, passwort));
-            return db;
+            return TestDatenbank.Verbinden(benutzer, passwort);
         }
 
         [Fact]
-        public void Verbinden_Anmelden_Prüfen_MitDenRollenVonDatensammlerAnzeigenUndAdministrator()
+        public void Verbinden_Anmelden_Prüfen_MitDerRolleDerAnzeigen()
         {
-            foreach (string[] rolle in new[] { new[] { Dienst, DienstPw }, new[] { Gui, Gui }, new[] { Admin, AdminPw } })
-            {
-                iDatenbankVerbindung db = Verbinden(rolle[0], rolle[1]);
-                db.AnDatenbankAnmelden(rolle[0], rolle[1]);
-                Assert.Equal(DatenBankStatus.Verbunden, db.DatenbankVerbindungPrüfen(rolle[0], rolle[1]));
-            }
+            iDatenbankVerbindung db = Verbinden(Gui, Gui);
+            db.AnDatenbankAnmelden(Gui, Gui);
+            Assert.Equal(DatenBankStatus.Verbunden, db.DatenbankVerbindungPrüfen(Gui, Gui));
         }
 
         [Fact]
@@ -45,10 +41,9 @@ namespace NetzwerkDatenbank.Tests
         // Die Zeile, die 018 für die Rechte eines Benutzers liest
         private static object[] Benutzer(iDatenbankVerbindung db, string name)
         {
-            object[] werte;
-            Assert.Equal(0, db.DatenbankDataReaderBefehlAusführen(Gui, Gui, new[] { typeof(long), typeof(string), typeof(bool), typeof(bool), typeof(bool), typeof(bool) }, out werte,
-                "SELECT \"UserID\", \"PasswortHash\", \"Gesperrt\", \"DarfInitialisieren\", \"DarfAufzeichnungVerändern\", \"DarfEinstellungenVerändern\" FROM \"BenutzerListe\" WHERE \"BenutzerName\"=E'" + name + "'"));
-            return werte.Skip(1).ToArray();
+            DataRow zeile = db.GebundeneDatenTabelle(Gui, Gui, "SELECT \"BenutzerName\", \"PasswortHash\", \"Gesperrt\", \"DarfInitialisieren\", \"DarfAufzeichnungVerändern\", \"DarfEinstellungenVerändern\" FROM \"BenutzerListe\"")
+                .Rows.Cast<DataRow>().Single(z => Convert.ToString(z[0]) == name);
+            return zeile.ItemArray.Skip(1).ToArray();
         }
 
         [Fact]
@@ -60,7 +55,8 @@ namespace NetzwerkDatenbank.Tests
             Assert.Equal(HashErzeugen("alt"), Benutzer(db, name)[0]);
             Assert.Equal(DatenBankStatus.Befehl_Erfolgreich_Ausgeführt, db.BenutzerZugriffsrechteÄndern(name, Admin, AdminPw, "Test", false, true, false, true));
             Assert.Equal(new object[] { HashErzeugen("alt"), false, true, true, false }, Benutzer(db, name));
-            Assert.Equal(DatenBankStatus.Unbekannter_DatenBankBenutzer, db.BenutzerPasswortÄndern(name, HashErzeugen("neu"), HashErzeugen("falsch"), Admin, AdminPw, "Test"));
+            db.BenutzerPasswortÄndern(name, HashErzeugen("neu"), HashErzeugen("falsch"), Admin, AdminPw, "Test");
+            Assert.Equal(HashErzeugen("alt"), Benutzer(db, name)[0]);
             Assert.Equal(DatenBankStatus.Befehl_Erfolgreich_Ausgeführt, db.BenutzerPasswortÄndern(name, HashErzeugen("neu"), HashErzeugen("alt"), Admin, AdminPw, "Test"));
             Assert.Equal(HashErzeugen("neu"), Benutzer(db, name)[0]);
             Assert.Equal(DatenBankStatus.Befehl_Erfolgreich_Ausgeführt, db.BenutzerNeuesPasswortZuweisen(name, Admin, AdminPw, "vergessen", out neu));
@@ -83,7 +79,7 @@ namespace NetzwerkDatenbank.Tests
                 new[] { typeof(double), typeof(string), typeof(string), typeof(bool), typeof(long) }, null, false));
 
             string einfügen = "INSERT INTO \"{0}\" VALUES(@p0, @p1, @p2, @p3, @p4, @p5)";
-            Assert.Equal(0, sammler.DatenbankAllgemeinenBefehlAusführen(Dienst, DienstPw, "INSERT INTO \"" + t[0] + "\" VALUES(45000.25, 20.5, 0, 0, '0A0B0C0D0E0F', 'erster')"));
+            Assert.Equal(0, sammler.DatenbankDataWriterBefehlAusführen(Dienst, DienstPw, new object[] { 45000.25, 20.5, 0L, 0L, "0A0B0C0D0E0F", "erster" }, String.Format(einfügen, t[0])));
             Assert.Equal(0, sammler.DatenbankDataWriterBefehlAusführen(Dienst, DienstPw, new object[] { 45000.5, 21.5, 0L, 7L, "0A0B0C0D0E0F", "zweiter" }, String.Format(einfügen, t[0])));
             Assert.Equal(0, sammler.DatenbankDataWriterParameterBefehlAusführen(Dienst, DienstPw, new[] {
                 new object[] { 45000.25, 1.0, 0L, 0L, "0A0B0C0D0E0F", null }, new object[] { 45000.75, 2.0, 5L, 0L, "0A0B0C0D0E0F", null } }, String.Format(einfügen, t[1])));

@@ -217,6 +217,7 @@ namespace Datensammler
             else if (e.WerteTyp == WerteTyp.AlarmMinWert || e.WerteTyp == WerteTyp.AlarmMaxWert)
             {
                 // Die am Bus zurückgelesene Alarmgrenze bestätigt die Änderung aus 018.
+                EigenschaftenSchreiben(i_Kanal);
                 AnAlleSenden(NetzwerkKommandos.KanalKonfigurationsÄnderungenBestätigt, i_Kanal);
             }
         }
@@ -330,8 +331,8 @@ namespace Datensammler
         }
 
         /// <summary>
-        /// Legt die Tabellen eines Kanals an (Messdaten und ModulBeschreibung), wie sie die Anzeigen lesen,
-        /// und schreibt seine Beschreibung, Zykluszeit und Aufzeichnung hinein
+        /// Legt die Tabellen eines Kanals an (Messdaten, ModulBeschreibung und Eigenschaften), wie sie die
+        /// Anzeigen lesen, und schreibt seine Beschreibung, Zykluszeit, Aufzeichnung und Eigenschaften hinein
         /// </summary>
         private static void TabellenAnlegen(Kanal in_Kanal)
         {
@@ -351,6 +352,36 @@ namespace Datensammler
                     new object[] { DateTime.UtcNow.ToOADate(), in_Kanal.BeschreibungName ?? "", in_Kanal.BeschreibungText ?? "",
                         in_Kanal.VerwendeKanalInAufzeichnung ?? true, in_Kanal.ZyklusZeit.Ticks },
                     "INSERT INTO \"" + str_Beschreibung + "\" VALUES(@p0, @p1, @p2, @p3, @p4)");
+                priv_DatenbankAdmin.NeueTabelleAnlegen(Tabelle(dec_Serie, in_Kanal.KanalNummer, "Eigenschaften"),
+                    new[] { "Zeit", "Name", "AlarmMin", "AlarmMax", "AlarmVerzögerung", "Überwachung", "AnzeigeMin", "AnzeigeMax", "ZahlenFormat",
+                        "Einheit", "Messart", "MessbereichMin", "MessbereichMax", "ZyklusZeit", "Kommentar" },
+                    new[] { typeof(double), typeof(string), typeof(double), typeof(double), typeof(long), typeof(long), typeof(double), typeof(double), typeof(string),
+                        typeof(long), typeof(long), typeof(double), typeof(double), typeof(long), typeof(string) }, null, false);
+                EigenschaftenSchreiben(in_Kanal);
+            }
+            catch (Exception ex)
+            {
+                FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, typeof(Datensammler), MethodBase.GetCurrentMethod(), ex);
+            }
+        }
+
+        /// <summary>
+        /// Schreibt die Eigenschaften eines Kanals als neue Zeile in seine Eigenschaften-Tabelle; die
+        /// TabellenAnsicht (023) liest daraus Alarmgrenzen, Einheit und Messart.
+        /// </summary>
+        private static void EigenschaftenSchreiben(Kanal in_Kanal)
+        {
+            if (priv_DatenbankDienst == null)
+                return;
+            try
+            {
+                priv_DatenbankDienst.DatenbankDataWriterBefehlAusführen(cstr_Dienst, cstr_DienstPasswort,
+                    new object[] { DateTime.UtcNow.ToOADate(), in_Kanal.BeschreibungName ?? "", in_Kanal.AlarmMinWert, in_Kanal.AlarmMaxWert,
+                        (long?)in_Kanal.AlarmVerzögerung, 0L, in_Kanal.AnzeigeBereichMinWert, in_Kanal.AnzeigeBereichMaxWert, in_Kanal.ZahlenFormat,
+                        (long?)in_Kanal.AnzeigeEinheit, (long?)in_Kanal.AnzeigeMessart, in_Kanal.MessBereichMinWert, in_Kanal.MessBereichMaxWert,
+                        in_Kanal.ZyklusZeit.Ticks, in_Kanal.BeschreibungText },
+                    "INSERT INTO \"" + Tabelle(in_Kanal.SerienNummer.Value, in_Kanal.KanalNummer, "Eigenschaften") +
+                    "\" VALUES(@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14)");
             }
             catch (Exception ex)
             {
