@@ -407,6 +407,7 @@ namespace GUIModulKonfiguration
           }
 
           /// Tab-Pages leeren
+          tc_VirtuellerKanalKonfiguration.SelectedIndex = -1;
           tc_VirtuellerKanalKonfiguration.TabPages.Clear();
 
           /// VirtuellerKanal übernehmen

@@ -111,11 +111,13 @@ namespace GUIModulKonfiguration
             // 
             rtb_FunktionsEingabe.AcceptsTab = true;
             rtb_FunktionsEingabe.Dock = DockStyle.Fill;
+            rtb_FunktionsEingabe.Font = new Font("Courier New", 10F, FontStyle.Regular);
             rtb_FunktionsEingabe.Location = new Point(3, 3);
             rtb_FunktionsEingabe.Name = "rtb_FunktionsEingabe";
             rtb_FunktionsEingabe.Size = new Size(326, 126);
             rtb_FunktionsEingabe.TabIndex = 0;
             rtb_FunktionsEingabe.Text = "";
+            rtb_FunktionsEingabe.WordWrap = false;
             rtb_FunktionsEingabe.TextChanged += new EventHandler(RichTextBoxTextChaned);
             // 
             // rtb_CompilerAusgabe

@@ -272,6 +272,11 @@ namespace Datensammler.Tests
             Warten(() => false, 1);   // die Kanalliste erreicht die Schaltfunktion über ein Ereignis
             Steuerelement<Button>(Schaltfenster, "b_Übernehmen").PerformClick();
             Assert.True(Warten(() => Datenbank.SchaltModulKonfiguration(Schalter, dt_Start) != null), "nicht gespeichert");
+            // Das neu aufgebaute Fenster zeigt, was das Schaltmodul zurückbrachte: eine Konfiguration mit Kanal und „im Fehlerfall an“.
+            Control[] Gezeigt = null;
+            Assert.True(Warten(() => Tabs.TabPages.Count == 5 && (Gezeigt = Tabs.TabPages[3].Controls.Find("uc_SchaltKanalKonfiguration", true)).Length == 1
+                && Steuerelement<ComboBox>(Gezeigt[0], "cb_ImFehlerFall").SelectedIndex == 1 && Steuerelement<DataGridView>(Gezeigt[0], "dataGridView1").Rows.Count == 1),
+                "Ausgang 2 zeigt " + Gezeigt?.Length + " Konfigurationen");
 
             // Alarmgrenze unter dem Wert: der Ausgang schaltet ein; darüber: aus
             foreach (var Schritt in new[] { new { Max = -10.0, Ausgang = 4 }, new { Max = 50.0, Ausgang = 0 } })
@@ -300,9 +305,13 @@ namespace Datensammler.Tests
             // Erst die Seite zeigen, dann ablegen: Mono legt das Textfeld mit schon eingefügtem Text nicht an.
             Tabs.SelectedTab = Tabs.TabPages["Funktion"];
             Ablegen(Fenster2, Kanäle().Single(k => k.SerienNummer == Temperatur));
+            Ablegen(Fenster2, Kanäle().Single(k => k.SerienNummer == Feuchte));
             Steuerelement<RichTextBox>(Fenster2, "rtb_FunktionsEingabe").Text = "KanalSuchen(19141392,1).AnzeigeMesswert.Value * 2;";
             int i32_Vorher = Datenbank.Zeilen(0, i16_Nummer);
-            Steuerelement<Button>(Fenster2, "btn_CompileCode").PerformClick();
+            // Wie ein Mausklick: der Knopf auf der Seite „Funktion“ hat den Fokus, während das Fenster seine Seiten neu aufbaut.
+            Button Übersetzen = Steuerelement<Button>(Fenster2, "btn_CompileCode");
+            Übersetzen.Focus();
+            Übersetzen.PerformClick();
             // Der Datensammler übersetzt die Formel und bestätigt sie: das Fenster zeigt den Code ohne Fehler.
             Assert.True(Warten(() => Fenster2.VirtuellerKanal.KompilationsCode != null), "nicht übersetzt");
             Assert.Null(Fenster2.VirtuellerKanal.KompilationsFehler);
