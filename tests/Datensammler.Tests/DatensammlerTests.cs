@@ -283,8 +283,11 @@ namespace Datensammler.Tests
             {
                 DoppelKlick(KnotenVon(t => (t as Kanal)?.SerienNummer == Temperatur));
                 f_KanalKonfiguration Kanalfenster = Offen<f_KanalKonfiguration>();
-                Steuerelement<TextBox>(Kanalfenster, "tb_MaxAlarm").Text = Schritt.Max.ToString(Deutsch);
+                TextBox MaxAlarm = Steuerelement<TextBox>(Kanalfenster, "tb_MaxAlarm");
+                MaxAlarm.Text = Schritt.Max.ToString(Deutsch);
                 Steuerelement<Button>(Kanalfenster, "b_Übernehmen").PerformClick();
+                // Erst wenn die Grenze am Bus steht und bestätigt ist, zählt der Ausgang (im Fehlerfall ist er schon vorher an).
+                Assert.True(Warten(() => Bus.Lesen(EASYBus, 0, 1, Bus.AlarmMaxLesen) == Schritt.Max && double.Parse(MaxAlarm.Text, Deutsch) == Schritt.Max, 30), "Alarmgrenze " + Schritt.Max);
                 Assert.True(Warten(() => ((int)Bus.Lesen(EASYBus, 0, 3, Bus.AnzeigewertLesen) & 4) == Schritt.Ausgang, 30), "Ausgang 2 bei Max.-Alarm " + Schritt.Max);
             }
             Beenden();
