@@ -1,6 +1,4 @@
 using System;
-using System.Globalization;
-using System.Reflection;
 using System.Windows.Forms;
 using WerteTypen;
 
