@@ -26,21 +26,27 @@ namespace Darstellung.Tests
         }
 
         /// <summary>
-        /// Legt Messdaten und ModulBeschreibung des Kanals neu an (leer), schreibt seine Beschreibung
-        /// und gibt den Kanal zurück, wie das Datenmodell ihn kennt:
+        /// Legt Messdaten, ModulBeschreibung und Eigenschaften des Kanals neu an (leer), schreibt seine
+        /// Beschreibung und Eigenschaften, wie der Datensammler es tut, und gibt den Kanal zurück, wie das
+        /// Datenmodell ihn kennt:
         /// Temperatur in °C, Anzeigebereich -20 bis 80 mit einer Nachkommastelle.
         /// </summary>
         public static Kanal KanalAnlegen(PostgreSQL.PostgreSQL db, decimal in_dec_Serie, short in_i16_Kanal, string in_str_Name, double in_dbl_AlarmMin, double in_dbl_AlarmMax)
         {
-            foreach (string Art in new[] { "Messdaten", "ModulBeschreibung" })
+            foreach (string Art in new[] { "Messdaten", "ModulBeschreibung", "Eigenschaften" })
             {
                 TestDatenbank.Löschen(db, Tabelle(in_dec_Serie, in_i16_Kanal, Art));
             }
             TestDatenbank.Anlegen(db, Tabelle(in_dec_Serie, in_i16_Kanal, "Messdaten"), TestDatenbank.MessdatenSpalten, TestDatenbank.MessdatenTypen);
             Anlegen(db, Tabelle(in_dec_Serie, in_i16_Kanal, "ModulBeschreibung"), "Zeit", 0.0, "Name", "", "Text", "", "VerwendeKanalInAufzeichnung", true, "ZyklusZeit", 0L);
+            Anlegen(db, Tabelle(in_dec_Serie, in_i16_Kanal, "Eigenschaften"), "Zeit", 0.0, "Name", "", "AlarmMin", 0.0, "AlarmMax", 0.0,
+                "AlarmVerzögerung", 0L, "Überwachung", 0L, "AnzeigeMin", 0.0, "AnzeigeMax", 0.0, "ZahlenFormat", "",
+                "Einheit", 0L, "Messart", 0L, "MessbereichMin", 0.0, "MessbereichMax", 0.0, "ZyklusZeit", 0L, "Kommentar", "");
 
             double dbl_Jetzt = DateTime.UtcNow.ToOADate();
             TestDatenbank.Schreiben(db, Tabelle(in_dec_Serie, in_i16_Kanal, "ModulBeschreibung"), dbl_Jetzt, in_str_Name, "", true, ZyklusZeit);
+            TestDatenbank.Schreiben(db, Tabelle(in_dec_Serie, in_i16_Kanal, "Eigenschaften"), dbl_Jetzt, in_str_Name, in_dbl_AlarmMin, in_dbl_AlarmMax, 0L, 0L,
+                -20.0, 80.0, "", (long)Einheiten._enum.GradCelsius, (long)Messarten._enum.Temperatur, -40.0, 120.0, ZyklusZeit, "");
 
             Kanal k = new Kanal(in_dec_Serie, in_i16_Kanal, "EBT-IF3");
             k.AnzeigeDezimalPunktPosition = 1;
