@@ -250,9 +250,11 @@ namespace Datensammler
                         break;
 
                     case NetzwerkKommandos.FreigabeDerAngeschlossenenModule:
-                        // Die Module werden freigegeben: die Datenverbindung zur Schnittstelle wird geschlossen.
+                        // Die Module werden freigegeben: die Datenverbindung zur Schnittstelle wird geschlossen,
+                        // erst nach einer laufenden Suche, die sie an ihrem Ende wieder öffnet (in einem eigenen
+                        // Thread wie die Suche).
                         if (i_Bus != null && Erlaubt(in_IPAdresse, i_Auth, b_Rechte, Initialisieren, true))
-                            i_Bus.Plugin.VerbindungSchliessen();
+                            new Thread(() => { lock (i_Bus) i_Bus.Plugin.VerbindungSchliessen(); }) { IsBackground = true }.Start();
                         break;
 
                     case NetzwerkKommandos.KanalEinstellungenÄndern:
