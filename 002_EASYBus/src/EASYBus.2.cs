@@ -428,7 +428,11 @@ namespace EASYBus
                             // order relative to other results. The last argument tells them
                             // whether the result came from a read (true) or from one of the
                             // "Setzen" commands (false).
-                            evh_WertAngekommen.BeginInvoke(this, new KommunikationShared.ÜbertragungEventArgs(this.SchnittstellenName, e.SerienNummer, e.Identifikation, e.KanalNummer, Typ, Wert, KanalNummer, e.StatusMeldung, e.FehlerMeldung, e.Übertragungsdauer, e.Zeitpunkt, -1.0, this.GetType(), EASYBusFlag), null, null);
+                            KommunikationShared.ÜbertragungEventArgs WertArgs = new KommunikationShared.ÜbertragungEventArgs(this.SchnittstellenName, e.SerienNummer, e.Identifikation, e.KanalNummer, Typ, Wert, KanalNummer, e.StatusMeldung, e.FehlerMeldung, e.Übertragungsdauer, e.Zeitpunkt, -1.0, this.GetType(), EASYBusFlag);
+                            foreach (KommunikationShared.ÜbertragungEventHandler Empfänger in evh_WertAngekommen.GetInvocationList())
+                            {
+                                Empfänger.BeginInvoke(this, WertArgs, null, null);
+                            }
                         }
                     }
                     catch (Exception Ex)
