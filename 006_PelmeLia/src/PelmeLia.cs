@@ -34,12 +34,18 @@ namespace PelmeLia
                 if ((1 == e.Kanal.BusAdresse % 10))
                 {
                     var Modul_gefunden = new Modul(e.Kanal.BasisKanal, e.Kanal.GeräteType);
-                    evh_ModulGefunden(sender, new ModulGefundenEventArgs(Modul_gefunden, e.EindeutigeSchnittstellenIdentifikation, e.EindeutigeComputerIdentifikation));
+                    if (evh_ModulGefunden is object)
+                    {
+                        evh_ModulGefunden(sender, new ModulGefundenEventArgs(Modul_gefunden, e.EindeutigeSchnittstellenIdentifikation, e.EindeutigeComputerIdentifikation));
+                    }
                 }
 
                 // Every channel is forwarded, including the one that just triggered the module
                 // event, so subscribers see the module before its channels.
-                evh_KanalGefunden(sender, e);
+                if (evh_KanalGefunden is object)
+                {
+                    evh_KanalGefunden(sender, e);
+                }
             }
         }
 
@@ -278,7 +284,9 @@ namespace PelmeLia
                 // The icon is decoded from the embedded base64 text on every call, so each caller
                 // gets its own Image.
                 var IconStrom = new MemoryStream(Convert.FromBase64String(_cstr_BusIcon));
-                var bmpRückgabe = Image.FromStream(IconStrom);
+                var bmpQuelle = Image.FromStream(IconStrom);
+                var bmpRückgabe = new Bitmap(bmpQuelle);
+                bmpQuelle.Dispose();
                 IconStrom.Close();
                 IconStrom.Dispose();
                 return bmpRückgabe;
