@@ -60,12 +60,11 @@ namespace GrossAnzeige
                 }
                 set
                 {
-                    // A new login replaces the stored one only when its user name differs. The
-                    // user name of value is read here, so a null value passed while a login is
-                    // stored does not clear it.
+                    // A new login replaces the stored one only when it is null or its user name
+                    // differs.
                     if (AktuelleAuthentifizierung != null)
                     {
-                        if (priv_AktuelleAuthentifizierung.BenutzerName != value.BenutzerName)
+                        if (value == null || priv_AktuelleAuthentifizierung.BenutzerName != value.BenutzerName)
                         {
                             priv_AktuelleAuthentifizierung = value;
                         }
