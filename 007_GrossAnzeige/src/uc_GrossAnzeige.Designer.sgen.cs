@@ -273,7 +273,7 @@ namespace GrossAnzeige
                             // A null format falls back to four digit places.
                             if (Zahlenformat == null)
                             {
-                                Zahlenformat = "####";
+                                Zahlenformat = "###0";
                             }
                             // The placeholder is one dash per format character after removing ','
                             // and '.'. For example, "0.00" gives "---" and "####" gives "----". It
@@ -494,7 +494,7 @@ namespace GrossAnzeige
                                         if (auswahlsobjekt != null && auswahlsobjekt.Tag != null && auswahlsobjekt.Tag.GetType() == typeof(KanalBeschreibung.KanalBeschreibung.Kanal))
                                         {
                                             KanalBeschreibung.KanalBeschreibung.Kanal auswahl_Kanal = auswahlsobjekt.Tag as KanalBeschreibung.KanalBeschreibung.Kanal;
-                                            if (auswahl_Kanal != null && auswahl_Kanal.Identifikation == in_Kanal.Identifikation)
+                                            if (auswahl_Kanal != null && auswahl_Kanal.Identifikation == in_Kanal.Identifikation && auswahl_Kanal.KanalNummer == in_Kanal.KanalNummer)
                                             {
                                                 if (cb_GeräteAuswahl.SelectedItem != li_in_auswahl)
                                                 {
