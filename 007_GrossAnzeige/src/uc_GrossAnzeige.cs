@@ -38,7 +38,7 @@ namespace GrossAnzeige
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 80F));
             this.tableLayoutPanel1.Controls.Add(this.l_FormatierterAnzeigeWertUndEinheit, 0, 2);
-            this.tableLayoutPanel1.Controls.Add(this.l_AktuelleMessart, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(this.l_AktuelleMessart, 0, 1);
             this.tableLayoutPanel1.Controls.Add(this.l_AnzeigeEinheit, 0, 4);
             this.tableLayoutPanel1.Controls.Add(this.l_Status, 0, 5);
             this.tableLayoutPanel1.Controls.Add(this.cb_GeräteAuswahl, 0, 0);
