@@ -347,9 +347,9 @@ namespace GUIModulKonfiguration
 
         #region publicMethodMembers
         /// <summary>
-        /// Puts the current box text into the out parameter. Returns false when the stored text is
-        /// null and the box is empty, since a box cannot hold null. Example: stored null, box ""
-        /// gives false. Precondition: a module or channel must have been assigned with
+        /// Puts the current box text into the out parameter. Returns false when the box holds the
+        /// stored text, or when the stored text is null and the box is empty, since a box cannot
+        /// hold null. Example: stored null, box "" gives false. Precondition: a module or channel must have been assigned with
         /// AllesErneuern, otherwise the channel branch dereferences null.
         /// </summary>
         public bool KanalBeschreibungsText(out string out_str_KanalBeschreibungsText)
@@ -358,18 +358,18 @@ namespace GUIModulKonfiguration
             out_str_KanalBeschreibungsText = rtb_ModulBeschreibungsText.Text;
             if (priv_ZugewiesenesSchaltModul != null)
             {
-                if (priv_ZugewiesenesSchaltModul.BeschreibungText != rtb_ModulBeschreibungsText.Text
-                    && priv_ZugewiesenesSchaltModul.BeschreibungText == null
-                    && rtb_ModulBeschreibungsText.Text == "")
+                if (priv_ZugewiesenesSchaltModul.BeschreibungText == rtb_ModulBeschreibungsText.Text
+                    || (priv_ZugewiesenesSchaltModul.BeschreibungText == null
+                    && rtb_ModulBeschreibungsText.Text == ""))
                 {
                     b_bHatsichgeändert = false;
                 }
             }
             else
             {
-                if (priv_ZugewiesenerKanal.BeschreibungText != rtb_ModulBeschreibungsText.Text
-                    && priv_ZugewiesenerKanal.BeschreibungText == null
-                    && rtb_ModulBeschreibungsText.Text == "")
+                if (priv_ZugewiesenerKanal.BeschreibungText == rtb_ModulBeschreibungsText.Text
+                    || (priv_ZugewiesenerKanal.BeschreibungText == null
+                    && rtb_ModulBeschreibungsText.Text == ""))
                 {
                     b_bHatsichgeändert = false;
                 }
@@ -389,18 +389,18 @@ namespace GUIModulKonfiguration
 
             if (priv_ZugewiesenesSchaltModul != null)
             {
-                if (priv_ZugewiesenesSchaltModul.BeschreibungName != tb_ModulBeschreibungsName.Text
-                && priv_ZugewiesenesSchaltModul.BeschreibungName == null
-                && tb_ModulBeschreibungsName.Text == "")
+                if (priv_ZugewiesenesSchaltModul.BeschreibungName == tb_ModulBeschreibungsName.Text
+                || (priv_ZugewiesenesSchaltModul.BeschreibungName == null
+                && tb_ModulBeschreibungsName.Text == ""))
                 {
                     b_bHatsichgeändert = false;
                 }
             }
             else
             { 
-                if (priv_ZugewiesenerKanal.BeschreibungName != tb_ModulBeschreibungsName.Text
-                && priv_ZugewiesenerKanal.BeschreibungName == null
-                && tb_ModulBeschreibungsName.Text == "")
+                if (priv_ZugewiesenerKanal.BeschreibungName == tb_ModulBeschreibungsName.Text
+                || (priv_ZugewiesenerKanal.BeschreibungName == null
+                && tb_ModulBeschreibungsName.Text == ""))
                 {
                     b_bHatsichgeändert = false;
                 }
