@@ -112,7 +112,9 @@ namespace GUIModulKonfiguration
             if (evh_FensterWirdGeschlossen != null)
             {
                 // Wirft das Ereignis
-                evh_FensterWirdGeschlossen(e, new FensterWirdGeschlossenEventArgs(this.Handle, e));
+                FensterWirdGeschlossenEventArgs args = new FensterWirdGeschlossenEventArgs(this.Handle, e);
+                evh_FensterWirdGeschlossen(e, args);
+                e.Cancel = args.Cancel;
             }
         }
 
