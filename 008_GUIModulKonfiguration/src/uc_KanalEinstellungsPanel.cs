@@ -98,7 +98,8 @@ namespace GUIModulKonfiguration
                         bool alarmhasSufficeInformation = false;
                         // Alarm editing needs both display-range bounds and both alarm bounds
                         // present with error code 0. The alarm delay is not part of this check.
-                        if (  this.priv_Kanal.AnzeigeBereichMaxWert.HasValue
+                        if (  this.priv_Kanal != null
+                            && this.priv_Kanal.AnzeigeBereichMaxWert.HasValue
                             && this.priv_Kanal.AnzeigeBereichMinWert.HasValue
                             && this.priv_Kanal.AlarmMaxWert.HasValue
                             && this.priv_Kanal.AlarmMinWert.HasValue
