@@ -161,8 +161,25 @@ namespace GUIModulKonfiguration
             // BeginInvoke runs the subscriber on a thread-pool thread. Handlers must marshal back
             // before touching controls, and the click returns before they finish. The text is read
             // here, on the UI thread.
-            if (evh_KompilierenAngeklickt != null)
-                evh_KompilierenAngeklickt.BeginInvoke(this, new KompilierenAngeklicktEventArgs(rtb_FunktionsEingabe.Text), null, null);
+            KompilierenAngeklicktEventHandler evh = evh_KompilierenAngeklickt;
+            if (evh != null)
+            {
+                KompilierenAngeklicktEventArgs args = new KompilierenAngeklicktEventArgs(rtb_FunktionsEingabe.Text);
+                foreach (KompilierenAngeklicktEventHandler handler in evh.GetInvocationList())
+                    handler.BeginInvoke(this, args, KompilierenAngeklicktBeendet, handler);
+            }
+        }
+
+        private void KompilierenAngeklicktBeendet(IAsyncResult ar)
+        {
+            try
+            {
+                ((KompilierenAngeklicktEventHandler)ar.AsyncState).EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                Fehler.Erzeugen(null, GetType(), MethodBase.GetCurrentMethod(), ex);
+            }
         }
 
         #endregion
