@@ -285,7 +285,7 @@ namespace GUIKurvenDarstellungShared
             {
                 if (AktuelleAuthentifizierung != null)
                 {
-                    if (priv_AktuelleAuthentifizierung.BenutzerName != value.BenutzerName)
+                    if (value == null || priv_AktuelleAuthentifizierung.BenutzerName != value.BenutzerName)
                     {
                         priv_AktuelleAuthentifizierung = value;
                     }
@@ -589,6 +589,12 @@ namespace GUIKurvenDarstellungShared
                                 Anzeige.GiveFeedback += new GiveFeedbackEventHandler(_GiveFeedback);
                                 Anzeige.AllowDrop = true;
 
+                                if (UpdateTimer != null)
+                                {
+                                    UpdateTimer.Tick -= new EventHandler(UpdateTimer_Tick);
+                                    UpdateTimer.Stop();
+                                    UpdateTimer.Dispose();
+                                }
                                 UpdateTimer = new System.Windows.Forms.Timer();
                                 int i32_Interval = Convert.ToInt32(priv_Selected_Plugin.IntervalZeit());
                                 while (i32_Interval < 5000)
