@@ -6,6 +6,7 @@ namespace KommunikationShared
     /// <summary>
     /// Klasse für klassische EventNachrichten
     /// </summary>
+    [Serializable]
     public class StandardEventArgs : EventArgs
     {
         /// <summary>
