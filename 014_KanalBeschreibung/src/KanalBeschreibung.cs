@@ -1336,7 +1336,6 @@ namespace KanalBeschreibung
                         break;
                     case (WerteTypen.WerteTyp.eStatuscode):
                         {
-                            this.priv_StatusCode.Setzen(Convert.ToInt32(in_o_Wert), _i64_FehlerCode,in_b_LeseBefehl);
                             if (this.priv_StatusCode.Wert != null)
                             {
                                 priv_i32_LetzterStatusCode = this.priv_StatusCode.Wert.Value;
@@ -1345,6 +1344,7 @@ namespace KanalBeschreibung
                             {
                                 priv_i32_LetzterStatusCode = 0;
                             }
+                            this.priv_StatusCode.Setzen(Convert.ToInt32(in_o_Wert), _i64_FehlerCode,in_b_LeseBefehl);
                         }
                         break;
                     case (WerteTypen.WerteTyp.eAnzeigeEinheit):
@@ -1725,6 +1725,8 @@ namespace KanalBeschreibung
                     temp.Invoke(priv_o_VirtuelleKanalBerechnung, addHandlerArgs);
                 }                                
                 priv_VirtuelleKanalBerechnung = null;
+                priv_o_VirtuelleKanalBerechnung = null;
+                priv_t_VirtuelleKanalBerechnung = null;
                 priv_CompilationsFehler = null;
             }
 
