@@ -1121,6 +1121,12 @@ namespace Kurve
 						}
 					}
 				}
+				if (dt_TempasdasdaÄltesterMessZeitpunkt < dt_TempasdasdaNeusterMessZeitpunkt)
+				{
+					return;
+				}
+				dtp_ÄltesterAnzeigeWert.MinDate = DateTimePicker.MinimumDateTime;
+				dtp_NeusterAnzeigeWert.MinDate = DateTimePicker.MinimumDateTime;
 				// The variable named "älteste" ends up holding the latest MAX("Zeit") of all
 				// ticked channels and the one named "neuste" holds the earliest MIN, so the
 				// pickers span the union of all ticked channels. ToLocalTime treats the
