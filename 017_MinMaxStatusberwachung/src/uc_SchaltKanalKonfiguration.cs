@@ -193,6 +193,8 @@ namespace MinMaxStatusÜberwachung
             this.ÜberwachungsStatus = i64_Überwachung;
             // The SelectedIndexChanged handlers are not attached yet, so these selections raise no
             // events to listeners.
+            this.priv_b_SchaltZustandImNormalfall = b_SchaltZustandImNormalfall;
+            this.priv_b_SchaltZustandImFehlerfall = b_SchaltZustandImFehlerfall;
             if (b_SchaltZustandImNormalfall == true)
             {
                 this.cb_Schaltzustand.SelectedIndex = 0;
@@ -255,9 +257,12 @@ namespace MinMaxStatusÜberwachung
             {
                 // Delegate.BeginInvoke runs the listeners on a thread pool thread, so they must
                 // marshal to the UI thread themselves. It also accepts only a single target, so
-                // more than one subscriber makes it throw. The sender is the boxed new status, not
+                // each subscriber is started on its own. The sender is the boxed new status, not
                 // this control.
-                evh_ÜberwachungsStatusHatSichGeändert.BeginInvoke(this.priv_i64_ÜberwachungsStatus, e, null, null);
+                foreach (EventHandler evh in evh_ÜberwachungsStatusHatSichGeändert.GetInvocationList())
+                {
+                    evh.BeginInvoke(this.priv_i64_ÜberwachungsStatus, e, null, null);
+                }
             }
         }
 
@@ -277,7 +282,10 @@ namespace MinMaxStatusÜberwachung
             {
                 // The sender is the new state as a boxed bool; listeners run asynchronously, as
                 // for the status event.
-                evh_SchaltZustandImNormalfallHatSichGeändert.BeginInvoke(this.priv_b_SchaltZustandImNormalfall, e, null, null);
+                foreach (EventHandler evh in evh_SchaltZustandImNormalfallHatSichGeändert.GetInvocationList())
+                {
+                    evh.BeginInvoke(this.priv_b_SchaltZustandImNormalfall, e, null, null);
+                }
             }
         }
 
@@ -297,7 +305,10 @@ namespace MinMaxStatusÜberwachung
             {
                 // The sender is the new state as a boxed bool; listeners run asynchronously, as
                 // for the status event.
-                evh_SchaltZustandImFehlerfallHatSichGeändert.BeginInvoke(this.priv_b_SchaltZustandImFehlerfall, e, null, null);
+                foreach (EventHandler evh in evh_SchaltZustandImFehlerfallHatSichGeändert.GetInvocationList())
+                {
+                    evh.BeginInvoke(this.priv_b_SchaltZustandImFehlerfall, e, null, null);
+                }
             }
         }
         #endregion
@@ -439,7 +450,10 @@ namespace MinMaxStatusÜberwachung
                 {
                     // The sender is the live list, not a copy, so listeners see later additions
                     // and removals.
-                    evh_KanalListeHatSichGeändert.BeginInvoke(priv_KanalListe, null, null, null);
+                    foreach (EventHandler evh in evh_KanalListeHatSichGeändert.GetInvocationList())
+                    {
+                        evh.BeginInvoke(priv_KanalListe, null, null, null);
+                    }
                 }
             }
             catch (Exception excp)
@@ -463,7 +477,10 @@ namespace MinMaxStatusÜberwachung
                     //Informiere alle das sich die Schaltkanalliste geändert hat.
                     if (evh_KanalListeHatSichGeändert != null)
                     {
-                        evh_KanalListeHatSichGeändert.BeginInvoke(priv_KanalListe, null, null, null);
+                        foreach (EventHandler evh in evh_KanalListeHatSichGeändert.GetInvocationList())
+                        {
+                            evh.BeginInvoke(priv_KanalListe, null, null, null);
+                        }
                     }
                     // Leaving the loop is required, because continuing a foreach after Remove on
                     // the same list throws an InvalidOperationException.
