@@ -130,7 +130,18 @@ namespace DrareRel
 						DatenbankVerbindungErfolgreich(true);
 
 						bool b_InitialisierenIstErlaubt = false, b_AufzeichnungÄndernIstErlaubt = false, b_EinstellungenÄndernIstErlaubt = false;
-						Datenbank_AuthentifizierungPrüfen(Authentifizierung, out b_InitialisierenIstErlaubt, out b_AufzeichnungÄndernIstErlaubt, out b_EinstellungenÄndernIstErlaubt);
+						long i64_BenutzerID = Datenbank_AuthentifizierungPrüfen(Authentifizierung, out b_InitialisierenIstErlaubt, out b_AufzeichnungÄndernIstErlaubt, out b_EinstellungenÄndernIstErlaubt);
+
+						if (i64_BenutzerID < 0)
+						{
+							DatenbankVerbindungErfolgreich(false);
+							MessageBox.Show(String.Format(Lokalisierung.Properties.Resources.MeldungsTexte_FalschesPasswortOderFehlenderBenutzerX, Authentifizierung == null ? "" : Authentifizierung.BenutzerName),
+							  String.Format(Lokalisierung.Properties.Resources.MeldungsTexte_EsKonnteKeineVerbindungZuXHergestelltWerden, in_IP_AdresseDesDatenbankServers));
+
+							// Verbindung zum Server trennen
+							Form1_evh_VerbindungGetrennt(null, new NetzwerkVerbindungShared.VerbindungEventArgs(new IPEndPoint(IPAddress.Parse(tstb_DatensammlerIPAdresse.Text), int.Parse(tstb_DatensammlerPortNummer.Text)), DateTime.UtcNow));
+							break;
+						}
 
 						StatusUndMeldungsTextAnzeigen(Lokalisierung.Properties.Resources.Labels_DatenbankVerbindung + " " + Lokalisierung.Properties.Resources.Labels_OK);
 
