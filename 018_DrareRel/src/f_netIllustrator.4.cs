@@ -594,14 +594,15 @@ namespace DrareRel
             {
                 foreach (IntPtr Zeiger in priv_IntPtrList_GeöffneteKanalKonfigurationen)
                 {
-                    // Unlike the data change handler, this loop reads the channel of every window
-                    // without checking it for null first.
+                    // Like the data change handler, this loop skips the match check for windows
+                    // without a channel.
                     f_KanalKonfiguration fKaKonf = Control.FromHandle(Zeiger) as f_KanalKonfiguration;
                     fKaKonf.Sprache = Sprache;
                     // Language and login are pushed to every open channel window before the match
                     // check, whether or not it shows this channel.
                     fKaKonf.LoginDatenZuweisen(Authentifizierung.BenutzerName, Authentifizierung.Passwort);
-                    if (fKaKonf.Kanal.SerienNummer == in_Kanal.SerienNummer
+                    if (fKaKonf.Kanal != null
+                      && fKaKonf.Kanal.SerienNummer == in_Kanal.SerienNummer
                       && fKaKonf.Kanal.KanalNummer == in_Kanal.KanalNummer)
                     {
                         fKaKonf.KanalbeschreibungÄnderungenBestätigt(in_Kanal);
