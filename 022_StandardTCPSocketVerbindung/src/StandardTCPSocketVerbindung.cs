@@ -137,8 +137,12 @@ namespace StandardTCPSocketVerbindung
                 {
                     if (evh_NetzwerkDatenAngekommen != null)
                     {
-                        evh_NetzwerkDatenAngekommen.BeginInvoke(this, new NetzwerkDatenEventArgs((NetzwerkObjekt)l_Nachricht,
-                                l_tIPAdresse, l_tsDifferenz, e.SendeZeitpunkt, 0.0, e.MACAdresse), null, null);
+                        NetzwerkDatenEventArgs l_Args = new NetzwerkDatenEventArgs((NetzwerkObjekt)l_Nachricht,
+                                l_tIPAdresse, l_tsDifferenz, e.SendeZeitpunkt, 0.0, e.MACAdresse);
+                        foreach (NetzwerkDatenEventHandler l_Handler in evh_NetzwerkDatenAngekommen.GetInvocationList())
+                        {
+                            l_Handler.BeginInvoke(this, l_Args, null, null);
+                        }
                     }
                 }
             }
