@@ -55,9 +55,9 @@ namespace TabellenAnsicht
                 }
                 else
                 {
-                    // A later value replaces the stored one only when the user name differs, so a
-                    // new object for the same user keeps the old one.
-                    if(priv_AktuelleAuthentifizierung.BenutzerName != value.BenutzerName)
+                    // A later value replaces the stored one only when it is null or the user name
+                    // differs, so a new object for the same user keeps the old one.
+                    if(value == null || priv_AktuelleAuthentifizierung.BenutzerName != value.BenutzerName)
                     {
                         priv_AktuelleAuthentifizierung = value;
                     }
