@@ -198,15 +198,17 @@ namespace TabellenAnsicht
         {
             int iStatus = -1;
             // Lese aktuelle Zeile aus Messwert Tabelle.
-            iStatus = DatenbankVerbindung.LetzteMesswertTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", null, in_dec_SerienNummer, in_i16_KanalNummer, out out_dt_Uhrzeit, out out_dbl_Messwert, out out_i64_StatusCode, out out_i64_FehlerCode);
+            int iMesswertStatus = DatenbankVerbindung.LetzteMesswertTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", null, in_dec_SerienNummer, in_i16_KanalNummer, out out_dt_Uhrzeit, out out_dbl_Messwert, out out_i64_StatusCode, out out_i64_FehlerCode);
 
             // Receives the time of the description row, which is not displayed.
             DateTime dt_Dummy;
             // Lese aktuelle Zeile aus Modulbeschreibungs Tabelle.
             iStatus = DatenbankVerbindung.LetzteModulBeschreibungTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", in_dec_SerienNummer, in_i16_KanalNummer, out dt_Dummy, out out_str_ModulBeschreibungName, out _str_ModulBeschreibungsText, out out_b_VerwendeKanalInAufzeichnung, out out_i64_ZyklusZeitTicks);
 
-            // Only the status of the module description read is returned. The status of the
-            // measurement read is not passed on.
+            // A failed measurement read is returned first. Otherwise the status of the module
+            // description read is returned.
+            if (iMesswertStatus != 0)
+                iStatus = iMesswertStatus;
             return iStatus;
         }
 
