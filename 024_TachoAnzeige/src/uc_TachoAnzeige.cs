@@ -579,10 +579,9 @@ namespace TachoAnzeige
                         #endregion
 
                         #region Anzeige auf die neuen Werte aktualisieren
-                        // The gauge changes only when the last row was read (result 0) and alarm
-                        // messages are switched on. With alarm messages off, the value and
-                        // LetztesZeitUpdate stay as they were.
-                        if (LetzteZeilenNummer == 0 && priv_b_AlarmMeldungAktiv)
+                        // The gauge changes only when the last row was read (result 0). With alarm
+                        // messages off, the min and max alarm flags stay cleared.
+                        if (LetzteZeilenNummer == 0)
                         {
                             try
                             {
@@ -603,8 +602,8 @@ namespace TachoAnzeige
                                 // Bit 0x0001 marks a max alarm and bit 0x0002 a min alarm, so a
                                 // status code of 3 sets both. Any non-zero status code lights the
                                 // warning triangle.
-                                if ((i64_StatusCode & 0x0001) > 0) b_AlarmMax = true;
-                                if ((i64_StatusCode & 0x0002) > 0) b_AlarmMin = true;
+                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & 0x0001) > 0) b_AlarmMax = true;
+                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & 0x0002) > 0) b_AlarmMin = true;
                                 if (priv_dt_StartZeit == null)
                                     priv_dt_StartZeit = dt_Zeit;
                                 if (in_Anzeige != null)
