@@ -1555,15 +1555,25 @@ namespace uiModulBaumStruktur {
             // The update is only applied while the control is Visible; otherwise it is dropped.
             // Invoke is synchronous, so the pool thread waits until the UI thread has finished the
             // tree walk.
-            if (Visible)
+            try
             {
-                if (InvokeRequired)
+                if (Visible)
                 {
-                    Invoke(mi_BNSKanalDatenÄndern);
+                    if (InvokeRequired)
+                    {
+                        Invoke(mi_BNSKanalDatenÄndern);
+                    }
+                    else
+                    {
+                        mi_BNSKanalDatenÄndern();
+                    }
                 }
-                else
+            }
+            catch (Exception ex)
+            {
+                if (!IsDisposed && !Disposing)
                 {
-                    mi_BNSKanalDatenÄndern();
+                    FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), System.Reflection.MethodBase.GetCurrentMethod(), ex);
                 }
             }
         }
