@@ -867,11 +867,14 @@ namespace PelmeLia
                             if (((long)e.SerienNummer & 150994944) != (int)150994944)
                             {
                                 // BeginInvoke runs the handler on a thread-pool thread and returns
-                                // at once. It only works for a delegate with exactly one target;
-                                // with several subscribers it throws ArgumentException, which the
-                                // catch below reports, and nothing is delivered. The -1d sits in a
+                                // at once. It only works for a delegate with exactly one target,
+                                // so each subscriber is started on its own. The -1d sits in a
                                 // value slot whose meaning is fixed by ÜbertragungEventArgs.
-                                this.evh_WertAngekommen.BeginInvoke(this, new ÜbertragungEventArgs(this.SchnittstellenName, (long)e.SerienNummer, e.Identifikation, e.KanalNummer, eWerteTyp, obj_Value, int16_MisAnzeUnit, e.StatusMeldung, (long)e.FehlerMeldung, e.Übertragungsdauer, e.Zeitpunkt, -1d, this.GetType(), b_EvhOK), null, null);
+                                ÜbertragungEventArgs WertArgs = new ÜbertragungEventArgs(this.SchnittstellenName, (long)e.SerienNummer, e.Identifikation, e.KanalNummer, eWerteTyp, obj_Value, int16_MisAnzeUnit, e.StatusMeldung, (long)e.FehlerMeldung, e.Übertragungsdauer, e.Zeitpunkt, -1d, this.GetType(), b_EvhOK);
+                                foreach (ÜbertragungEventHandler Empfänger in this.evh_WertAngekommen.GetInvocationList())
+                                {
+                                    Empfänger.BeginInvoke(this, WertArgs, null, null);
+                                }
                             }
 
                         }
