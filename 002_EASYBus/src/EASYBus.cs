@@ -429,7 +429,9 @@ namespace EASYBus
             {
                 // The logo is held as a Base64 string in the class and decoded on every call.
                 MemoryStream memStream = new MemoryStream(Convert.FromBase64String(_cstr_BusIcon));
-                Image im = Image.FromStream(memStream);
+                Image quelle = Image.FromStream(memStream);
+                Image im = new Bitmap(quelle);
+                quelle.Dispose();
                 memStream.Close();
                 memStream.Dispose();
                 memStream = null;
