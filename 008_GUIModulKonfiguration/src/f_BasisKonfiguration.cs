@@ -224,7 +224,12 @@ namespace GUIModulKonfiguration
 
     private void f_BasisKonfiguration_FormClosing(object sender, FormClosingEventArgs e)
     {
-      if (evh_FensterWirdGeschlossen != null) evh_FensterWirdGeschlossen(e, new FensterWirdGeschlossenEventArgs(this.Handle, e));
+      if (evh_FensterWirdGeschlossen != null)
+      {
+        FensterWirdGeschlossenEventArgs args = new FensterWirdGeschlossenEventArgs(this.Handle, e);
+        evh_FensterWirdGeschlossen(e, args);
+        e.Cancel = args.Cancel;
+      }
     }
 
     private void f_BasisKonfiguration_VisibleChanged(object sender, EventArgs e)

@@ -262,7 +262,11 @@ namespace KommunikationShared
         private void f_SchnittstellenKonfiguration_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (evh_FensterWirdGeschlossen != null)
-                evh_FensterWirdGeschlossen(this, new FensterWirdGeschlossenEventArgs(this.Handle, e));
+            {
+                FensterWirdGeschlossenEventArgs args = new FensterWirdGeschlossenEventArgs(this.Handle, e);
+                evh_FensterWirdGeschlossen(this, args);
+                e.Cancel = args.Cancel;
+            }
         }
 
         #endregion
