@@ -33,6 +33,23 @@ namespace Darstellung.Tests
         }
 
         [Fact]
+        public void GrossAnzeige_OhneZahlenformat_ZeigtAuchDieNull()
+        {
+            if (EigenerProzess.ImEigenenProzess(this)) return;
+            var db = Datenbank.Verbinden();
+            Kanal k = Datenbank.KanalAnlegen(db, 91000014, 1, "Kessel", 0, 25);
+            k.AnzeigeDezimalPunktPosition = null;
+            Datenbank.MesswertSchreiben(db, k, DateTime.UtcNow, 0.0);
+
+            using (var f = new Fenster(db, k))
+            {
+                f.Wählen("GrossAnzeige");
+                Fenster.Warten(() => f.Text("l_AktuelleMessart") == Messarten.GetString(Messarten._enum.Temperatur));
+                Assert.Equal("0", f.Text("l_FormatierterAnzeigeWertUndEinheit"));
+            }
+        }
+
+        [Fact]
         public void TabellenAnsicht_ZeigtJeKanalEineZeile_RotBeiFehlerOderWarnung()
         {
             if (EigenerProzess.ImEigenenProzess(this)) return;
@@ -87,6 +104,12 @@ namespace Darstellung.Tests
                 Assert.Equal(new[] { 0f, 50f, 10f, 22f }, new[] { f.Tacho.MinValue, f.Tacho.MaxValue, f.Tacho.AlarmMin, f.Tacho.AlarmMax });
                 f.Form.AnsichtAktualisieren();
                 Fenster.Warten(() => f.Tacho.AlarmMaxAktiv && f.Tacho.WarndreieckEinschalten);
+
+                // Ohne Alarmmeldungen zeigt der Tacho weiter den neuesten Wert, nur ohne Alarm.
+                f.EigenschaftenÄndern((anzeige, alarm) => alarm.AlarmMeldungAktiv = false);
+                Datenbank.MesswertSchreiben(db, k, DateTime.UtcNow, 40.0, 0, SystemStatus.SystemStatusÜberMaxAlarm);
+                f.Form.AnsichtAktualisieren();
+                Fenster.Warten(() => f.Tacho.Value == 40f && !f.Tacho.AlarmMaxAktiv);
             }
         }
     }

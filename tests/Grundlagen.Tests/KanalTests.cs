@@ -54,6 +54,20 @@ namespace Grundlagen.Tests
         }
 
         [Fact]
+        public void StatusCode_MeldetÄnderungUndGesetzteUndGelöschteBits()
+        {
+            Kanal k = NeuerKanal();
+            k.WertSetzen(WerteTyp.eStatuscode, DateTime.UtcNow, 2, 0, true);
+            k.WertSetzen(WerteTyp.eStatuscode, DateTime.UtcNow, 1, 0, true);
+            Assert.True(k.StatusCodeHatSichGeändert);
+            Assert.Equal(1, k.StatusCode_Gesetzt);
+            Assert.Equal(2, k.StatusCode_Gelöscht);
+
+            k.WertSetzen(WerteTyp.eStatuscode, DateTime.UtcNow, 1, 0, true);
+            Assert.False(k.StatusCodeHatSichGeändert);
+        }
+
+        [Fact]
         public void Modul_MeldetNurEchteFehlerUndStatusVonAufgezeichnetenKanälen()
         {
             Modul m = new Modul(4001234m, "EBT-IF3");
