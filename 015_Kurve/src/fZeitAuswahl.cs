@@ -1092,8 +1092,8 @@ namespace Kurve
 		{
 			if (Equals(tabControl1.SelectedTab, tp_ZeitAuswahl))
 			{
-				var dt_TempasdasdaÄltesterMessZeitpunkt = new DateTime(0);
-				var dt_TempasdasdaNeusterMessZeitpunkt = new DateTime(9999, 12, 31, 23, 59, 59, 999);
+				var dt_NeusterMessZeitpunkt = new DateTime(0);
+				var dt_ÄltesterMessZeitpunkt = new DateTime(9999, 12, 31, 23, 59, 59, 999);
 				foreach (TreeNode EinheitenKnoten in treeView1.Nodes)
 				{
 					foreach (TreeNode KanalKnoten in EinheitenKnoten.Nodes)
@@ -1103,45 +1103,45 @@ namespace Kurve
 							var Kanal = KanalKnoten.Tag as KanalBeschreibung.KanalBeschreibung.Kanal;
 							if (!Equals(Kanal, null))
 							{
-								DateTime? Val_TempasdasdaNeusterMessZeitpunkt = Datenbank_AktuellsterMessZeitpunkt(Kanal.SerienNummer.Value, Kanal.KanalNummer);
-								if (Val_TempasdasdaNeusterMessZeitpunkt.HasValue)
+								DateTime? Val_NeusterMessZeitpunkt = Datenbank_AktuellsterMessZeitpunkt(Kanal.SerienNummer.Value, Kanal.KanalNummer);
+								if (Val_NeusterMessZeitpunkt.HasValue)
 								{
 									// Only channels whose table returns a time take part; a
 									// channel without data leaves both bounds untouched.
-									if(dt_TempasdasdaÄltesterMessZeitpunkt < Val_TempasdasdaNeusterMessZeitpunkt.Value)
-									dt_TempasdasdaÄltesterMessZeitpunkt = Val_TempasdasdaNeusterMessZeitpunkt.Value;
+									if(dt_NeusterMessZeitpunkt < Val_NeusterMessZeitpunkt.Value)
+									dt_NeusterMessZeitpunkt = Val_NeusterMessZeitpunkt.Value;
 								}
-								DateTime? Val_TempasdasdaÄltesterMessZeitpunkt = Datenbank_ÄlteserMessZeitpunkt(Kanal.SerienNummer.Value, Kanal.KanalNummer);
-								if (Val_TempasdasdaÄltesterMessZeitpunkt.HasValue)
+								DateTime? Val_ÄltesterMessZeitpunkt = Datenbank_ÄlteserMessZeitpunkt(Kanal.SerienNummer.Value, Kanal.KanalNummer);
+								if (Val_ÄltesterMessZeitpunkt.HasValue)
 								{
-									if (dt_TempasdasdaNeusterMessZeitpunkt > Val_TempasdasdaÄltesterMessZeitpunkt.Value)
-										dt_TempasdasdaNeusterMessZeitpunkt = Val_TempasdasdaÄltesterMessZeitpunkt.Value;
+									if (dt_ÄltesterMessZeitpunkt > Val_ÄltesterMessZeitpunkt.Value)
+										dt_ÄltesterMessZeitpunkt = Val_ÄltesterMessZeitpunkt.Value;
 								}
 							}
 						}
 					}
 				}
-				if (dt_TempasdasdaÄltesterMessZeitpunkt < dt_TempasdasdaNeusterMessZeitpunkt)
+				if (dt_NeusterMessZeitpunkt < dt_ÄltesterMessZeitpunkt)
 				{
 					return;
 				}
 				dtp_ÄltesterAnzeigeWert.MinDate = DateTimePicker.MinimumDateTime;
 				dtp_NeusterAnzeigeWert.MinDate = DateTimePicker.MinimumDateTime;
-				// The variable named "älteste" ends up holding the latest MAX("Zeit") of all
-				// ticked channels and the one named "neuste" holds the earliest MIN, so the
-				// pickers span the union of all ticked channels. ToLocalTime treats the
+				// dt_NeusterMessZeitpunkt holds the latest MAX("Zeit") of all ticked channels and
+				// dt_ÄltesterMessZeitpunkt the earliest MIN, so the pickers span the union of all
+				// ticked channels. ToLocalTime treats the
 				// Unspecified times from FromOADate as UTC; the NeusterAnzeigeWert and
 				// ÄltesterAnzeigeWert getters convert back with ToUniversalTime. Without data in any
 				// ticked channel the pickers keep their range.
-				if (dt_TempasdasdaÄltesterMessZeitpunkt.Ticks == 0) return;
-				dtp_ÄltesterAnzeigeWert.MaxDate = dt_TempasdasdaÄltesterMessZeitpunkt.ToLocalTime();
-				dtp_ÄltesterAnzeigeWert.MinDate = dt_TempasdasdaNeusterMessZeitpunkt.ToLocalTime();
-				dtp_NeusterAnzeigeWert.MaxDate = dt_TempasdasdaÄltesterMessZeitpunkt.ToLocalTime();
-				dtp_NeusterAnzeigeWert.MinDate = dt_TempasdasdaNeusterMessZeitpunkt.ToLocalTime();
+				if (dt_NeusterMessZeitpunkt.Ticks == 0) return;
+				dtp_ÄltesterAnzeigeWert.MaxDate = dt_NeusterMessZeitpunkt.ToLocalTime();
+				dtp_ÄltesterAnzeigeWert.MinDate = dt_ÄltesterMessZeitpunkt.ToLocalTime();
+				dtp_NeusterAnzeigeWert.MaxDate = dt_NeusterMessZeitpunkt.ToLocalTime();
+				dtp_NeusterAnzeigeWert.MinDate = dt_ÄltesterMessZeitpunkt.ToLocalTime();
 				// The values are assigned after both limits, so the start picker opens at the
 				// earliest stored time and the end picker at the latest.
-				dtp_ÄltesterAnzeigeWert.Value = dt_TempasdasdaNeusterMessZeitpunkt.ToLocalTime();
-				dtp_NeusterAnzeigeWert.Value = dt_TempasdasdaÄltesterMessZeitpunkt.ToLocalTime();
+				dtp_ÄltesterAnzeigeWert.Value = dt_ÄltesterMessZeitpunkt.ToLocalTime();
+				dtp_NeusterAnzeigeWert.Value = dt_NeusterMessZeitpunkt.ToLocalTime();
 			}
 		}
 	}
