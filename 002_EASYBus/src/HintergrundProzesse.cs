@@ -237,37 +237,37 @@ namespace EASYBus
             /// <summary>
             /// This variant sets no device type; it stays null.
             /// </summary>
-            public EASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, decimal in_dec_SerienNummer, string in_str_in_str_Identifikation, string in_str_ÜbergabeString, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType) : base(in_str_SchnittstellenBezeichnung, in_dec_SerienNummer, in_i64_FehlerMeldung, in_str_in_str_Identifikation, in_i16_KanalNummer, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType)
+            public EASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, decimal in_dec_SerienNummer, string in_str_Identifikation, string in_str_ÜbergabeString, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType) : base(in_str_SchnittstellenBezeichnung, in_dec_SerienNummer, in_i64_FehlerMeldung, in_str_Identifikation, in_i16_KanalNummer, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType)
             {
-                InitializeEASYBusFunctionEventArgs(in_str_SchnittstellenBezeichnung, in_i16_Adresse, in_i16_KanalNummer, null, in_dec_SerienNummer, in_str_in_str_Identifikation, in_str_ÜbergabeString, in_EASYBusFunktion, in_i64_FehlerMeldung, in_dbl_FloatWert, in_i32_IntegerValue, in_i64_StatusMeldung, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType);
+                InitializeEASYBusFunctionEventArgs(in_str_SchnittstellenBezeichnung, in_i16_Adresse, in_i16_KanalNummer, null, in_dec_SerienNummer, in_str_Identifikation, in_str_ÜbergabeString, in_EASYBusFunktion, in_i64_FehlerMeldung, in_dbl_FloatWert, in_i32_IntegerValue, in_i64_StatusMeldung, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType);
             }
 
             /// <summary>
             /// This variant sets no transfer string; it stays null.
             /// </summary>
-            public EASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, string in_str_GeräteType, decimal in_dec_SerienNummer, string in_str_in_str_Identifikation, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType) : base(in_str_SchnittstellenBezeichnung, in_dec_SerienNummer, in_i64_FehlerMeldung, in_str_in_str_Identifikation, in_i16_KanalNummer, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType)
+            public EASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, string in_str_GeräteType, decimal in_dec_SerienNummer, string in_str_Identifikation, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType) : base(in_str_SchnittstellenBezeichnung, in_dec_SerienNummer, in_i64_FehlerMeldung, in_str_Identifikation, in_i16_KanalNummer, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType)
             {
-                InitializeEASYBusFunctionEventArgs(in_str_SchnittstellenBezeichnung, in_i16_Adresse, in_i16_KanalNummer, in_str_GeräteType, in_dec_SerienNummer, in_str_in_str_Identifikation, null, in_EASYBusFunktion, in_i64_FehlerMeldung, in_dbl_FloatWert, in_i32_IntegerValue, in_i64_StatusMeldung, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType);
+                InitializeEASYBusFunctionEventArgs(in_str_SchnittstellenBezeichnung, in_i16_Adresse, in_i16_KanalNummer, in_str_GeräteType, in_dec_SerienNummer, in_str_Identifikation, null, in_EASYBusFunktion, in_i64_FehlerMeldung, in_dbl_FloatWert, in_i32_IntegerValue, in_i64_StatusMeldung, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType);
             }
 
             /// <summary>
             /// This variant leaves both device type and transfer string null.
             /// </summary>
-            public EASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, decimal in_dec_SerienNummer, string in_str_in_str_Identifikation, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType) : base(in_str_SchnittstellenBezeichnung, in_dec_SerienNummer, in_i64_FehlerMeldung, in_str_in_str_Identifikation, in_i16_KanalNummer, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType)
+            public EASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, decimal in_dec_SerienNummer, string in_str_Identifikation, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType) : base(in_str_SchnittstellenBezeichnung, in_dec_SerienNummer, in_i64_FehlerMeldung, in_str_Identifikation, in_i16_KanalNummer, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType)
             {
-                InitializeEASYBusFunctionEventArgs(in_str_SchnittstellenBezeichnung, in_i16_Adresse, in_i16_KanalNummer, null, in_dec_SerienNummer, in_str_in_str_Identifikation, null, in_EASYBusFunktion, in_i64_FehlerMeldung, in_dbl_FloatWert, in_i32_IntegerValue, in_i64_StatusMeldung, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType);
+                InitializeEASYBusFunctionEventArgs(in_str_SchnittstellenBezeichnung, in_i16_Adresse, in_i16_KanalNummer, null, in_dec_SerienNummer, in_str_Identifikation, null, in_EASYBusFunktion, in_i64_FehlerMeldung, in_dbl_FloatWert, in_i32_IntegerValue, in_i64_StatusMeldung, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType);
             }
 
-            public EASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, string in_str_GeräteType, decimal in_dec_SerienNummer, string in_str_in_str_Identifikation, string in_str_ÜbergabeString, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType) : base(in_str_SchnittstellenBezeichnung, in_dec_SerienNummer, in_i64_FehlerMeldung, in_str_in_str_Identifikation, in_i16_KanalNummer, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType)
+            public EASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, string in_str_GeräteType, decimal in_dec_SerienNummer, string in_str_Identifikation, string in_str_ÜbergabeString, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType) : base(in_str_SchnittstellenBezeichnung, in_dec_SerienNummer, in_i64_FehlerMeldung, in_str_Identifikation, in_i16_KanalNummer, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType)
             {
-                InitializeEASYBusFunctionEventArgs(in_str_SchnittstellenBezeichnung, in_i16_Adresse, in_i16_KanalNummer, in_str_GeräteType, in_dec_SerienNummer, in_str_in_str_Identifikation, in_str_ÜbergabeString, in_EASYBusFunktion, in_i64_FehlerMeldung, in_dbl_FloatWert, in_i32_IntegerValue, in_i64_StatusMeldung, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType);
+                InitializeEASYBusFunctionEventArgs(in_str_SchnittstellenBezeichnung, in_i16_Adresse, in_i16_KanalNummer, in_str_GeräteType, in_dec_SerienNummer, in_str_Identifikation, in_str_ÜbergabeString, in_EASYBusFunktion, in_i64_FehlerMeldung, in_dbl_FloatWert, in_i32_IntegerValue, in_i64_StatusMeldung, in_ÜbertragungsDauer, in_Messzeitpunkt, in_dbl_Fortschritt, in_PluginType);
             }
 
             /// <summary>
             /// Serial number, channel number, error and timing go to the base class through the
             /// constructor chain. Here only the fields added by this class are stored.
             /// </summary>
-            private void InitializeEASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, string in_str_GeräteType, decimal in_dec_SerienNummer, string in_str_in_str_Identifikation, string in_str_ÜbergabeString, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType)
+            private void InitializeEASYBusFunctionEventArgs(string in_str_SchnittstellenBezeichnung, short in_i16_Adresse, short in_i16_KanalNummer, string in_str_GeräteType, decimal in_dec_SerienNummer, string in_str_Identifikation, string in_str_ÜbergabeString, EASYBus_Funktion in_EASYBusFunktion, long in_i64_FehlerMeldung, double in_dbl_FloatWert, int in_i32_IntegerValue, long in_i64_StatusMeldung, TimeSpan in_ÜbertragungsDauer, DateTime in_Messzeitpunkt, double in_dbl_Fortschritt, System.Type in_PluginType)
             {
                 priv_i16_Adresse = in_i16_Adresse;
                 priv_EASYBusFunktion = in_EASYBusFunktion;
@@ -400,7 +400,7 @@ namespace EASYBus
             /// </summary>
             private bool priv_b_ProzessAbrechen;
             // 01. Privater Event 02. Öffentlicher Event besteht aus 3 Methoden (Hinzufügen, Entfernen und Auslösen, sprich eine Einheit) 03. in einem Event wird immer vom Type des Events gesprochen
-            private EventHandler q;
+            private EventHandler priv_evh_SucheAbgeschlossen;
             #endregion  // Variablendeklaration
 
             #region Steuervariablen
@@ -600,11 +600,11 @@ namespace EASYBus
             {
                 priv_b_ProcessRunning = false;
                 priv_b_ProcessFinished = true;
-                if (q != null)
+                if (priv_evh_SucheAbgeschlossen != null)
                 {
                     // The end of the search is signalled asynchronously on a thread-pool thread;
                     // only the sender is passed, the result is read from the properties.
-                    q.BeginInvoke(this, new EventArgs(), null, null);
+                    priv_evh_SucheAbgeschlossen.BeginInvoke(this, new EventArgs(), null, null);
                 }
             }
 
@@ -776,12 +776,12 @@ namespace EASYBus
                 add
                 {
                     EventHandler evh;
-                    EventHandler evhPriv = this.q;
+                    EventHandler evhPriv = this.priv_evh_SucheAbgeschlossen;
                     do
                     {
                         evh = evhPriv;
                         EventHandler evhTemp = (EventHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.q, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SucheAbgeschlossen, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -790,12 +790,12 @@ namespace EASYBus
                 remove
                 {
                     EventHandler evh;
-                    EventHandler evhPriv = this.q;
+                    EventHandler evhPriv = this.priv_evh_SucheAbgeschlossen;
                     do
                     {
                         evh = evhPriv;
                         EventHandler evhTemp = (EventHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.q, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SucheAbgeschlossen, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -984,8 +984,8 @@ namespace EASYBus
             /// Speicher für die Schnittstellenbezeichnung
             /// </summary>
             private string priv_str_SchnittstellenBezeichnung;
-            private EventHandler r; 
-            private KanalGefundenEventHandler s; 
+            private EventHandler priv_evh_SucheBeendet; 
+            private KanalGefundenEventHandler priv_evh_KanalGefunden; 
             #endregion  // Variablendeklaration
 
             #region DLL Subroutinen
@@ -1322,11 +1322,11 @@ namespace EASYBus
             {
                 priv_b_ProcessRunning = false;
                 priv_b_ProcessFinished = true;
-                if (r != null)
+                if (priv_evh_SucheBeendet != null)
                 {
                     // The end of the search is signalled asynchronously on a thread-pool thread;
                     // the channels were already delivered one by one through evh_KanalGefunden.
-                    r.BeginInvoke(this, new EventArgs(), null, null);
+                    priv_evh_SucheBeendet.BeginInvoke(this, new EventArgs(), null, null);
                 }
             }
 
@@ -1341,9 +1341,9 @@ namespace EASYBus
                     // without one are ignored.
                     if (e.UserState.GetType() == typeof(Kanal))
                     {
-                        if (s != null)
+                        if (priv_evh_KanalGefunden != null)
                         {
-                            s.BeginInvoke(this, new KanalGefundenEventArgs(e.UserState as Kanal, priv_str_SchnittstellenBezeichnung, priv_str_ComputerBezeichnung), null, null);
+                            priv_evh_KanalGefunden.BeginInvoke(this, new KanalGefundenEventArgs(e.UserState as Kanal, priv_str_SchnittstellenBezeichnung, priv_str_ComputerBezeichnung), null, null);
                         }
                     }
                 }
@@ -1773,24 +1773,24 @@ namespace EASYBus
                 add
                 {
                     EventHandler evh;
-                    EventHandler evhPriv = this.r;
+                    EventHandler evhPriv = this.priv_evh_SucheBeendet;
                     do
                     {
                         evh = evhPriv;
                         EventHandler evhTemp = (EventHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.r, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SucheBeendet, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     EventHandler evh;
-                    EventHandler evhPriv = this.r;
+                    EventHandler evhPriv = this.priv_evh_SucheBeendet;
                     do
                     {
                         evh = evhPriv;
                         EventHandler evhTemp = (EventHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.r, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SucheBeendet, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -1809,24 +1809,24 @@ namespace EASYBus
                 add
                 {
                     KanalGefundenEventHandler evh;
-                    KanalGefundenEventHandler evhPriv = this.s;
+                    KanalGefundenEventHandler evhPriv = this.priv_evh_KanalGefunden;
                     do
                     {
                         evh = evhPriv;
                         KanalGefundenEventHandler evhTemp = (KanalGefundenEventHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.s, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_KanalGefunden, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     KanalGefundenEventHandler evh;
-                    KanalGefundenEventHandler evhPriv = this.s;
+                    KanalGefundenEventHandler evhPriv = this.priv_evh_KanalGefunden;
                     do
                     {
                         evh = evhPriv;
                         KanalGefundenEventHandler evhTemp = (KanalGefundenEventHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.s, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_KanalGefunden, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -1899,11 +1899,11 @@ namespace EASYBus
             /// <summary>
             /// Wird auf True gesetzt, wenn der Port geöffnet ist.
             /// </summary>
-            private bool _b_PortNichtBereit;
+            private bool _b_PortGeöffnet;
             // Speicher, dass der Prozess beendet wird.
             private bool priv_b_ProzessBeenden;
             // 01. Privater Event 02. Öffentlicher Event besteht aus 3 Methoden (Hinzufügen, Entfernen und Auslösen, sprich eine Einheit) 03. in einem Event wird immer vom Type des Events gesprochen
-            private SchnittstellenStatusGeändertEventHandler t; 
+            private SchnittstellenStatusGeändertEventHandler priv_evh_SchnittstellenStatusGeändert; 
             private BackgroundWorker bgw;
             /// <summary>
             /// Privates Attribut, dass angibt, ob der Prozess beendet ist.
@@ -2000,18 +2000,18 @@ namespace EASYBus
             /// <summary>
             /// Ereignis LiveModusKanalGefunden geändert
             /// </summary>
-            private KanalGefundenEventHandler u;
+            private KanalGefundenEventHandler priv_evh_KanalGefunden;
             /// <summary>
             /// Statuscode der Schnittstelle.
             /// </summary>
             private Schnittstelle.Status priv_SchnittstellenStatus;
             // 01. Privater Event 02. Öffentlicher Event besteht aus 3 Methoden (Hinzufügen, Entfernen und Auslösen, sprich eine Einheit) 03. in einem Event wird immer vom Type des Events gesprochen
-            private EventHandler v; 
-            private EventHandler w; 
-            private EventHandler x; 
-            private EventHandler y; 
-            private EASYBusFunctionReturnHandler z; 
-            private EASYBusMessageOverflowReturnHandler aa; 
+            private EventHandler priv_evh_ProcessFinished; 
+            private EventHandler priv_evh_SchnittstelleErfolgreichGeöffnet; 
+            private EventHandler priv_evh_SchnittstelleWurdeEntfernt; 
+            private EventHandler priv_evh_SchnittstelleErfolgreichHinzugefügt; 
+            private EASYBusFunctionReturnHandler priv_evh_EASYBusFunktionBeendet; 
+            private EASYBusMessageOverflowReturnHandler priv_evh_MessageOverflow; 
             #endregion
 
             /// <summary>
@@ -2132,24 +2132,24 @@ namespace EASYBus
                 add
                 {
                     SchnittstellenStatusGeändertEventHandler evh;
-                    SchnittstellenStatusGeändertEventHandler evhPriv = this.t;
+                    SchnittstellenStatusGeändertEventHandler evhPriv = this.priv_evh_SchnittstellenStatusGeändert;
                     do
                     {
                         evh = evhPriv;
                         SchnittstellenStatusGeändertEventHandler evhTemp = (SchnittstellenStatusGeändertEventHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.t, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SchnittstellenStatusGeändert, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     SchnittstellenStatusGeändertEventHandler evh;
-                    SchnittstellenStatusGeändertEventHandler evhPriv = this.t;
+                    SchnittstellenStatusGeändertEventHandler evhPriv = this.priv_evh_SchnittstellenStatusGeändert;
                     do
                     {
                         evh = evhPriv;
                         SchnittstellenStatusGeändertEventHandler evhTemp = (SchnittstellenStatusGeändertEventHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.t, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SchnittstellenStatusGeändert, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -2414,24 +2414,24 @@ namespace EASYBus
                 add
                 {
                     KanalGefundenEventHandler evh;
-                    KanalGefundenEventHandler evhPriv = this.u;
+                    KanalGefundenEventHandler evhPriv = this.priv_evh_KanalGefunden;
                     do
                     {
                         evh = evhPriv;
                         KanalGefundenEventHandler evhTemp = (KanalGefundenEventHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.u, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_KanalGefunden, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     KanalGefundenEventHandler evh;
-                    KanalGefundenEventHandler evhPriv = this.u;
+                    KanalGefundenEventHandler evhPriv = this.priv_evh_KanalGefunden;
                     do
                     {
                         evh = evhPriv;
                         KanalGefundenEventHandler evhTemp = (KanalGefundenEventHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.u, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_KanalGefunden, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -2476,11 +2476,11 @@ namespace EASYBus
                 priv_dt_ZeitpunktEnde = DateTime.Now.ToUniversalTime();
                 priv_b_ProcessRunning = false;
                 priv_b_ProcessFinished = true;
-                if (v != null)
+                if (priv_evh_ProcessFinished != null)
                 {
                     // The completion event is invoked asynchronously on a thread-pool thread, with
                     // the worker's completion arguments passed through.
-                    v.BeginInvoke(this, e, null, null);
+                    priv_evh_ProcessFinished.BeginInvoke(this, e, null, null);
                 }
             }
 
@@ -2489,12 +2489,12 @@ namespace EASYBus
             /// </summary>
             private void ProgressChanged(object sender, ProgressChangedEventArgs e)
             {
-                if (t != null)
+                if (priv_evh_SchnittstellenStatusGeändert != null)
                 {
                     // The status change is raised synchronously on the calling thread. DoWork
                     // calls this directly with null arguments, so handlers run on the worker
                     // thread and not through BackgroundWorker progress reporting.
-                    t.Invoke(sender, new SchnittstellenStatusGeändertEventArgs(priv_SchnittstellenStatus, priv_str_SchnittstellenBezeichnung, (System.Type)null));
+                    priv_evh_SchnittstellenStatusGeändert.Invoke(sender, new SchnittstellenStatusGeändertEventArgs(priv_SchnittstellenStatus, priv_str_SchnittstellenBezeichnung, (System.Type)null));
                 }
             }
             /// <summary>
@@ -2554,10 +2554,10 @@ namespace EASYBus
                                 }
                                 if (kBefehl != null)
                                 {
-                                    // z is called without a null check here, unlike at the end of
-                                    // a served command. An unsubscribed z throws, and the catch
-                                    // below only logs it.
-                                    z.BeginInvoke(this, new EASYBusFunctionEventArgs(priv_str_SchnittstellenBezeichnung, kBefehl.Adresse, kBefehl.KanalNummer, "", kBefehl.SerienNummer, EASYBus_Kommunikation.SerienNummerAlsStringGenerieren(Convert.ToInt32(kBefehl.SerienNummer)), kBefehl.EASYBusFunktion, EASYBus_Kommunikation.StandardFehlerCodeErzeugen(priv_i16_ErrorCode, priv_dbl_FloatValue), 0, 0, EASYBus_Kommunikation.StandardStatusCodeErzeugen(0), new System.TimeSpan(0, 0, 0, 0, 0), System.DateTime.Now.ToUniversalTime(), 100, this.GetType()), null, null);
+                                    // evh_EASYBusFunktionBeendet is raised without a null check here,
+                                    // unlike at the end of a served command. Without a subscriber this
+                                    // throws, and the catch below only logs it.
+                                    priv_evh_EASYBusFunktionBeendet.BeginInvoke(this, new EASYBusFunctionEventArgs(priv_str_SchnittstellenBezeichnung, kBefehl.Adresse, kBefehl.KanalNummer, "", kBefehl.SerienNummer, EASYBus_Kommunikation.SerienNummerAlsStringGenerieren(Convert.ToInt32(kBefehl.SerienNummer)), kBefehl.EASYBusFunktion, EASYBus_Kommunikation.StandardFehlerCodeErzeugen(priv_i16_ErrorCode, priv_dbl_FloatValue), 0, 0, EASYBus_Kommunikation.StandardStatusCodeErzeugen(0), new System.TimeSpan(0, 0, 0, 0, 0), System.DateTime.Now.ToUniversalTime(), 100, this.GetType()), null, null);
                                 }
                                 priv_SchnittstellenStatus = Schnittstelle.Status.SchnittstellenFehler;
                                 // -10 from OpenCom is reported as Vorhanden, not as
@@ -2605,14 +2605,15 @@ namespace EASYBus
                                         priv_i32_AdditionalDelay = 250;
                                     }
                                 }
-                                // Despite its name, this flag is set to true once the port is open
-                                // and cleared on every close path.
-                                _b_PortNichtBereit = true;
-                                if (w != null)
+                                // The flag is set once the port is open and cleared on every close
+                                // path.
+                                _b_PortGeöffnet = true;
+                                if (priv_evh_SchnittstelleErfolgreichGeöffnet != null)
                                 {
-                                    w.BeginInvoke(this, e, null, null);
-                                    // The status becomes Initialisiert only when a handler for w
-                                    // is attached; without one it keeps its earlier value.
+                                    priv_evh_SchnittstelleErfolgreichGeöffnet.BeginInvoke(this, e, null, null);
+                                    // The status becomes Initialisiert only when a handler for
+                                    // evh_SchnittstelleErfolgreichGeöffnet is attached; without one it
+                                    // keeps its earlier value.
                                     priv_SchnittstellenStatus = Schnittstelle.Status.Initialisiert;
                                 }
                                 // The delay is applied after the probe. The probe itself therefore
@@ -2857,7 +2858,7 @@ namespace EASYBus
                                                 break;
                                             }
                                         }
-                                        if ((z != null))
+                                        if ((priv_evh_EASYBusFunktionBeendet != null))
                                         {
                                             TimeSpan dt_Differenz = DateTime.Now.ToUniversalTime() - dt_AbfrageStart;
                                             bool Verarbeiten = true;
@@ -3234,7 +3235,7 @@ namespace EASYBus
                                                                                 kKanal.Bezeichner = strAnzeigewert;
                                                                                 kKanal.BeschreibungName = strAnzeigewert;
                                                                                 // Hier wird der Kanal an das Ereignis als Argument weitergeleitet.
-                                                                                u.BeginInvoke(this, new KanalGefundenEventArgs(kKanal, priv_str_SchnittstellenBezeichnung, priv_str_ComputerBezeichnung), null, null);
+                                                                                priv_evh_KanalGefunden.BeginInvoke(this, new KanalGefundenEventArgs(kKanal, priv_str_SchnittstellenBezeichnung, priv_str_ComputerBezeichnung), null, null);
                                                                                 // Sleep(0) only yields the rest of the time slice so
                                                                                 // the asynchronously invoked handler can start.
                                                                                 System.Threading.Thread.Sleep(0);
@@ -3275,11 +3276,11 @@ namespace EASYBus
                                                 // matching how AlarmVerzögerungSetzen sent it.
                                                 if ((kBefehl.EASYBusFunktion == EASYBus_Funktion.AlarmVerzögerungSetzen || kBefehl.EASYBusFunktion == EASYBus_Funktion.AlarmverzögerungLesen))
                                                 {
-                                                    z.BeginInvoke(this, new EASYBusFunctionEventArgs(priv_str_SchnittstellenBezeichnung, priv_i16_Adresse, i16ChannelNummer, strGeräteType, i32SerialNumber, EASYBus_Kommunikation.SerienNummerAlsStringGenerieren(Convert.ToInt32(i32SerialNumber)), kBefehl.EASYBusFunktion, EASYBus_Kommunikation.StandardFehlerCodeErzeugen(priv_i16_ErrorCode, priv_dbl_FloatValue), Convert.ToDouble(i32IntegerValue), i32IntegerValue, EASYBus_Kommunikation.StandardStatusCodeErzeugen(i32ResultCode), dt_Differenz, dt_AbfrageEnde, 100, this.GetType()), null, null);
+                                                    priv_evh_EASYBusFunktionBeendet.BeginInvoke(this, new EASYBusFunctionEventArgs(priv_str_SchnittstellenBezeichnung, priv_i16_Adresse, i16ChannelNummer, strGeräteType, i32SerialNumber, EASYBus_Kommunikation.SerienNummerAlsStringGenerieren(Convert.ToInt32(i32SerialNumber)), kBefehl.EASYBusFunktion, EASYBus_Kommunikation.StandardFehlerCodeErzeugen(priv_i16_ErrorCode, priv_dbl_FloatValue), Convert.ToDouble(i32IntegerValue), i32IntegerValue, EASYBus_Kommunikation.StandardStatusCodeErzeugen(i32ResultCode), dt_Differenz, dt_AbfrageEnde, 100, this.GetType()), null, null);
                                                 }
                                                 else
                                                 {
-                                                    z.BeginInvoke(this, new EASYBusFunctionEventArgs(priv_str_SchnittstellenBezeichnung, priv_i16_Adresse, i16ChannelNummer, strGeräteType, i32SerialNumber, EASYBus_Kommunikation.SerienNummerAlsStringGenerieren(Convert.ToInt32(i32SerialNumber)), kBefehl.EASYBusFunktion, EASYBus_Kommunikation.StandardFehlerCodeErzeugen(priv_i16_ErrorCode, priv_dbl_FloatValue), dbl_FloatValue, i32IntegerValue, EASYBus_Kommunikation.StandardStatusCodeErzeugen(i32ResultCode), dt_Differenz, dt_AbfrageEnde, 100, this.GetType()), null, null);
+                                                    priv_evh_EASYBusFunktionBeendet.BeginInvoke(this, new EASYBusFunctionEventArgs(priv_str_SchnittstellenBezeichnung, priv_i16_Adresse, i16ChannelNummer, strGeräteType, i32SerialNumber, EASYBus_Kommunikation.SerienNummerAlsStringGenerieren(Convert.ToInt32(i32SerialNumber)), kBefehl.EASYBusFunktion, EASYBus_Kommunikation.StandardFehlerCodeErzeugen(priv_i16_ErrorCode, priv_dbl_FloatValue), dbl_FloatValue, i32IntegerValue, EASYBus_Kommunikation.StandardStatusCodeErzeugen(i32ResultCode), dt_Differenz, dt_AbfrageEnde, 100, this.GetType()), null, null);
                                                 }
                                             }
                                         }
@@ -3306,7 +3307,7 @@ namespace EASYBus
                                 priv_SchnittstellenStatus = Schnittstelle.Status.Geschlossen;
                                 FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(string.Format("COM Schnittstelle geschlossen: COM{0}", priv_i16_ComPort), this.GetType(), MethodBase.GetCurrentMethod(), System.Diagnostics.EventLogEntryType.SuccessAudit);
                                 this.ProgressChanged(null, null); // Kanalverwaltung aktualisieren
-                                _b_PortNichtBereit = false;
+                                _b_PortGeöffnet = false;
                                 break;
                             }
                             catch (Exception ex)
@@ -3319,7 +3320,7 @@ namespace EASYBus
                                     e.Result = priv_i16_ErrorCode;
                                     priv_SchnittstellenStatus = Schnittstelle.Status.Geschlossen;
                                     this.ProgressChanged(null, null); // Kanalverwaltung aktualisieren
-                                    _b_PortNichtBereit = false;
+                                    _b_PortGeöffnet = false;
                                     EntLadeDLLFunktionen();
 
                                     System.Threading.Thread.Sleep(50);
@@ -3342,7 +3343,7 @@ namespace EASYBus
                             break;
                         }
                         CloseCom();
-                        _b_PortNichtBereit = false;
+                        _b_PortGeöffnet = false;
                         EntLadeDLLFunktionen();
                         System.Threading.Thread.Sleep(50);
                     }
@@ -3365,7 +3366,7 @@ namespace EASYBus
                     // e.Cancel only mirrors ProzessAbbrechen. ProzessBeenden alone ends the thread
                     // without marking it as cancelled.
                     e.Cancel = priv_b_ProzessAbrechen;
-                    _b_PortNichtBereit = false;
+                    _b_PortGeöffnet = false;
                     priv_SchnittstellenStatus = Schnittstelle.Status.Geschlossen;
                     ProgressChanged(null, null); // Kanalverwaltung aktualisieren
                     FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(string.Format("Thread beendet: COM{0} EBCode: {1}", priv_i16_ComPort, priv_i16_ErrorCode), this.GetType(), MethodBase.GetCurrentMethod(), System.Diagnostics.EventLogEntryType.SuccessAudit);
@@ -3384,24 +3385,24 @@ namespace EASYBus
                 add
                 {
                     System.EventHandler evh;
-                    System.EventHandler evhPriv = this.v;
+                    System.EventHandler evhPriv = this.priv_evh_ProcessFinished;
                     do
                     {
                         evh = evhPriv;
                         System.EventHandler evhTemp = (System.EventHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.v, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_ProcessFinished, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     System.EventHandler evh;
-                    System.EventHandler evhPriv = this.v;
+                    System.EventHandler evhPriv = this.priv_evh_ProcessFinished;
                     do
                     {
                         evh = evhPriv;
                         System.EventHandler evhTemp = (System.EventHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.v, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_ProcessFinished, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -3416,24 +3417,24 @@ namespace EASYBus
                 add
                 {
                     System.EventHandler evh;
-                    System.EventHandler evhPriv = this.w;
+                    System.EventHandler evhPriv = this.priv_evh_SchnittstelleErfolgreichGeöffnet;
                     do
                     {
                         evh = evhPriv;
                         System.EventHandler evhTemp = (System.EventHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.w, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SchnittstelleErfolgreichGeöffnet, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     System.EventHandler evh;
-                    System.EventHandler evhPriv = this.w;
+                    System.EventHandler evhPriv = this.priv_evh_SchnittstelleErfolgreichGeöffnet;
                     do
                     {
                         evh = evhPriv;
                         System.EventHandler evhTemp = (System.EventHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.w, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SchnittstelleErfolgreichGeöffnet, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -3448,24 +3449,24 @@ namespace EASYBus
                 add
                 {
                     System.EventHandler evh;
-                    System.EventHandler evhPriv = this.x;
+                    System.EventHandler evhPriv = this.priv_evh_SchnittstelleWurdeEntfernt;
                     do
                     {
                         evh = evhPriv;
                         System.EventHandler evhTemp = (System.EventHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.x, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SchnittstelleWurdeEntfernt, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     System.EventHandler evh;
-                    System.EventHandler evhPriv = this.x;
+                    System.EventHandler evhPriv = this.priv_evh_SchnittstelleWurdeEntfernt;
                     do
                     {
                         evh = evhPriv;
                         System.EventHandler evhTemp = (System.EventHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.x, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SchnittstelleWurdeEntfernt, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -3480,24 +3481,24 @@ namespace EASYBus
                 add
                 {
                     System.EventHandler evh;
-                    System.EventHandler evhPriv = this.y;
+                    System.EventHandler evhPriv = this.priv_evh_SchnittstelleErfolgreichHinzugefügt;
                     do
                     {
                         evh = evhPriv;
                         System.EventHandler evhTemp = (System.EventHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.y, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SchnittstelleErfolgreichHinzugefügt, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     System.EventHandler evh;
-                    System.EventHandler evhPriv = this.y;
+                    System.EventHandler evhPriv = this.priv_evh_SchnittstelleErfolgreichHinzugefügt;
                     do
                     {
                         evh = evhPriv;
                         System.EventHandler evhTemp = (System.EventHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.y, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_SchnittstelleErfolgreichHinzugefügt, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -3514,24 +3515,24 @@ namespace EASYBus
                 add
                 {
                     HintergrundProzesse.EASYBusFunctionReturnHandler evh;
-                    HintergrundProzesse.EASYBusFunctionReturnHandler evhPriv = this.z;
+                    HintergrundProzesse.EASYBusFunctionReturnHandler evhPriv = this.priv_evh_EASYBusFunktionBeendet;
                     do
                     {
                         evh = evhPriv;
                         HintergrundProzesse.EASYBusFunctionReturnHandler evhTemp = (HintergrundProzesse.EASYBusFunctionReturnHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.z, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_EASYBusFunktionBeendet, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     HintergrundProzesse.EASYBusFunctionReturnHandler evh;
-                    HintergrundProzesse.EASYBusFunctionReturnHandler evhPriv = this.z;
+                    HintergrundProzesse.EASYBusFunctionReturnHandler evhPriv = this.priv_evh_EASYBusFunktionBeendet;
                     do
                     {
                         evh = evhPriv;
                         HintergrundProzesse.EASYBusFunctionReturnHandler evhTemp = (HintergrundProzesse.EASYBusFunctionReturnHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.z, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_EASYBusFunktionBeendet, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
@@ -3548,24 +3549,24 @@ namespace EASYBus
                 add
                 {
                     HintergrundProzesse.EASYBusMessageOverflowReturnHandler evh;
-                    HintergrundProzesse.EASYBusMessageOverflowReturnHandler evhPriv = this.aa;
+                    HintergrundProzesse.EASYBusMessageOverflowReturnHandler evhPriv = this.priv_evh_MessageOverflow;
                     do
                     {
                         evh = evhPriv;
                         HintergrundProzesse.EASYBusMessageOverflowReturnHandler evhTemp = (HintergrundProzesse.EASYBusMessageOverflowReturnHandler)System.Delegate.Combine(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.aa, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_MessageOverflow, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }
                 remove
                 {
                     HintergrundProzesse.EASYBusMessageOverflowReturnHandler evh;
-                    HintergrundProzesse.EASYBusMessageOverflowReturnHandler evhPriv = this.aa;
+                    HintergrundProzesse.EASYBusMessageOverflowReturnHandler evhPriv = this.priv_evh_MessageOverflow;
                     do
                     {
                         evh = evhPriv;
                         HintergrundProzesse.EASYBusMessageOverflowReturnHandler evhTemp = (HintergrundProzesse.EASYBusMessageOverflowReturnHandler)Delegate.Remove(evh, value);
-                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.aa, evhTemp, evh);
+                        evhPriv = System.Threading.Interlocked.CompareExchange(ref this.priv_evh_MessageOverflow, evhTemp, evh);
                     }
                     while (!ReferenceEquals(evhPriv, evh));
                 }

@@ -1311,7 +1311,7 @@ namespace PelmeLia
             [UnmanagedFunctionPointer(CallingConvention.StdCall)]
             private delegate int EASYBus_ReadID(short IndexNummer);
 
-            private bool _b_PortNichtBereit = false;
+            private bool _b_PortGeöffnet = false;
 
             private IntPtr privIntPtrDLLHandle;
             private EASYBus_OpenCom OpenCom;
@@ -1875,7 +1875,7 @@ namespace PelmeLia
                                 //Wartezeit
                                 System.Threading.Thread.Sleep(5000);
 
-                                this._b_PortNichtBereit =true ;
+                                this._b_PortGeöffnet =true ;
 
                                 if (this.evh_SchnittstelleErfolgreichGeöffnet != null)
                                 {
@@ -2247,7 +2247,7 @@ namespace PelmeLia
                                 e.Result=this.priv_i16_ErrorCode;
                                 this.priv_SchnittstellenStatus=KanalBeschreibung.KanalBeschreibung.Schnittstelle.Status.Gestoppt;
                                 this.ProgressChanged(null,null);
-                                this._b_PortNichtBereit = false;
+                                this._b_PortGeöffnet = false;
                                 break;
                             }
                             catch (Exception expException)
@@ -2272,7 +2272,7 @@ namespace PelmeLia
                                     FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), System.Reflection.MethodInfo.GetCurrentMethod(), expException2);
 
                                 }
-                                this._b_PortNichtBereit = false;
+                                this._b_PortGeöffnet = false;
                                 // After an exception while the port was open, the port is closed,
                                 // the DLL released, and the outer loop reopens it.
                                 continue;
@@ -2683,7 +2683,7 @@ namespace PelmeLia
 				short in_i16_Adresse,
 				short in_i16_KanalNummer,
 				decimal in_dec_SerienNummer,
-                String in_str_in_str_Identifikation,
+                String in_str_Identifikation,
                 String in_str_ÜbergabeString,
 				EASYBus_Funktion in_EASYBusFunktion,
 				long in_i64_FehlerMeldung,
@@ -2697,7 +2697,7 @@ namespace PelmeLia
                 : base(in_str_SchnittstellenBezeichnung,
                 in_dec_SerienNummer,
                 in_i64_FehlerMeldung,
-                in_str_in_str_Identifikation,
+                in_str_Identifikation,
                 in_i16_KanalNummer,
                 in_ÜbertragungsDauer,
                 in_Messzeitpunkt,
@@ -2709,7 +2709,7 @@ namespace PelmeLia
                 in_i16_KanalNummer,
                 null,
                 in_dec_SerienNummer,
-                in_str_in_str_Identifikation,
+                in_str_Identifikation,
                 in_str_ÜbergabeString,
                 in_EASYBusFunktion,
                 in_i64_FehlerMeldung,
@@ -2732,7 +2732,7 @@ namespace PelmeLia
                 short in_i16_KanalNummer,
                 String in_str_GeräteType,
                 decimal in_dec_SerienNummer,
-                String in_str_in_str_Identifikation,
+                String in_str_Identifikation,
                 EASYBus_Funktion in_EASYBusFunktion,
                 long in_i64_FehlerMeldung,
                 double in_dbl_FloatWert,
@@ -2745,7 +2745,7 @@ namespace PelmeLia
                 : base(in_str_SchnittstellenBezeichnung,
                 in_dec_SerienNummer,
                 in_i64_FehlerMeldung,
-                in_str_in_str_Identifikation,
+                in_str_Identifikation,
                 in_i16_KanalNummer,
                 in_ÜbertragungsDauer,
                 in_Messzeitpunkt,
@@ -2757,7 +2757,7 @@ namespace PelmeLia
                 in_i16_KanalNummer,
                 in_str_GeräteType,
                 in_dec_SerienNummer,
-                in_str_in_str_Identifikation,
+                in_str_Identifikation,
                 null,
                 in_EASYBusFunktion,
                 in_i64_FehlerMeldung,
@@ -2779,7 +2779,7 @@ namespace PelmeLia
                 short in_i16_Adresse,
                 short in_i16_KanalNummer,
                 decimal in_dec_SerienNummer,
-                String in_str_in_str_Identifikation,
+                String in_str_Identifikation,
                 EASYBus_Funktion in_EASYBusFunktion,
                 long in_i64_FehlerMeldung,
                 double in_dbl_FloatWert,
@@ -2792,7 +2792,7 @@ namespace PelmeLia
                 : base(in_str_SchnittstellenBezeichnung,
                 in_dec_SerienNummer,
                 in_i64_FehlerMeldung,
-                in_str_in_str_Identifikation,
+                in_str_Identifikation,
                 in_i16_KanalNummer,
                 in_ÜbertragungsDauer,
                 in_Messzeitpunkt,
@@ -2804,7 +2804,7 @@ namespace PelmeLia
                 in_i16_KanalNummer,
                 null,
                 in_dec_SerienNummer,
-                in_str_in_str_Identifikation,
+                in_str_Identifikation,
                 null,
                 in_EASYBusFunktion,
                 in_i64_FehlerMeldung,
@@ -2823,7 +2823,7 @@ namespace PelmeLia
                 short in_i16_KanalNummer,
                 String in_str_GeräteType,
                 decimal in_dec_SerienNummer,
-                String in_str_in_str_Identifikation,
+                String in_str_Identifikation,
                 String in_str_ÜbergabeString,
                 EASYBus_Funktion in_EASYBusFunktion,
                 long in_i64_FehlerMeldung,
@@ -2837,7 +2837,7 @@ namespace PelmeLia
                 : base(in_str_SchnittstellenBezeichnung,
                 in_dec_SerienNummer,
                 in_i64_FehlerMeldung,
-                in_str_in_str_Identifikation,
+                in_str_Identifikation,
                 in_i16_KanalNummer,
                 in_ÜbertragungsDauer,
                 in_Messzeitpunkt,
@@ -2849,7 +2849,7 @@ namespace PelmeLia
                 in_i16_KanalNummer,
                 in_str_GeräteType,
                 in_dec_SerienNummer,
-                in_str_in_str_Identifikation,
+                in_str_Identifikation,
                 in_str_ÜbergabeString,
                 in_EASYBusFunktion,
                 in_i64_FehlerMeldung,
@@ -2872,7 +2872,7 @@ namespace PelmeLia
                 short in_i16_KanalNummer,
                 String in_str_GeräteType,
                 decimal in_dec_SerienNummer,
-                String in_str_in_str_Identifikation,
+                String in_str_Identifikation,
                 String in_str_ÜbergabeString,
                 EASYBus_Funktion in_EASYBusFunktion,
                 long in_i64_FehlerMeldung,
