@@ -103,11 +103,11 @@ namespace EASYBus
             {
                 object Wert = null;
                 bool SendEvent = true;
-                bool EASYBusFlag = true;
+                bool Lesen = true;
                 // These defaults are what goes out for a command that no case handles. The default
                 // branch logs it, and the event still fires with type AnzeigeWert and Wert null.
                 WerteTypen.WerteTyp Typ = WerteTypen.WerteTyp.AnzeigeWert;
-                short? KanalNummer = null;
+                short? DezimalPunktPosition = null;
 
                 switch (e.EASYBusFunktion)
                 {
@@ -131,10 +131,10 @@ namespace EASYBus
                     case EASYBus_Funktion.AltitudeSetzen:
                         // Every "Setzen" command is listed here. A new set command must be added
                         // here as well, or its result is reported as a read.
-                        EASYBusFlag = false;
+                        Lesen = false;
                         break;
                     default:
-                        EASYBusFlag = true;
+                        Lesen = true;
                         break;
                 }
 
@@ -153,9 +153,9 @@ namespace EASYBus
                             {
                                 Wert = e.FloatValue;
                                 // Convert.ToInt16 throws if the value does not fit -32768..32767.
-                                // The inner catch then leaves Wert already set and KanalNummer
+                                // The inner catch then leaves Wert already set and DezimalPunktPosition
                                 // null, and the event is still sent.
-                                KanalNummer = Convert.ToInt16(e.IntegerValue);
+                                DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -177,7 +177,7 @@ namespace EASYBus
                             if ((e.FehlerMeldung == 0) || (e.FehlerMeldung == 44))
                             {
                                 Wert = e.FloatValue;
-                                KanalNummer = Convert.ToInt16(e.IntegerValue);
+                                DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -198,7 +198,7 @@ namespace EASYBus
                             if ((e.FehlerMeldung == 0) || (e.FehlerMeldung == 44))
                             {
                                 Wert = e.FloatValue;
-                                KanalNummer = Convert.ToInt16(e.IntegerValue);
+                                DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -218,7 +218,7 @@ namespace EASYBus
                             Typ = WerteTypen.WerteTyp.AlarmVerzögerung;
                             if ((e.FehlerMeldung == 0) || (e.FehlerMeldung == 44))
                             {
-                                // The alarm delay uses only FloatValue, so KanalNummer stays null
+                                // The alarm delay uses only FloatValue, so DezimalPunktPosition stays null
                                 // for this type.
                                 Wert = e.FloatValue;
                             }
@@ -253,7 +253,7 @@ namespace EASYBus
                             if ((e.FehlerMeldung == 0) || (e.FehlerMeldung == 44))
                             {
                                 Wert = e.FloatValue;
-                                KanalNummer = Convert.ToInt16(e.IntegerValue);
+                                DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -274,7 +274,7 @@ namespace EASYBus
                             if ((e.FehlerMeldung == 0) || (e.FehlerMeldung == 44))
                             {
                                 Wert = e.FloatValue;
-                                KanalNummer = Convert.ToInt16(e.IntegerValue);
+                                DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -336,7 +336,7 @@ namespace EASYBus
                             if ((e.FehlerMeldung == 0) || (e.FehlerMeldung == 44))
                             {
                                 Wert = e.FloatValue;
-                                KanalNummer = Convert.ToInt16(e.IntegerValue);
+                                DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -356,7 +356,7 @@ namespace EASYBus
                             if ((e.FehlerMeldung == 0) || (e.FehlerMeldung == 44))
                             {
                                 Wert = e.FloatValue;
-                                KanalNummer = Convert.ToInt16(e.IntegerValue);
+                                DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -428,7 +428,7 @@ namespace EASYBus
                             // order relative to other results. The last argument tells them
                             // whether the result came from a read (true) or from one of the
                             // "Setzen" commands (false).
-                            KommunikationShared.ÜbertragungEventArgs WertArgs = new KommunikationShared.ÜbertragungEventArgs(this.SchnittstellenName, e.SerienNummer, e.Identifikation, e.KanalNummer, Typ, Wert, KanalNummer, e.StatusMeldung, e.FehlerMeldung, e.Übertragungsdauer, e.Zeitpunkt, -1.0, this.GetType(), EASYBusFlag);
+                            KommunikationShared.ÜbertragungEventArgs WertArgs = new KommunikationShared.ÜbertragungEventArgs(this.SchnittstellenName, e.SerienNummer, e.Identifikation, e.KanalNummer, Typ, Wert, DezimalPunktPosition, e.StatusMeldung, e.FehlerMeldung, e.Übertragungsdauer, e.Zeitpunkt, -1.0, this.GetType(), Lesen);
                             foreach (KommunikationShared.ÜbertragungEventHandler Empfänger in evh_WertAngekommen.GetInvocationList())
                             {
                                 Empfänger.BeginInvoke(this, WertArgs, null, null);

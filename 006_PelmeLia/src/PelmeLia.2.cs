@@ -521,13 +521,13 @@ namespace PelmeLia
 
                 object obj_Value = null;
 
-                bool b_EvhOK = true;
+                bool b_Lesen = true;
 
                 WerteTyp eWerteTyp = WerteTyp.Displaywert;
 
                 bool b_FktOK = true;
 
-                Int16? int16_MisAnzeUnit = null;
+                Int16? i16_DezimalPunktPosition = null;
                 #endregion
 
                 // Thread-Evaluierung
@@ -554,12 +554,12 @@ namespace PelmeLia
                         // Results of set functions are still forwarded, but with the last
                         // constructor argument false, so listeners can tell a confirmed write
                         // apart from a fresh read.
-                        b_EvhOK = false;
+                        b_Lesen = false;
                         break;
 
                     default:
                         // Bei allen anderen Funktionen soll das Event auch feuern .. 
-                        b_EvhOK = true;
+                        b_Lesen = true;
                         break;
                 }
 
@@ -581,12 +581,12 @@ namespace PelmeLia
                             if (e.FehlerMeldung == 0 || e.FehlerMeldung == 44)
                             {
                                 obj_Value = e.FloatValue;
-                                // The integer part of the answer is kept as the unit or kind code.
-                                // Convert.ToInt16 throws OverflowException if the value lies
-                                // outside -32768..32767; the inner catch then reports the error,
-                                // and obj_Value has already been set, so the event still fires
-                                // without a unit.
-                                int16_MisAnzeUnit = (Int16)(Convert.ToInt16(e.IntegerValue));
+                                // The integer part of the answer is kept as the decimal point
+                                // position. Convert.ToInt16 throws OverflowException if the value
+                                // lies outside -32768..32767; the inner catch then reports the
+                                // error, and obj_Value has already been set, so the event still
+                                // fires without a decimal point position.
+                                i16_DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -608,7 +608,7 @@ namespace PelmeLia
                             if (e.FehlerMeldung == 0 || e.FehlerMeldung == 44)
                             {
                                 obj_Value = e.FloatValue;
-                                int16_MisAnzeUnit = (Int16)(Convert.ToInt16(e.IntegerValue));
+                                i16_DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -630,7 +630,7 @@ namespace PelmeLia
                             if (e.FehlerMeldung == 0 || e.FehlerMeldung == 44)
                             {
                                 obj_Value = e.FloatValue;
-                                int16_MisAnzeUnit = (Int16)(Convert.ToInt16(e.IntegerValue));
+                                i16_DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -675,7 +675,7 @@ namespace PelmeLia
                             if (e.FehlerMeldung == 0 || e.FehlerMeldung == 44)
                             {
                                 obj_Value = e.FloatValue;
-                                int16_MisAnzeUnit = (Int16)(Convert.ToInt16(e.IntegerValue));
+                                i16_DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -697,7 +697,7 @@ namespace PelmeLia
                             if (e.FehlerMeldung == 0 || e.FehlerMeldung == 44)
                             {
                                 obj_Value = e.FloatValue;
-                                int16_MisAnzeUnit = (Int16)(Convert.ToInt16(e.IntegerValue));
+                                i16_DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -763,7 +763,7 @@ namespace PelmeLia
                             if (e.FehlerMeldung == 0 || e.FehlerMeldung == 44)
                             {
                                 obj_Value = e.FloatValue;
-                                int16_MisAnzeUnit = (Int16)(Convert.ToInt16(e.IntegerValue));
+                                i16_DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -784,7 +784,7 @@ namespace PelmeLia
                             if (e.FehlerMeldung == 0 || e.FehlerMeldung == 44)
                             {
                                 obj_Value = e.FloatValue;
-                                int16_MisAnzeUnit = (Int16)(Convert.ToInt16(e.IntegerValue));
+                                i16_DezimalPunktPosition = Convert.ToInt16(e.IntegerValue);
                             }
                             else
                             {
@@ -864,13 +864,13 @@ namespace PelmeLia
                             // Results whose serial number has all bits of the mask 150994944 set
                             // are never forwarded; a serial number matching only part of the mask
                             // still passes through.
-                            if (((long)e.SerienNummer & 150994944) != (int)150994944)
+                            if (((long)e.SerienNummer & 150994944) != 150994944)
                             {
                                 // BeginInvoke runs the handler on a thread-pool thread and returns
                                 // at once. It only works for a delegate with exactly one target,
                                 // so each subscriber is started on its own. The -1d sits in a
                                 // value slot whose meaning is fixed by ÜbertragungEventArgs.
-                                ÜbertragungEventArgs WertArgs = new ÜbertragungEventArgs(this.SchnittstellenName, (long)e.SerienNummer, e.Identifikation, e.KanalNummer, eWerteTyp, obj_Value, int16_MisAnzeUnit, e.StatusMeldung, (long)e.FehlerMeldung, e.Übertragungsdauer, e.Zeitpunkt, -1d, this.GetType(), b_EvhOK);
+                                ÜbertragungEventArgs WertArgs = new ÜbertragungEventArgs(this.SchnittstellenName, (long)e.SerienNummer, e.Identifikation, e.KanalNummer, eWerteTyp, obj_Value, i16_DezimalPunktPosition, e.StatusMeldung, (long)e.FehlerMeldung, e.Übertragungsdauer, e.Zeitpunkt, -1d, this.GetType(), b_Lesen);
                                 foreach (ÜbertragungEventHandler Empfänger in this.evh_WertAngekommen.GetInvocationList())
                                 {
                                     Empfänger.BeginInvoke(this, WertArgs, null, null);
