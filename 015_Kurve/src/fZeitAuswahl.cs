@@ -404,7 +404,7 @@ namespace Kurve
 		}
 		#endregion
 		#region Events
-		private void EventsRegistrieren(bool in_b_WahrOderFalsch)
+		private void EventsRegistrieren(bool in_b_Registrieren)
 		{
 		}
 

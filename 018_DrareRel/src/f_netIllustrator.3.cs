@@ -105,7 +105,7 @@ namespace DrareRel
 						IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(tstb_DatensammlerIPAdresse.Text), int.Parse(tstb_DatensammlerPortNummer.Text));
 
 						// Verbindung zum Server trennen
-						Form1_evh_VerbindungGetrennt(null, new NetzwerkVerbindungShared.VerbindungEventArgs(endPoint, DateTime.UtcNow));
+						Netzwerk_evh_VerbindungGetrennt(null, new NetzwerkVerbindungShared.VerbindungEventArgs(endPoint, DateTime.UtcNow));
 						mi = new MethodInvoker(delegate()
 						{
 							if (!tssl_StatusMessage.Visible)
@@ -139,7 +139,7 @@ namespace DrareRel
 							  String.Format(Lokalisierung.Properties.Resources.MeldungsTexte_EsKonnteKeineVerbindungZuXHergestelltWerden, in_IP_AdresseDesDatenbankServers));
 
 							// Verbindung zum Server trennen
-							Form1_evh_VerbindungGetrennt(null, new NetzwerkVerbindungShared.VerbindungEventArgs(new IPEndPoint(IPAddress.Parse(tstb_DatensammlerIPAdresse.Text), int.Parse(tstb_DatensammlerPortNummer.Text)), DateTime.UtcNow));
+							Netzwerk_evh_VerbindungGetrennt(null, new NetzwerkVerbindungShared.VerbindungEventArgs(new IPEndPoint(IPAddress.Parse(tstb_DatensammlerIPAdresse.Text), int.Parse(tstb_DatensammlerPortNummer.Text)), DateTime.UtcNow));
 							break;
 						}
 
@@ -202,15 +202,15 @@ namespace DrareRel
 		/// <summary>
 		/// Aktiviert den Empfang von Daten von Netzwerkelementen
 		/// </summary>
-		private void RegisterSendEvents(bool _b_WahrOderFalsch)
+		private void RegisterSendEvents(bool in_b_Registrieren)
 		{
-			if (_b_WahrOderFalsch)
+			if (in_b_Registrieren)
 			{
 				if (!priv_b_EventsRegistriert)
 				{
-					NetzwerkPlugins[0].evh_NetzwerkDatenAngekommen += new NetzwerkVerbindungShared.NetzwerkDatenEventHandler(Form1_evh_NetzwerkDatenAngekommen);
-					NetzwerkPlugins[0].evh_VerbindungGetrennt += new NetzwerkVerbindungShared.BestehendeVerbindungGetrenntEventHandler(Form1_evh_VerbindungGetrennt);
-					NetzwerkPlugins[0].evh_VerbindungHergestellt += new NetzwerkVerbindungShared.NeueVerbindungHergestelltEventHandler(Form1_evh_VerbindungHergestellt);
+					NetzwerkPlugins[0].evh_NetzwerkDatenAngekommen += new NetzwerkVerbindungShared.NetzwerkDatenEventHandler(Netzwerk_evh_NetzwerkDatenAngekommen);
+					NetzwerkPlugins[0].evh_VerbindungGetrennt += new NetzwerkVerbindungShared.BestehendeVerbindungGetrenntEventHandler(Netzwerk_evh_VerbindungGetrennt);
+					NetzwerkPlugins[0].evh_VerbindungHergestellt += new NetzwerkVerbindungShared.NeueVerbindungHergestelltEventHandler(Netzwerk_evh_VerbindungHergestellt);
 					priv_b_EventsRegistriert = true;
 				}
 			}
@@ -218,9 +218,9 @@ namespace DrareRel
 			{
 				if (priv_b_EventsRegistriert)
 				{
-					NetzwerkPlugins[0].evh_NetzwerkDatenAngekommen -= new NetzwerkVerbindungShared.NetzwerkDatenEventHandler(Form1_evh_NetzwerkDatenAngekommen);
-					NetzwerkPlugins[0].evh_VerbindungGetrennt -= new NetzwerkVerbindungShared.BestehendeVerbindungGetrenntEventHandler(Form1_evh_VerbindungGetrennt);
-					NetzwerkPlugins[0].evh_VerbindungHergestellt -= new NetzwerkVerbindungShared.NeueVerbindungHergestelltEventHandler(Form1_evh_VerbindungHergestellt);
+					NetzwerkPlugins[0].evh_NetzwerkDatenAngekommen -= new NetzwerkVerbindungShared.NetzwerkDatenEventHandler(Netzwerk_evh_NetzwerkDatenAngekommen);
+					NetzwerkPlugins[0].evh_VerbindungGetrennt -= new NetzwerkVerbindungShared.BestehendeVerbindungGetrenntEventHandler(Netzwerk_evh_VerbindungGetrennt);
+					NetzwerkPlugins[0].evh_VerbindungHergestellt -= new NetzwerkVerbindungShared.NeueVerbindungHergestelltEventHandler(Netzwerk_evh_VerbindungHergestellt);
 					priv_b_EventsRegistriert = false;
 				}
 			}
@@ -236,7 +236,7 @@ namespace DrareRel
 		#endregion
 
 		#region Event-Handler
-		private void Form1_evh_VerbindungHergestellt(object sender, NetzwerkVerbindungShared.VerbindungEventArgs e)
+		private void Netzwerk_evh_VerbindungHergestellt(object sender, NetzwerkVerbindungShared.VerbindungEventArgs e)
 		{
 		}
 
@@ -321,7 +321,7 @@ namespace DrareRel
 				mi.Invoke();
 		}
 
-		private void Form1_evh_VerbindungGetrennt(object sender, NetzwerkVerbindungShared.VerbindungEventArgs e)
+		private void Netzwerk_evh_VerbindungGetrennt(object sender, NetzwerkVerbindungShared.VerbindungEventArgs e)
 		{
 			string str_IP = e.EndPoint.ToString();
 			str_IP = str_IP.Remove(str_IP.IndexOf(":"));

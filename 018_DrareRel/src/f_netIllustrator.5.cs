@@ -18,7 +18,7 @@ using System.Threading;
 using System.Reflection;
 
 
-#region MyRegion
+#region Using
 
 using Serialisierung;
 using KanalBeschreibung;

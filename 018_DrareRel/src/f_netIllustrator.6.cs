@@ -18,7 +18,7 @@ namespace DrareRel
 {
 	public partial class f_netIllustrator : Form
 	{
-		private void Form1_evh_NetzwerkDatenAngekommen(object sender, NetzwerkDatenEventArgs e)
+		private void Netzwerk_evh_NetzwerkDatenAngekommen(object sender, NetzwerkDatenEventArgs e)
 		{
 			bool kommandoProtokollieren;
 			try

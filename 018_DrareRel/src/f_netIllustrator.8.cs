@@ -202,7 +202,7 @@ namespace DrareRel
             NeuesAnsichtFensterErstellen();
         }
 
-        private void tsmi_BaumStrukturAusblenden_CheckedChanged(object sender, EventArgs e)
+        private void tsmi_BaumStrukturAnzeigen_CheckedChanged(object sender, EventArgs e)
         {
             uc_BaumStruktur1.Visible = splitter1.Visible = tsmi_BaumStrukturAnzeigen.Checked;
         }

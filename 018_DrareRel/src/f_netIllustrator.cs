@@ -344,7 +344,7 @@ namespace DrareRel
 			this.tsmi_BaumStrukturAnzeigen.Name = "tsmi_BaumStrukturAnzeigen";
 			this.tsmi_BaumStrukturAnzeigen.Size = new System.Drawing.Size(219, 22);
 			this.tsmi_BaumStrukturAnzeigen.Text = "tsmi_BaumStrukturAnzeigen";
-			this.tsmi_BaumStrukturAnzeigen.CheckedChanged += new System.EventHandler(this.tsmi_BaumStrukturAusblenden_CheckedChanged);
+			this.tsmi_BaumStrukturAnzeigen.CheckedChanged += new System.EventHandler(this.tsmi_BaumStrukturAnzeigen_CheckedChanged);
 			// 
 			// tsmi_StatusAnzeigen
 			// 
