@@ -896,7 +896,7 @@ namespace EASYBus
         {
             // Melde ein Overflow, dieses wird Asynchron ausgegeben
             if (evh_MeldungAusgeben != null)
-                evh_MeldungAusgeben.BeginInvoke(this, new MeldungenEventArgs(100000011, new object[] { string.Format("COM{0}", e.ComPortNummer), e.AnzahlDerVorhandenenBefehle },
+                evh_MeldungAusgeben.BeginInvoke(this, new MeldungenEventArgs((long)Lokalisierung.Lokalisierung.FehlerMeldungen._enum.BefehlsPufferÜbergelaufen, new object[] { string.Format("COM{0}", e.ComPortNummer), e.AnzahlDerVorhandenenBefehle },
                     ArtDerMeldung.Warnung, string.Format("COM{0}", e.ComPortNummer)), null, null);
 
             // Entferne 200 Befehle die sich in diesem Languffenden Prozess befinden

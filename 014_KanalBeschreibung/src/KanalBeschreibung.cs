@@ -131,7 +131,7 @@ namespace KanalBeschreibung
             public void Setzen(Nullable<Double> in_dbl_AnzeigeWert, Int64 in_i64_FehlerCode)
             {
                 base.FehlerCode = in_i64_FehlerCode;
-                if ((in_dbl_AnzeigeWert == null) || (in_i64_FehlerCode == 38))
+                if ((in_dbl_AnzeigeWert == null) || (in_i64_FehlerCode == (long)Lokalisierung.Lokalisierung.FehlerMeldungen._enum.FunktionWirdNichtUnterstützt))
                 {
                     this.WirdNichtUnterstützt = true;
                 }
@@ -1687,12 +1687,12 @@ namespace KanalBeschreibung
                             if ((this.priv_BerechneterWert > base.AnzeigeBereichMaxWert))
                             {
                                 base.WertSetzen(WerteTypen.WerteTyp.eStatuscode, _dt_CurrentTime, 
-                                                Convert.ToInt64(Lokalisierung.Lokalisierung.SystemStatus.SytemStatusÜberMessBereich), 0,true);
+                                                Lokalisierung.Lokalisierung.SystemStatus.SytemStatusÜberMessBereich, 0,true);
                             }
                             if ((this.priv_BerechneterWert < base.AnzeigeBereichMinWert))
                             {
                                 base.WertSetzen(WerteTypen.WerteTyp.eStatuscode, _dt_CurrentTime, 
-                                                Convert.ToInt64(Lokalisierung.Lokalisierung.SystemStatus.SytemStatusUnterMessBereich), 0, true);
+                                                Lokalisierung.Lokalisierung.SystemStatus.SytemStatusUnterMessBereich, 0, true);
                             }
                         }
 
@@ -1701,12 +1701,12 @@ namespace KanalBeschreibung
                             if ((this.priv_BerechneterWert > base.AlarmMaxWert))
                             {
                                 base.WertSetzen(WerteTypen.WerteTyp.eStatuscode, _dt_CurrentTime,
-                                                Convert.ToInt64(Lokalisierung.Lokalisierung.SystemStatus.SystemStatusÜberMaxAlarm), 0, true);
+                                                Lokalisierung.Lokalisierung.SystemStatus.SystemStatusÜberMaxAlarm, 0, true);
                             }
                             if ((this.priv_BerechneterWert < base.AlarmMinWert))
                             {
                                 base.WertSetzen(WerteTypen.WerteTyp.eStatuscode, _dt_CurrentTime,
-                                                Convert.ToInt64(Lokalisierung.Lokalisierung.SystemStatus.SystemStatusUnterMinAlarm), 0, true);
+                                                Lokalisierung.Lokalisierung.SystemStatus.SystemStatusUnterMinAlarm, 0, true);
                             }
                         }
                     }

@@ -476,7 +476,7 @@ namespace DrareRel
                             {
                                 if (fSchKo.Schnittstelle.SchnittstellenStatus == KanalBeschreibung.KanalBeschreibung.Schnittstelle.Status.Modulsuche_Gestartet)
                                 {
-                                    if (in_i64_FehlerCode == 23)
+                                    if (in_i64_FehlerCode == (long)Lokalisierung.Lokalisierung.FehlerMeldungen._enum.KeinModulAnDieserAdresse)
                                     {
                                         Lokalisierung.Lokalisierung.FehlerMeldungen.GetText(in_i64_FehlerCode);
                                     }

@@ -602,8 +602,8 @@ namespace TachoAnzeige
                                 // Bit 0x0001 marks a max alarm and bit 0x0002 a min alarm, so a
                                 // status code of 3 sets both. Any non-zero status code lights the
                                 // warning triangle.
-                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & 0x0001) > 0) b_AlarmMax = true;
-                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & 0x0002) > 0) b_AlarmMin = true;
+                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & Lokalisierung.Lokalisierung.SystemStatus.SystemStatusÜberMaxAlarm) > 0) b_AlarmMax = true;
+                                if (priv_b_AlarmMeldungAktiv && (i64_StatusCode & Lokalisierung.Lokalisierung.SystemStatus.SystemStatusUnterMinAlarm) > 0) b_AlarmMin = true;
                                 if (priv_dt_StartZeit == null)
                                     priv_dt_StartZeit = dt_Zeit;
                                 if (in_Anzeige != null)

@@ -2537,7 +2537,7 @@ namespace uiModulBaumStruktur {
                                         {
                                             // Falls keine Einheit gefunden wird und ein Fehler vorhanden ist, wird das Fehlersymbol benutzt
                                             if (_k_Kanal.FehlerCode(WerteTypen.WerteTyp.Skalierung) != 0
-                                                && _k_Kanal.FehlerCode(WerteTypen.WerteTyp.Skalierung) != 38)
+                                                && _k_Kanal.FehlerCode(WerteTypen.WerteTyp.Skalierung) != (long)Lokalisierung.Lokalisierung.FehlerMeldungen._enum.FunktionWirdNichtUnterstützt)
                                             {
                                                 _i_Symbol = Lokalisierung.Lokalisierung.Images.Beschreibung.Fehler;
                                             }
