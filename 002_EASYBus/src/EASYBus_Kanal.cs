@@ -146,7 +146,7 @@ namespace EASYBus
         ///   Kleinste Messrate
         /// </summary>
         public static TimeSpan KleinsteMessrate
-        {get{TimeSpan ts = new TimeSpan(0, 0, 0, 0, 500);return ts;}}
+        {get{return new TimeSpan(0, 0, 0, 0, 500);}}
     }
 
     #endregion
@@ -287,8 +287,7 @@ namespace EASYBus
             lSerienNummer -= in_i16_ZuSubtrahierenderWert;
             // Reading back as hex can overflow Int32 if the decimal result has more than eight
             // digits or leaves the Int32 range.
-            var iErg = Convert.ToInt32(lSerienNummer.ToString(), 16);
-            return iErg;
+            return Convert.ToInt32(lSerienNummer.ToString(), 16);
             }
 
         /// <summary>
@@ -303,8 +302,7 @@ namespace EASYBus
             // 2 is 1301, read back as 0x1301.
             var lSerienNummer = Convert.ToInt64(in_i32_SerienNummer.ToString("X"));
             lSerienNummer += in_i16_ZuAddierenderWert;
-            var iErg = Convert.ToInt32(lSerienNummer.ToString(), 16);
-            return iErg;
+            return Convert.ToInt32(lSerienNummer.ToString(), 16);
             }
 
         #endregion

@@ -1062,7 +1062,7 @@ namespace PelmeLia
                                                 }
                                                 // The logger query does not decide whether the
                                                 // module is listed, so its status is discarded.
-                                                this.priv_i16_ErrorCode = (short)0;
+                                                this.priv_i16_ErrorCode = 0;
 
                                                 short i16_MessKanaele = 1;
                                                 Lokalisierung.Lokalisierung.Messarten._enum Messart = 0;

@@ -405,9 +405,7 @@ namespace GrossAnzeige
         /// </summary>
         private int LetzteZeileAusTabelleAbholen(decimal in_dec_SerienNummer, Int16 in_i16_KanalNummer, out DateTime out_dt_Uhrzeit,out double out_dbl_Messwert, out long out_i64_StatusCode ,out long out_i64_FehlerCode)
         {
-            int Ergebnis = -1;
-            Ergebnis = DatenbankVerbindung.LetzteMesswertTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", null, in_dec_SerienNummer, in_i16_KanalNummer, out out_dt_Uhrzeit, out out_dbl_Messwert,out out_i64_StatusCode,out out_i64_FehlerCode);
-            return Ergebnis;
+            return DatenbankVerbindung.LetzteMesswertTabellenZeileLesen("ECtrl_GUI", "ECtrl_GUI", null, in_dec_SerienNummer, in_i16_KanalNummer, out out_dt_Uhrzeit, out out_dbl_Messwert,out out_i64_StatusCode,out out_i64_FehlerCode);
         }
         /// <summary>
         /// Returns the description's error flag, not a success flag. On an exception the name is

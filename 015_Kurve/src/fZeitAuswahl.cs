@@ -684,32 +684,30 @@ namespace Kurve
 		{
 			// Gets at most the first 125 rows in time order. Database errors are not caught here
 			// and reach the caller.
-			DataTable temp = priv_DatenBankVerbindung.GebundeneDatenTabelle("ECtrl_GUI", "ECtrl_GUI",
+			return priv_DatenBankVerbindung.GebundeneDatenTabelle("ECtrl_GUI", "ECtrl_GUI",
 																			string.
 																				Format(
 																					   @"SELECT * FROM ""ID: {0:00000000} CH: {1:0000} Messdaten"" ORDER BY ""Zeit"" LIMIT 125",
 																					   in_dec_SerienNummer,
 																					   in_i16_KanalNummer));
-			return temp;
 		}
 
 		private DataTable Datenbank_DatenTabelleAusDatenbankAbholen(decimal in_dec_SerienNummer, short in_i16_KanalNummer, DateTime in_dt_StartZeitpunkt)
 		{
-			DataTable temp = priv_DatenBankVerbindung.GebundeneDatenTabelle("ECtrl_GUI", "ECtrl_GUI",
+			return priv_DatenBankVerbindung.GebundeneDatenTabelle("ECtrl_GUI", "ECtrl_GUI",
 																			string.
 																				Format(
 																					   @"SELECT * FROM ""ID: {0:00000000} CH: {1:0000} Messdaten"" WHERE ""Zeit"" > {2} ORDER BY ""Zeit"" LIMIT 125",
 																					   in_dec_SerienNummer,
 																					   in_i16_KanalNummer,
 																					   in_dt_StartZeitpunkt.ToOADate().ToString(CultureInfo.InvariantCulture)));
-			return temp;
 		}
 
 		private DataTable Datenbank_DatenTabelleAusDatenbankAbholen(decimal in_dec_SerienNummer, short in_i16_KanalNummer, DateTime in_dt_StartZeitpunkt, DateTime in_dt_EndZeitpunkt)
 		{
 			// The strict comparisons leave out rows exactly at the start or end time, and this
 			// overload has no row limit.
-			DataTable temp = priv_DatenBankVerbindung.GebundeneDatenTabelle("ECtrl_GUI", "ECtrl_GUI",
+			return priv_DatenBankVerbindung.GebundeneDatenTabelle("ECtrl_GUI", "ECtrl_GUI",
 																			string.
 																				Format(
 																					   @"SELECT * FROM ""ID: {0:00000000} CH: {1:0000} Messdaten"" WHERE ""Zeit"" > {2} AND ""Zeit"" < {3} ORDER BY ""Zeit"""
@@ -717,7 +715,6 @@ namespace Kurve
 																					 , in_i16_KanalNummer
 																					 , in_dt_StartZeitpunkt.ToOADate().ToString(CultureInfo.InvariantCulture)
 																					 , in_dt_EndZeitpunkt.ToOADate().ToString(CultureInfo.InvariantCulture)));
-			return temp;
 		}
 
 

@@ -1203,7 +1203,7 @@ namespace uiModulBaumStruktur {
 
                 if (in_Kanal.VerwendeKanalInAufzeichnung == true)                          // Abfrage für Modulstatus "In Aufzeichnung"
                 {
-                    if (in_Kanal.FehlerCode(WerteTypen.WerteTyp.Messwert) != (long)0)    // Abfrage für Fehlercode
+                    if (in_Kanal.FehlerCode(WerteTypen.WerteTyp.Messwert) != 0)    // Abfrage für Fehlercode
                     {
                         _str_Beschreibung += "\r\n" + "	" + Lokalisierung.Lokalisierung.FehlerMeldungen.GetText(in_Kanal.FehlerCode(WerteTypen.WerteTyp.Messwert));
                     }
