@@ -9,7 +9,7 @@ namespace Gemeinsam
     /// <summary>
     /// BelreDorDB für die Tests, angelegt und beschrieben mit den Methoden des PostgreSQL-Plugins (019)
     /// wie vom Administrator und vom Datensammler; der Server ist DATENBANK_ADRESSE (Vorgabe
-    /// 127.0.0.1), Port DATENBANK_PORT (5432), siehe 019_PostgreSQL/schema/datenbank-starten.sh.
+    /// 127.0.0.1), Port DATENBANK_PORT (5432), siehe PostgreSQL/schema/datenbank-starten.sh.
     /// </summary>
     internal static class TestDatenbank
     {

@@ -1,5 +1,5 @@
 // Stellvertreter für das Zeigerinstrument AquaControls.AquaGauge (die angepasste Fassung mit den
-// deutschen Eigenschaften), das die Tacho-Anzeige (024_TachoAnzeige) verwendet. Nur die Glieder,
+// deutschen Eigenschaften), das die Tacho-Anzeige (TachoAnzeige) verwendet. Nur die Glieder,
 // die 024 aufruft; das Steuerelement zeichnet Skala, Alarmbereich, Zeiger, Wert und Symbole selbst.
 using System;
 using System.Drawing;

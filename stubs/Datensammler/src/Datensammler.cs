@@ -30,7 +30,7 @@ namespace Datensammler
     {
         #region Einstellungen
 
-        // Die Rollen aus 019_PostgreSQL/schema/BelreDorDB.sql: der Administrator legt die Tabellen an,
+        // Die Rollen aus PostgreSQL/schema/BelreDorDB.sql: der Administrator legt die Tabellen an,
         // der Datensammler-Dienst schreibt hinein.
         private const string cstr_Admin = "ECtrl_Admin", cstr_AdminPasswort = "TheAdminPassword";
         private const string cstr_Dienst = "ECtrl_DaSaDi", cstr_DienstPasswort = "TheServicePassword";

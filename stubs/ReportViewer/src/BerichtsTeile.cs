@@ -1,6 +1,6 @@
 // Stellvertreter für ReportParameter, ReportDataSource und ReportPageSettings aus
 // Microsoft.Reporting.WinForms (Microsoft ReportViewer für Windows Forms), nur mit den Teilen, die
-// 004_fBerichtErzeugen und der Stellvertreter-ReportViewer brauchen.
+// f_BerichtErzeugen und der Stellvertreter-ReportViewer brauchen.
 using System.Collections.Specialized;
 using System.Data;
 using System.Drawing.Printing;

@@ -1,5 +1,5 @@
 // Stellvertreter für Microsoft.Reporting.WinForms.LocalReport (Microsoft ReportViewer für Windows Forms),
-// das unter Mono nicht zu haben ist. Nur die Teile, die 004_fBerichtErzeugen aufruft: die
+// das unter Mono nicht zu haben ist. Nur die Teile, die f_BerichtErzeugen aufruft: die
 // Berichtsdefinition (.rdlc) wird gelesen, die Parameter gegen ihre Deklarationen geprüft und mit
 // den Datenquellen für die Anzeige im ReportViewer bereitgehalten.
 using System;

@@ -1,5 +1,5 @@
 // Stellvertreter für Microsoft.Reporting.WinForms.ReportViewer (Microsoft ReportViewer für Windows
-// Forms), das unter Mono nicht zu haben ist. Nur die Teile, die 004_fBerichtErzeugen aufruft. Statt
+// Forms), das unter Mono nicht zu haben ist. Nur die Teile, die f_BerichtErzeugen aufruft. Statt
 // einer gesetzten Seite zeigt dieses schlichte Steuerelement, was der Bericht bekommen hat: den
 // Anzeigenamen, die deklarierten Parameter mit ihren Werten und die Zeilen der Datenquelle seines
 // DataSets mit den Feldern, die der Bericht deklariert.
