@@ -259,10 +259,19 @@ namespace MinMaxStatusÜberwachung
                 // marshal to the UI thread themselves. It also accepts only a single target, so
                 // each subscriber is started on its own. The sender is the boxed new status, not
                 // this control.
-                foreach (EventHandler evh in evh_ÜberwachungsStatusHatSichGeändert.GetInvocationList())
-                {
-                    evh.BeginInvoke(this.priv_i64_ÜberwachungsStatus, e, null, null);
-                }
+                EinzelnAsynchronMelden(evh_ÜberwachungsStatusHatSichGeändert, this.priv_i64_ÜberwachungsStatus, e);
+            }
+        }
+
+        /// <summary>
+        /// Delegate.BeginInvoke accepts only a single target, so each subscriber of in_evh is
+        /// started on its own thread-pool call.
+        /// </summary>
+        private static void EinzelnAsynchronMelden(EventHandler in_evh, object in_Sender, EventArgs e)
+        {
+            foreach (EventHandler evh in in_evh.GetInvocationList())
+            {
+                evh.BeginInvoke(in_Sender, e, null, null);
             }
         }
 
@@ -282,10 +291,7 @@ namespace MinMaxStatusÜberwachung
             {
                 // The sender is the new state as a boxed bool; listeners run asynchronously, as
                 // for the status event.
-                foreach (EventHandler evh in evh_SchaltZustandImNormalfallHatSichGeändert.GetInvocationList())
-                {
-                    evh.BeginInvoke(this.priv_b_SchaltZustandImNormalfall, e, null, null);
-                }
+                EinzelnAsynchronMelden(evh_SchaltZustandImNormalfallHatSichGeändert, this.priv_b_SchaltZustandImNormalfall, e);
             }
         }
 
@@ -305,10 +311,7 @@ namespace MinMaxStatusÜberwachung
             {
                 // The sender is the new state as a boxed bool; listeners run asynchronously, as
                 // for the status event.
-                foreach (EventHandler evh in evh_SchaltZustandImFehlerfallHatSichGeändert.GetInvocationList())
-                {
-                    evh.BeginInvoke(this.priv_b_SchaltZustandImFehlerfall, e, null, null);
-                }
+                EinzelnAsynchronMelden(evh_SchaltZustandImFehlerfallHatSichGeändert, this.priv_b_SchaltZustandImFehlerfall, e);
             }
         }
         #endregion
@@ -450,10 +453,7 @@ namespace MinMaxStatusÜberwachung
                 {
                     // The sender is the live list, not a copy, so listeners see later additions
                     // and removals.
-                    foreach (EventHandler evh in evh_KanalListeHatSichGeändert.GetInvocationList())
-                    {
-                        evh.BeginInvoke(priv_KanalListe, null, null, null);
-                    }
+                    EinzelnAsynchronMelden(evh_KanalListeHatSichGeändert, priv_KanalListe, null);
                 }
             }
             catch (Exception excp)
@@ -477,10 +477,7 @@ namespace MinMaxStatusÜberwachung
                     //Informiere alle das sich die Schaltkanalliste geändert hat.
                     if (evh_KanalListeHatSichGeändert != null)
                     {
-                        foreach (EventHandler evh in evh_KanalListeHatSichGeändert.GetInvocationList())
-                        {
-                            evh.BeginInvoke(priv_KanalListe, null, null, null);
-                        }
+                        EinzelnAsynchronMelden(evh_KanalListeHatSichGeändert, priv_KanalListe, null);
                     }
                     // Leaving the loop is required, because continuing a foreach after Remove on
                     // the same list throws an InvalidOperationException.
