@@ -76,13 +76,14 @@ namespace GUIModulKonfiguration
                         {
                             d_Stunden = Math.Round(24 * d_ESpanTime, 2);
                         }
-                        // x % 0 gives NaN in double arithmetic. This happens when the whole-number
-                        // part of the previous step is zero, and NaN is reset to zero here.
+                        // x % 0 gives NaN in double arithmetic, so where the whole-number part of
+                        // the previous step is zero the value itself is carried on. A NaN is reset
+                        // to zero here.
                         if (double.IsNaN(d_Stunden))
                             d_Stunden = 0;
 
                         i32_Stunden = Convert.ToInt32(Math.Floor(d_Stunden));
-                        d_Minuten = Math.Round(60 * (d_Stunden % i32_Stunden), 2);
+                        d_Minuten = Math.Round(60 * (i32_Stunden > 0 ? d_Stunden % i32_Stunden : d_Stunden), 2);
                         if (double.IsNaN(d_Minuten))
                             d_Minuten = 0;
 
@@ -96,12 +97,12 @@ namespace GUIModulKonfiguration
                         {
                             d_Sekunden = Math.Round(60 * d_ESpanTime, 3);
                         }
-                        d_Sekunden = Math.Round(60 * (d_Minuten % i32_Minuten), 2);
+                        d_Sekunden = Math.Round(60 * (i32_Minuten > 0 ? d_Minuten % i32_Minuten : d_Minuten), 2);
                         if (double.IsNaN(d_Sekunden))
                             d_Sekunden = 0;
 
                         i32_Sekunden = Convert.ToInt32(Math.Floor(d_Sekunden));
-                        d_MillSekunden = Math.Round(1000 * (d_Sekunden % i32_Sekunden), 1);
+                        d_MillSekunden = Math.Round(1000 * (i32_Sekunden > 0 ? d_Sekunden % i32_Sekunden : d_Sekunden), 1);
                         if (double.IsNaN(d_MillSekunden))
                             d_MillSekunden = 0;
                         i32_MilliSekunden = Convert.ToInt32(Math.Floor(d_MillSekunden));
@@ -134,7 +135,7 @@ namespace GUIModulKonfiguration
                             d_Sekunden = 0;
 
                         i32_Sekunden = Convert.ToInt32(Math.Floor(d_Sekunden));
-                        d_MillSekunden = Math.Round(1000 * (d_Sekunden % i32_Sekunden), 1);
+                        d_MillSekunden = Math.Round(1000 * (i32_Sekunden > 0 ? d_Sekunden % i32_Sekunden : d_Sekunden), 1);
                         if (double.IsNaN(d_MillSekunden))
                             d_MillSekunden = 0;
 
@@ -160,7 +161,7 @@ namespace GUIModulKonfiguration
 
 
                         i32_Sekunden = Convert.ToInt32(Math.Floor(d_Sekunden));
-                        d_MillSekunden = Math.Round(1000 * (d_Sekunden % i32_Sekunden), 1);
+                        d_MillSekunden = Math.Round(1000 * (i32_Sekunden > 0 ? d_Sekunden % i32_Sekunden : d_Sekunden), 1);
                         if (double.IsNaN(d_MillSekunden))
                             d_MillSekunden = 0;
 

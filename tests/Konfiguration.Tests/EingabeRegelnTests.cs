@@ -82,6 +82,9 @@ namespace Konfiguration.Tests
                 Einheit.SelectedIndex = 3;
                 Assert.Empty(Meldungen(() => Assert.True(Aufzeichnung.ValidateChildren())));
                 Assert.Equal(TimeSpan.FromMinutes(90), Aufzeichnung.ZyklusZeit);
+                Zeit.Text = "1,021";
+                Einheit.SelectedIndex = 4;
+                Assert.Equal(new TimeSpan(1, 0, 30, 0), Aufzeichnung.ZyklusZeit);
 
                 Zeit.Text = "kurz";
                 Assert.Contains("Einstellungen Zykluszeit: Zykluszeit:Der Wert liegt außerhalb des gültigen Bereichs.", Meldungen(() => Assert.False(Aufzeichnung.ValidateChildren())));
