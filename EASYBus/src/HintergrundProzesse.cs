@@ -3774,8 +3774,12 @@ namespace EASYBus
             /// <remarks>Ist der Befehl identisch mit dem zuletzt eingereihten Befehl, wird er nicht hinzugefügt.</remarks>
             public void BefehlHinzufügen(BefehlVonExtern in_BefehlVonExtern)
             {
+                bool locktaken = false;
                 try
                 {
+                    // The queue is read and extended under its lock, as the command thread removes
+                    // its head.
+                    System.Threading.Monitor.Enter(priv_ListeDerAbzuarbeitendenBefehle, ref locktaken);
                     int i32IndexLetzterBefehl = priv_ListeDerAbzuarbeitendenBefehle.Count; ;
                     if (i32IndexLetzterBefehl > 0)
                     {
@@ -3813,8 +3817,6 @@ namespace EASYBus
                             }
                             else
                             {
-                                // Append calls outside the lock run alongside the command thread's
-                                // locked removal from the same list.
                                 priv_ListeDerAbzuarbeitendenBefehle.Add(in_BefehlVonExtern);
                             }
                         }
@@ -3832,6 +3834,10 @@ namespace EASYBus
                 {
                     FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), MethodBase.GetCurrentMethod(), ex);
                     return;
+                }
+                finally
+                {
+                    if (locktaken) System.Threading.Monitor.Exit(priv_ListeDerAbzuarbeitendenBefehle);
                 }
             }
 

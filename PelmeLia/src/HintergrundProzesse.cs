@@ -377,6 +377,8 @@ namespace PelmeLia
             /// Runs on the worker thread. e.Result and Pegelwandler end as one of three values:
             /// GRS_3000_3100_3105_3110 when the port opened, KonnteNichtErmitteltWerden when
             /// opening or the reset failed, or NichtInitialisiert when the DLL could not be loaded.
+            /// When no module answers the reset (-23), e.Result stays NichtInitialisiert and
+            /// SindModuleVorhanden false.
             /// </summary>
             private void DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
             {
@@ -405,14 +407,12 @@ namespace PelmeLia
                                 try
                                 {
                                     // Address 255 is the broadcast address, so every module on the
-                                    // bus receives the reset. The return value is not checked
-                                    // here.
-                                    this.Transmit(255,EASYBus_Funktion.Rücksetzen,ref this.priv_i16_Priority, ref this.priv_dbl_FloatValue, ref this.priv_i32_IntegerValue);
+                                    // bus receives the reset. Its result decides below whether
+                                    // modules answer.
+                                    this.priv_i16_ErrorCode=this.Transmit(255,EASYBus_Funktion.Rücksetzen,ref this.priv_i16_Priority, ref this.priv_dbl_FloatValue, ref this.priv_i32_IntegerValue);
                                     //Alle Module in Auswertebereitschafft bringen.
                                     System.Threading.Thread.Sleep(750);
                                     this.priv_i32_IntegerValue=0; //Gehe vom Standard aus
-                                    // priv_i16_ErrorCode still holds the OpenCom result at this
-                                    // point, which is already known to be non-negative.
                                     if (this.priv_i16_ErrorCode != -23)
                                     {
                                         this.priv_b_ModuleVorhanden=true;
@@ -1043,9 +1043,7 @@ namespace PelmeLia
                                                 }
                                             }
                                             //Modul nicht gesteckt bzw. nicht Plausibel
-                                            if ((this.priv_i16_ErrorCode >= 0)
-                                                || ((!priv_b_SucheAlleModule)
-                                                && (this.priv_i16_ErrorCode == Convert.ToInt32(Lokalisierung.Lokalisierung.MelgungsGruppen.FehlerMeldungen.FehlerK06_Meldung))))
+                                            if (this.priv_i16_ErrorCode >= 0)
                                             {
                                                 // The counter is also used in the progress formula
                                                 // below.
@@ -2501,8 +2499,11 @@ namespace PelmeLia
             /// </summary>
             public void BefehlHinzufügen(BefehlVonExtern in_BefehlVonExtern)
             {
+                bool locktaken = false;
                 try
                 {
+                    // The queue is read and extended under its lock, as the worker removes its head.
+                    System.Threading.Monitor.Enter(this.priv_ListeDerAbzuarbeitendenBefehle, ref locktaken);
                     long NumberOfCommands = priv_ListeDerAbzuarbeitendenBefehle.Count;
                     if (NumberOfCommands > 0)
                     {
@@ -2520,6 +2521,10 @@ namespace PelmeLia
                 catch (Exception expException)
                 {
                     FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(null, this.GetType(), System.Reflection.MethodInfo.GetCurrentMethod(), expException);
+                }
+                finally
+                {
+                    if (locktaken) System.Threading.Monitor.Exit(this.priv_ListeDerAbzuarbeitendenBefehle);
                 }
             }
     /// <summary>
