@@ -1294,9 +1294,10 @@ namespace SocketVerbindungViaTCP
 
         /// <summary>
         /// Frames and sends one message with a blocking Send. Because the out-SocketError overload
-        /// is used, socket errors show up in socketError instead of throwing. Returns 0 after a
-        /// complete or partial send, the error code on a SocketException, 10045 on
-        /// InvalidOperationException, and 995 on any other exception.
+        /// is used, socket errors show up in socketError instead of throwing. Returns 0 when Send
+        /// reports success, else the socketError code (e.g. 10054 on a reset connection), the error
+        /// code on a SocketException, 10045 on InvalidOperationException, and 995 on any other
+        /// exception.
         /// </summary>
         private int BytesÜberSocketVerbindungVersenden(System.Net.Sockets.Socket in_SocketVerbindung, byte[] in_arr_ByteZuSenden)
         {
@@ -1328,7 +1329,7 @@ namespace SocketVerbindungViaTCP
                     }
                     FehlerBerichtErstattung.FehlerBerichtErstattung.Erzeugen(string.Format("BytesÜberSocketVerbindungVersenden SocketError:{0}", socketError.ToString()), this.GetType(), MethodBase.GetCurrentMethod(), EventLogEntryType.Error);
                 }
-                returnval = 0;
+                returnval = (int)socketError;
             }
             catch (System.Net.Sockets.SocketException ex)
             {
